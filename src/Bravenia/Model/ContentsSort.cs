@@ -297,7 +297,7 @@ namespace Bravenia.Model
 				return 0;
 			}
 
-			if (m_mainlyDirection == SortDirection.Assent)
+			if (m_mainlyDirection == SortDirection.ASC)
 			{
 				return returnvalue;
 			}
@@ -342,7 +342,7 @@ namespace Bravenia.Model
 						break;
 					}
 
-					if (this.m_mainlyDirection != SortDirection.Assent)
+					if (this.m_mainlyDirection != SortDirection.ASC)
 					{
 						result = -result;
 					}

@@ -479,7 +479,7 @@ namespace Bravenia.Model
 
 				default:
 
-					retFormat = VideoFormats.VideoFormatUnKnown;
+					retFormat = VideoFormats.VideoFormatUNKNOWN;
 					break;
 			}
 

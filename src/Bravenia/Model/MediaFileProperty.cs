@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Windows.Controls;
-using Lorrator.Utility;
 
 namespace Bravenia.Model
 {

@@ -25,6 +25,7 @@ namespace Bravenia.Model
         Unknown,            //未知
         Picture,
         vms,                //vms
+        Avchd720p,
 	};
 	#endregion
 }

@@ -23,7 +23,9 @@ namespace Bravenia.Model
         DISC_FORMAT_BDAV,
         DISC_FORMAT_DVDVIDEO,
         DISC_FORMAT_DVDVR,
-        DISC_FORMAT_UNKNOWN
+        DISC_FORMAT_UNKNOWN,
+        DISC_FORMAT_BD25,
+        DISC_FORMAT_BD50
     }
    
    

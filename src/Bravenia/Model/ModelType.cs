@@ -245,110 +245,6 @@ namespace Bravenia.Model
 
     #region contents model related type
     /// <summary>
-    /// Source add error
-    /// </summary>
-    public enum SourceAddError
-    {
-        /// <summary>
-        /// No error
-        /// </summary>
-        NoError,
-        /// <summary>
-        /// Not supported format
-        /// </summary>
-        NotSupportFormatError,
-        /// <summary>
-        /// Duplicated file name
-        /// </summary>
-        SameNameError,
-        /// <summary>
-        /// Added file is same with existed file
-        /// </summary>
-        SameFileError,
-        /// <summary>
-        /// Chapater overflow
-        /// </summary>
-        ChapterOverFlowError,
-        /// <summary>
-        /// Bdj playlist reach max file capacity
-        /// </summary>
-        PlaylistFileCountOverFlow,
-        /// <summary>
-        /// Disk all file length overflow error
-        /// </summary>
-        DiskFileLengthOverFlow,
-        /// <summary>
-        /// Chapter cound not be less then 2 
-        /// </summary>
-        ChapterCountLessThenTwo,
-        /// <summary>
-        /// Image size exceeds the maximum value
-        /// </summary>
-        NotSupportImageSize,
-        /// <summary>
-        /// Bitmap size exceeds the maximum value
-        /// </summary>
-        NotSupportResolution,
-        /// <summary>
-        /// Image size large the animated GIF
-        /// </summary>
-        AnimatedGifSizeOverFlow,
-        /// <summary>
-        /// One playlist cantain limit file number
-        /// Message Not Used
-        /// </summary>
-        PlaylistFileLimitNumberOverFlow,
-        /// <summary>
-        /// Playlist limit number over flow
-        /// </summary>
-        PlaylistLimitNumberOverFlow,
-        /// <summary>
-        /// Disk limit numbere over flow(include playlist adding plus file adding simutaneously,add tem back)
-        /// </summary>
-        PlaylistDiskLimitNumberOverFlow,
-        /// <summary>
-        /// File lost
-        /// </summary>
-        FileLost,
-        /// <summary>
-        /// Click OK to change the video settings of all files
-        /// </summary>
-        AllVideoFormatNotInDisc1,
-        /// <summary>
-        /// Before disc changing
-        /// </summary>
-        BeforeDiscChange,
-        /// <summary>
-        /// Click OK to change the video settings of all files
-        /// </summary>
-        AllVideoFormatNotInDisc2,
-        /// <summary>
-        /// User defined error
-        /// </summary>
-        UserDefinedError,
-        /// <summary>
-        /// This image exceeds the supported resolution by system and it may take a while to add an image to the content trays
-        /// </summary>
-        ResolutionNotRecommended,
-        /// <summary>
-        /// One or some snap shots are too small and are adjusted to system Size
-        /// </summary>
-        SnapShotSizeAdjusted,
-        /// <summary>
-        /// TYPE_PLUS file adding numer over flow
-        /// </summary>
-        TypePlusLimit,
-        /// <summary>
-        /// File extension is not supported, file is not supported for playback from the disc.
-        /// </summary>
-        NotSupportedOthers,
-        /// <summary>
-        /// No use
-        /// </summary>
-        NA
-    }
-
-    /// <summary>
     /// Disk change error
     /// </summary>
     public enum DiscChangeError
@@ -380,60 +276,6 @@ namespace Bravenia.Model
         /// Create new playlist
         /// </summary>
         CreateNewPlaylist = 1
-    }
-
-    /// <summary>
-    /// Content trays auto sort type
-    /// </summary>
-    public enum SortType
-    {
-        /// <summary>
-        /// Filename
-        /// </summary>
-        Filename,
-        /// <summary>
-        /// Shooting time
-        /// </summary>
-        ShootingTime,
-        /// <summary>
-        /// Create time
-        /// </summary>
-        CreateTime,
-        /// <summary>
-        /// Duration time
-        /// </summary>
-        DurationTime,
-        /// <summary>
-        /// File size
-        /// </summary>
-        FileSize
-    }
-
-    /// <summary>
-    /// Resource tray item auto sort type
-    /// </summary>
-    public enum TraySortType
-    {
-        /// <summary>
-        /// Filename
-        /// </summary>
-        Filename,
-        /// <summary>
-        /// Shooting time
-        /// </summary> 
-        ShootingTime,
-        /// <summary>
-        /// Create time
-        /// </summary>
-        CreateTime,
-        /// <summary>
-        /// Duration time
-        /// </summary>
-        DurationTime,
-        /// <summary>
-        /// File size
-        /// </summary>
-        FileSize
     }
 
     /// <summary>
@@ -481,7 +323,8 @@ namespace Bravenia.Model
         /// <summary>
         /// Value used when the file type is not known.
         /// </summary>
-        UnKnown
+        UnKnown,
+        audio
     }
        /// <summary>
     /// Disc type
@@ -508,7 +351,8 @@ namespace Bravenia.Model
         /// <summary>
         /// Unknown
         /// </summary>
-        UnKnown
+        UnKnown,
+        music
     }
 
     /// <summary>
@@ -584,7 +428,11 @@ namespace Bravenia.Model
         /// Succeeded, but a dialog must still be shown.
         /// </summary>
         SucceedWithDlg,
-        Succeed
+        Succeed,
+        SourceFileChapterNumberLimitExceeded,
+        SourceTrayTotalChapterNumberLimitExceeded,
+        SourceTrayChapterNumberLimitExceeded,
+        PlaylistChapterNumberLimitExceeded
 
     }
 
@@ -599,7 +447,11 @@ namespace Bravenia.Model
         Closing,
         CancelTotally,
         StorageChange,
-        Cancel
+        Cancel,
+        ClearAllAddedFiles,
+        KeepAllAddedFiles,
+        Suspend,
+        Resume
     }
 
     /// <summary>

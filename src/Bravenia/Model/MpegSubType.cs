@@ -12,5 +12,6 @@ namespace Bravenia.Model
         MpegSubtypeHd2,
         MpegSubtypeBdavSesf,
         MpegSubtypeBdavHd2,
+        MpegSubtypeM2ts,
     };
 }

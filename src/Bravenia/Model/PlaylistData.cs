@@ -9,9 +9,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.Xml.Serialization;
 
-using Bravenia.GeneralUtility;
-using Bravenia.Logic.OnlineContents.OnlineDeviceControl;
-using Bravenia.Scanner;
 
 namespace Bravenia.Model
 {

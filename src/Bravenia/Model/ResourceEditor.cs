@@ -8,11 +8,9 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Bravenia.Utility;
 using System.IO;
-using Bravenia.MediaFile;
 using System.Collections;
 using System.Windows;
 using Bravenia.Interfaces;
-using Bravenia.Model.Online.ArtistInformationService;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 
@@ -2370,7 +2368,7 @@ namespace Bravenia.Model
                         dataInfo.SourceAddErrorInfo(errorList);
                     }
 
-                    return (SourceAddError.EvcLimitEvcUsed != error) ? EvcOpeError.EvcFailed : EvcOpeError.EvcLimitEvcUsed;
+                    return (SourceAddError.EvcLimitEvcUsed != error) ? EvcOpeError.Failed : EvcOpeError.LimitEvcUsed;
                 }
                 else
                 {
@@ -2404,7 +2402,7 @@ namespace Bravenia.Model
                         }
                     }
 
-                    return (SourceAddError.EvcLimitEvcUsed != error) ? EvcOpeError.EvcFailed : EvcOpeError.EvcLimitEvcUsed;
+                    return (SourceAddError.EvcLimitEvcUsed != error) ? EvcOpeError.Failed : EvcOpeError.LimitEvcUsed;
                 }
             }
 

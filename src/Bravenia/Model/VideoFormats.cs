@@ -11,6 +11,7 @@ namespace Bravenia.Model
 		VideoFormatPAL			=1,
 		VideoFormatSECAM		=2,
 		VideoFormatCOMPONENT	=3,
+		VideoFormatFrameBase	=4,
 		VideoFormatUNKNOWN		=255
 	}
 }
