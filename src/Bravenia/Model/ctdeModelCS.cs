@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Bravenia.Utility;
 
 #pragma warning disable 1591,1573,1729,618
 
@@ -81,6 +82,38 @@ namespace Bravenia.Model
     private static string REGISTRY_HDMV_THEMEFOLDER_KEYNAME;
     private static string REGISTRY_DVD_THEMEFOLDER_KEYNAME;
     private static int startCount = 0;
+    static unsafe VIManager()
+      {
+      // The keys live for the whole process: the disc type and other keys point at them.
+      APP_ID = (char*)Marshal.StringToHGlobalUni("Bravenia");
+      KEY_STRING_GENERAL = (char*)Marshal.StringToHGlobalUni("General");
+      KEY_STRING_VERSION = (char*)Marshal.StringToHGlobalUni("Version");
+      KEY_STRING_START = (char*)Marshal.StringToHGlobalUni("Start");
+      KEY_STRING_BD = (char*)Marshal.StringToHGlobalUni("BD");
+      KEY_STRING_DVD = (char*)Marshal.StringToHGlobalUni("DVD");
+      KEY_STRING_EXIT = (char*)Marshal.StringToHGlobalUni("Exit");
+      KEY_STRING_SELECT_TEMPLATE = (char*)Marshal.StringToHGlobalUni("SelectTemplate");
+      KEY_STRING_START_CREATEDISC = (char*)Marshal.StringToHGlobalUni("StartCreateDisc");
+      KEY_STRING_INIT_CREATEDISC = (char*)Marshal.StringToHGlobalUni("InitCreateDisc");
+      KEY_STRING_STOP_CREATEDISC = (char*)Marshal.StringToHGlobalUni("StopCreateDisc");
+      KEY_STRING_COMPLETE_CREATEDISC = (char*)Marshal.StringToHGlobalUni("CompleteCreateDisc");
+      KEY_STRING_DISC_VIDEO_FORMAT = (char*)Marshal.StringToHGlobalUni("DiscVideoFormat");
+      KEY_STRING_DISC_FORMAT_NTSC = (char*)Marshal.StringToHGlobalUni("DiscFormatNTSC");
+      KEY_STRING_DISC_FORMAT_PAL = (char*)Marshal.StringToHGlobalUni("DiscFormatPAL");
+      KEY_STRING_DISC_USE_TEMPLATE = (char*)Marshal.StringToHGlobalUni("DiscUseTemplate");
+      KEY_STRING_DISC_DATA_CONVERSION_METHOD = (char*)Marshal.StringToHGlobalUni("DiscDataConversionMethod");
+      KEY_STRING_DISC_3D_2D = (char*)Marshal.StringToHGlobalUni("Disc3D2D");
+      KEY_STRING_DISC_3D_3D = (char*)Marshal.StringToHGlobalUni("Disc3D3D");
+      m_uiTimeoutInMs = 5000;
+      REGISTRY_LOCALTION_CTD = RegistryEditor.RootKey;
+      REGISTRY_THEME_BDJ = RegistryEditor.RootKey + @"\Theme\BDJ";
+      REGISTRY_THEME_HDMV = RegistryEditor.RootKey + @"\Theme\HDMV";
+      REGISTRY_THEME_DVD = RegistryEditor.RootKey + @"\Theme\DVD";
+      REGISTRY_VERSION_KEYNAME = "Version";
+      REGISTRY_BD_THEMEFOLDER_KEYNAME = "BDThemeFolder";
+      REGISTRY_HDMV_THEMEFOLDER_KEYNAME = "HDMVThemeFolder";
+      REGISTRY_DVD_THEMEFOLDER_KEYNAME = "DVDThemeFolder";
+    }
     private VIManager()
       {
     }
@@ -364,6 +397,10 @@ namespace Bravenia.Model
       }
       return folderName;
     }
+    private string GetInfoFromRegistry(string location, string valueName)
+      {
+      return RegistryEditor.ReadValue(location, valueName) ?? string.Empty;
+    }
     private unsafe void SetAppIDAndVersion()
       {
       string infoFromRegistry = GetInfoFromRegistry(REGISTRY_LOCALTION_CTD, REGISTRY_VERSION_KEYNAME);
@@ -487,6 +524,13 @@ namespace Bravenia.Model
         startCount++;
       }
       return result;
+    }
+    private unsafe int MgrVISubmitEventExitAppMode()
+      {
+      char* pointer = m_startDiscType;
+      char* pointer2 = KEY_STRING_EXIT;
+      char* pointer3 = KEY_STRING_GENERAL;
+      return VISubmitEventAsync(APP_ID, pointer3, pointer2, pointer);
     }
     private unsafe int MgrVISubmitEventSelectTemplate()
       {
