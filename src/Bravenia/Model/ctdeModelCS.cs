@@ -340,9 +340,9 @@ namespace Bravenia.Model
       try
         {
         // The block is unmanaged and is read back through new string(char*), so it must hold
-        // NUL-terminated UTF-16. StringToHGlobalAuto gives Unicode on Windows NT-based systems.
+        // NUL-terminated UTF-16, whatever the system's default character size.
         // The pointer goes straight into a static field, and nothing here releases it.
-        IntPtr intPtr = Marshal.StringToHGlobalAuto(str);
+        IntPtr intPtr = Marshal.StringToHGlobalUni(str);
         returnValue = (char*)intPtr.ToPointer();
       }
       catch (ArgumentException ex)
