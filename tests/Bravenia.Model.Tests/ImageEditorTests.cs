@@ -29,8 +29,8 @@ namespace Bravenia.Model.Tests
                 Assert.Equal(4, height);
 
                 Assert.Equal(6, editor.GetOrientation());
-                Assert.Equal("2007:01:01 18:09:05", editor.GetDateTime());
-                Assert.Equal(File.GetLastWriteTime(path).ToString("yyyy:MM:dd HH:mm:ss"), editor.GetDateTimeChanged());
+                Assert.Equal("2007-01-01 18:09:05", editor.GetDateTime());
+                Assert.Equal(File.GetLastWriteTime(path), DateTime.Parse(editor.GetDateTimeChanged()), TimeSpan.FromSeconds(1));
                 Assert.Equal("Maker", editor.GetMakerName());
                 Assert.Equal("Cam", editor.GetModelName());
             }

@@ -45,7 +45,7 @@ namespace Bravenia.Model.Tests
             Assert.Equal(8, info.GetWidth());
             Assert.Equal(4, info.GetHeight());
             Assert.Equal(6u, info.GetOrientation());
-            Assert.Equal("2007:01:01 18:09:05", info.GetTakenTime());
+            Assert.Equal("2007-01-01 18:09:05", info.GetTakenTime());
             Assert.Equal("Maker", info.GetManufacturer());
             Assert.Equal("Cam", info.GetModel());
         }

@@ -285,11 +285,11 @@ namespace Bravenia.Model
 					// is an empty string.
 					if ( string.IsNullOrEmpty( prop.TakenTime ) )
 					{
-						string temp = assist.GetDateTime();	// 2007:01:01 18:09:05
+						string temp = assist.GetDateTime();	// 2007-01-01 18:09:05
 						string tempTakenTime;
 						if ( temp.Equals( "" ) )
 						{
-							tempTakenTime = assist.GetDateTimeChanged();	// 2007:01:01 18:09:05
+							tempTakenTime = assist.GetDateTimeChanged();	// 2007-01-01 18:09:05
 						}
 						else
 						{
@@ -300,11 +300,11 @@ namespace Bravenia.Model
 
 					if ( string.IsNullOrEmpty( prop.OldTakenTime ) )
 					{
-						string temp = assist.GetDateTime();	// 2007:01:01 18:09:05
+						string temp = assist.GetDateTime();	// 2007-01-01 18:09:05
 						string tempTakenTime;
 						if ( temp.Equals( "" ) )
 						{
-							tempTakenTime = assist.GetDateTimeChanged();	// 2007:01:01 18:09:05
+							tempTakenTime = assist.GetDateTimeChanged();	// 2007-01-01 18:09:05
 						}
 						else
 						{
@@ -747,11 +747,11 @@ namespace Bravenia.Model
 				prop.Size = string.Format( "{0}x{1}", prop.Width, prop.Height );
 				if ( string.IsNullOrEmpty( prop.TakenTime ) )
 				{
-					string temp = m_videoAssist.GetTakenTime();	// 2007:01:01 18:09:05
+					string temp = m_videoAssist.GetTakenTime();	// 2007-01-01 18:09:05
 					string tempTakenTime;
 					if ( temp.Equals( "" ) )
 					{
-						tempTakenTime = m_videoAssist.GetUpdateTime();	// 2007:01:01 18:09:05
+						tempTakenTime = m_videoAssist.GetUpdateTime();	// 2007-01-01 18:09:05
 					}
 					else
 					{
@@ -762,11 +762,11 @@ namespace Bravenia.Model
 				}
 				if ( string.IsNullOrEmpty( prop.OldTakenTime ) )
 				{
-					string temp = m_videoAssist.GetTakenTime();	// 2007:01:01 18:09:05
+					string temp = m_videoAssist.GetTakenTime();	// 2007-01-01 18:09:05
 					string tempTakenTime;
 					if ( temp.Equals( "" ) )
 					{
-						tempTakenTime = m_videoAssist.GetUpdateTime();	// 2007:01:01 18:09:05
+						tempTakenTime = m_videoAssist.GetUpdateTime();	// 2007-01-01 18:09:05
 					}
 					else
 					{

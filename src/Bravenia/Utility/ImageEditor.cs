@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -19,9 +20,12 @@ namespace Bravenia.Utility
         private const int TagDateTimeOriginal = 0x9003;
 
         /// <summary>
-        /// The form of every time this class gives, such as 2007:01:01 18:09:05.
+        /// The form of every time this class gives, such as 2007-01-01 18:09:05: the model reads
+        /// taken and update times back with DateTime.Parse, which EXIF's own form fails.
         /// </summary>
-        public const string TimeFormat = "yyyy:MM:dd HH:mm:ss";
+        public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
+
+        private const string ExifTimeFormat = "yyyy:MM:dd HH:mm:ss";
 
         private Image m_image;
         private string m_path;
@@ -76,11 +80,26 @@ namespace Bravenia.Utility
         }
 
         /// <summary>
-        /// The EXIF capture time, such as 2007:01:01 18:09:05; "" when there is none.
+        /// The EXIF capture time, such as 2007-01-01 18:09:05; "" when there is none.
         /// </summary>
         public string GetDateTime()
         {
-            return GetText(TagDateTimeOriginal);
+            return FromExifTime(GetText(TagDateTimeOriginal));
+        }
+
+        /// <summary>
+        /// An EXIF time (2007:01:01 18:09:05) in TimeFormat; "" when it is missing or not a time.
+        /// </summary>
+        public static string FromExifTime(string exifTime)
+        {
+            DateTime time;
+            return DateTime.TryParseExact(exifTime, ExifTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)
+                ? ToText(time) : "";
+        }
+
+        public static string ToText(DateTime time)
+        {
+            return time.ToString(TimeFormat, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -88,7 +107,7 @@ namespace Bravenia.Utility
         /// </summary>
         public string GetDateTimeChanged()
         {
-            return File.GetLastWriteTime(m_path).ToString(TimeFormat);
+            return ToText(File.GetLastWriteTime(m_path));
         }
 
         public string GetMakerName()

@@ -113,7 +113,7 @@ namespace Bravenia.Utility
         }
 
         /// <summary>
-        /// The capture time, such as 2007:01:01 18:09:05; "" when the file has none.
+        /// The capture time, such as 2007-01-01 18:09:05; "" when the file has none.
         /// </summary>
         public string GetTakenTime()
         {
@@ -124,13 +124,13 @@ namespace Bravenia.Utility
                 if (m_analysis.Format.Tags != null && m_analysis.Format.Tags.TryGetValue("creation_time", out text)
                     && DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out time))
                 {
-                    return time.ToLocalTime().ToString(ImageEditor.TimeFormat);
+                    return ImageEditor.ToText(time.ToLocalTime());
                 }
                 return "";
             }
             ExifSubIfdDirectory sub = Exif<ExifSubIfdDirectory>();
             string taken = (sub == null) ? null : sub.GetString(ExifDirectoryBase.TagDateTimeOriginal);
-            return (taken == null) ? "" : taken.Trim();
+            return ImageEditor.FromExifTime((taken == null) ? null : taken.Trim());
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Bravenia.Utility
         /// </summary>
         public string GetUpdateTime()
         {
-            return File.GetLastWriteTime(m_path).ToString(ImageEditor.TimeFormat);
+            return ImageEditor.ToText(File.GetLastWriteTime(m_path));
         }
 
         public string GetManufacturer()
