@@ -256,7 +256,8 @@ namespace Bravenia.Model
         private bool m_isError;
 
         // whether the file in the processing list is buttom layer or not
-        private volatile bool m_isFinishedAddingFile = false;
+        // True while no file worker runs, so an add of files that only need converting can finish.
+        private volatile bool m_isFinishedAddingFile = true;
 
         // whether the converted file in the processing list is buttom layer or not
         private volatile bool m_isFinishedAddingConvertedFile = false;
@@ -1643,7 +1644,7 @@ namespace Bravenia.Model
 
             m_data.Clear();
  
-            bool result = false;
+            bool result = true;
 
             m_enum = m_dataManager.GetEnumerator();
             if (m_enum.MoveNext())
@@ -1771,7 +1772,7 @@ namespace Bravenia.Model
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool SetDefaultPlaylistName(string name, FileType type)
         {
-            bool result = false;
+            bool result = true;
 
             if (type == FileType.picture)
             {
