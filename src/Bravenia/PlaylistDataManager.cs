@@ -1412,13 +1412,16 @@ namespace Bravenia
 
                     }
                     else {
-                        // This new playlist gets no PlaylistID and no ServiceType, unlike
-                        // CreatePlaylist.
+                        // This new playlist gets no ServiceType, unlike CreatePlaylist.
                         NewPlaylistData = new PlaylistData();
                         NewPlaylistData.Name = playlistName;
                         NewPlaylistData.OldName = playlistName;
                         NewPlaylistData.Type = type;
                         NewPlaylistData.IsAddModel = true;
+
+                        int playlistID = m_playlistID;
+                        m_playlistID += 1;
+                        NewPlaylistData.PlaylistID = playlistID;
 
                         m_playlistData.Insert(lastAddModPos + 1, NewPlaylistData);
                     }

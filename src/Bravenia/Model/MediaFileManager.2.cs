@@ -433,6 +433,8 @@ namespace Bravenia.Model
 			}
 
 			prop.AddChapter( chapters );
+			// The chapters made here are counted; UpdateVideoCutInfo reads PreCutCount 0 as one.
+			prop.PreCutCount = prop.CutCount;
 
 			return result;
 		}

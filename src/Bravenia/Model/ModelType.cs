@@ -323,8 +323,7 @@ namespace Bravenia.Model
         /// <summary>
         /// Value used when the file type is not known.
         /// </summary>
-        UnKnown,
-        audio
+        UnKnown
     }
        /// <summary>
     /// Disc type

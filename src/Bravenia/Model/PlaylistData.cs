@@ -234,11 +234,11 @@ namespace Bravenia.Model
 				}
 				else
 				{
-					// num counts entries sharing prop's ID (audio) or full path (picture), counted
+					// num counts entries sharing prop's ID (movie) or full path (picture), counted
 					// before prop is removed.
 					switch (prop.Type)
 					{
-					case FileType.audio:
+					case FileType.movie:
 						foreach (MediaFileProperty property3 in m_mediaFiles)
 						{
 							if (property3.ID == prop.ID)
@@ -261,7 +261,7 @@ namespace Bravenia.Model
 					// Only prop itself is removed here, by reference equality unless
 					// MediaFileProperty overrides Equals.
 					this.m_mediaFiles.Remove(prop);
-					if (prop.Type == FileType.audio)
+					if (prop.Type == FileType.movie)
 					{
 						this.m_curChapterCount = this.m_curChapterCount - prop.CutCount;
 						this.m_totalDuration = this.m_totalDuration - prop.Duration;

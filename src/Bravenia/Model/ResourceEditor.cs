@@ -658,8 +658,8 @@ namespace Bravenia.Model
             {
                 do
                 {
-                    // Every manager is called, and only the last manager's result is returned.
-                    isDeleted = m_enum.Current.DeleteMediaFile(fileList, playlistName);
+                    // Every manager is called; true when any manager deleted.
+                    isDeleted = m_enum.Current.DeleteMediaFile(fileList, playlistName) | isDeleted;
                 }
                 while (m_enum.MoveNext());
             }
@@ -810,8 +810,8 @@ namespace Bravenia.Model
             {
                 do
                 {
-                    // Every manager sorts, and only the last manager's result is returned.
-                    rtn = m_enum.Current.SortPlaylist(type, from, to);
+                    // Every manager sorts; true when any manager sorted.
+                    rtn = m_enum.Current.SortPlaylist(type, from, to) | rtn;
                 }
                 while (m_enum.MoveNext());
             }
@@ -1772,7 +1772,7 @@ namespace Bravenia.Model
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool SetDefaultPlaylistName(string name, FileType type)
         {
-            bool result = true;
+            bool result = false;
 
             if (type == FileType.picture)
             {
@@ -1788,7 +1788,7 @@ namespace Bravenia.Model
             {
                 do 
 	            {
-                    result = m_enum.Current.SetDefaultPlaylistName(name, type) & result;
+                    result = m_enum.Current.SetDefaultPlaylistName(name, type) | result;
                 } while (m_enum.MoveNext());
             }
 
@@ -2324,6 +2324,9 @@ namespace Bravenia.Model
                         dataInfo.SourceAddErrorInfo(m_mutiErrorEventCluster);
                     }
                 }
+
+                // Clear the EVC playlist
+                m_evcPlaylist = null;
 
                 return EvcOpeError.Failed;
             }
@@ -3378,6 +3381,13 @@ namespace Bravenia.Model
                             this.DeleteMediaSource(this.m_curCommonFiles);        
                         }
 
+                        // As with KeepAllAddedFiles, resuming keeps the next add from blocking at
+                        // its first suspend check, and the cancelled add's errors are dropped.
+                        this.m_isSuspend = false;
+
+                        this.m_manualEvent.Set();
+
+                        this.m_sourceError.Clear();
                         this.m_curThreads.Clear();
                         this.m_convertedFilesThreads.Clear();
                     } 
@@ -4514,6 +4524,8 @@ namespace Bravenia.Model
                 ErrorInfo notifyInfo = new ErrorInfo();
                 notifyInfo.Error = error;
                 notifyInfo.RelateFiles.Add(prop.FileName);
+
+                notifyList.Add(notifyInfo);
 
                 foreach (MediaFileAddInfo dataInfo in m_addInfo)
                 {
