@@ -36,6 +36,20 @@ namespace Bravenia.Model.Tests
         }
 
         [Fact]
+        public void ReadsTheFrameAtAPositionForAChapterThumbnail()
+        {
+            string movie = TestMedia.Movie(m_folder);
+
+            byte[] first = VideoInfo.ReadFrame(movie, TimeSpan.Zero);
+            byte[] later = VideoInfo.ReadFrame(movie, TimeSpan.FromSeconds(1));
+
+            Assert.NotNull(first);
+            Assert.NotNull(later);
+            Assert.NotEqual(first, later);
+            Assert.Null(VideoInfo.ReadFrame(movie, TimeSpan.FromSeconds(5)));
+        }
+
+        [Fact]
         public void ReadsTheExifOfARawPicture()
         {
             // MPO pictures are JPEG files; srf, sr2 and arw are TIFF based.

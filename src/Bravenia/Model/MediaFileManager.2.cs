@@ -145,30 +145,10 @@ namespace Bravenia.Model
 					stream = File.OpenRead( file );
 				}
 
-				BitmapImage source = new BitmapImage();
-
-				using ( stream )
-				{
-					source.BeginInit();
-					source.CacheOption = BitmapCacheOption.OnLoad;
-					source.StreamSource = stream;
-					source.EndInit();
-				}
-
 				// EXIF orientation 3, 6 and 8 ask for a turn of 180, 90 and 270 degrees.
 				int angle = degree + ( ( 3 == orientation ) ? 180 : ( 6 == orientation ) ? 90 : ( 8 == orientation ) ? 270 : 0 );
-				angle = ( ( angle % 360 ) + 360 ) % 360;
 
-				bool isTurned = ( 90 == angle || 270 == angle );
-				double scale = Math.Min( ( double )width / ( isTurned ? source.PixelHeight : source.PixelWidth ),
-					( double )height / ( isTurned ? source.PixelWidth : source.PixelHeight ) );
-
-				TransformGroup transform = new TransformGroup();
-				transform.Children.Add( new RotateTransform( angle ) );
-				transform.Children.Add( new ScaleTransform( scale, scale ) );
-
-				thumbnail = new TransformedBitmap( source, transform );
-				thumbnail.Freeze();
+				thumbnail = CreateThumbnail( stream, angle, width, height );
 
 				AddCacheFileName( file, thumbnail );
 
@@ -178,6 +158,58 @@ namespace Bravenia.Model
 			{
 				return null;
 			}
+		}
+
+		/// <summary>
+		/// The thumbnail of the movie frame that shows the chapter (its ThumbnailFrameNum, counted
+		/// at the NTSC or PAL rate), turned by prop.Direction and fitted into the list size; null
+		/// when that frame can't be read. The thumbnail cache holds first frames, so it is not used.
+		/// </summary>
+		public BitmapSource GetChapterThumbnail( MediaFileProperty prop, Chapter chapter )
+		{
+			try
+			{
+				TimeSpan position = TimeSpan.FromMilliseconds( chapter.ThumbnailFrameNum * 1000.0 / GetFrameRate( prop ) );
+				byte[] frame = VideoInfo.ReadFrame( prop.FileFullPath, position );
+
+				return ( null == frame ) ? null : CreateThumbnail( new MemoryStream( frame ), prop.Direction, Width, Height );
+			}
+			catch ( Exception )
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Reads the picture from stream, turns it by angle degrees, fits it into width x height and
+		/// freezes it so that it can be handed over from a worker thread.
+		/// </summary>
+		private static BitmapSource CreateThumbnail( Stream stream, int angle, int width, int height )
+		{
+			BitmapImage source = new BitmapImage();
+
+			using ( stream )
+			{
+				source.BeginInit();
+				source.CacheOption = BitmapCacheOption.OnLoad;
+				source.StreamSource = stream;
+				source.EndInit();
+			}
+
+			angle = ( ( angle % 360 ) + 360 ) % 360;
+
+			bool isTurned = ( 90 == angle || 270 == angle );
+			double scale = Math.Min( ( double )width / ( isTurned ? source.PixelHeight : source.PixelWidth ),
+				( double )height / ( isTurned ? source.PixelWidth : source.PixelHeight ) );
+
+			TransformGroup transform = new TransformGroup();
+			transform.Children.Add( new RotateTransform( angle ) );
+			transform.Children.Add( new ScaleTransform( scale, scale ) );
+
+			BitmapSource thumbnail = new TransformedBitmap( source, transform );
+			thumbnail.Freeze();
+
+			return thumbnail;
 		}
 
 		/// <summary>

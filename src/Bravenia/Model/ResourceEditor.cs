@@ -3714,7 +3714,16 @@ namespace Bravenia.Model
         // 获取显示图片的缩略图
         public virtual ArrayList GetChapterThumbnail(MediaFileProperty prop, Chapter chapter)
         {
-            return null;
+            ArrayList thumbnails = new ArrayList();
+
+            BitmapSource thumbnail = m_manager.GetChapterThumbnail(prop, chapter);
+
+            if (null != thumbnail)
+            {
+                thumbnails.Add(thumbnail);
+            }
+
+            return thumbnails;
         }
 
         /// <summary>

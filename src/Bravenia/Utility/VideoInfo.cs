@@ -74,7 +74,7 @@ namespace Bravenia.Utility
                 }
                 if (isThumbnail)
                 {
-                    m_thumbnail = ReadFrame(path);
+                    m_thumbnail = ReadFrame(path, TimeSpan.Zero);
                 }
                 return true;
             }
@@ -274,12 +274,15 @@ namespace Bravenia.Utility
             return m_thumbnail;
         }
 
-        private static byte[] ReadFrame(string path)
+        /// <summary>
+        /// The movie's frame at position as PNG bytes; null when it could not be decoded.
+        /// </summary>
+        public static byte[] ReadFrame(string path, TimeSpan position)
         {
             string image = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
             try
             {
-                bool done = FFMpegArguments.FromFileInput(path, true, null)
+                bool done = FFMpegArguments.FromFileInput(path, true, options => options.Seek(position))
                     .OutputToFile(image, true, options => options.WithFrameOutputCount(1))
                     .ProcessSynchronously(false, null);
                 return (done && File.Exists(image)) ? File.ReadAllBytes(image) : null;
