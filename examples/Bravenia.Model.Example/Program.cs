@@ -82,7 +82,7 @@ namespace Bravenia.Model.Example
             {
                 foreach (ErrorInfo item in info)
                 {
-                    Console.WriteLine("error: " + item.Error + " " + string.Join(", ", item.RelateFiles.ToArray()));
+                    Console.WriteLine("reported: " + item.Error + " " + string.Join(", ", item.RelateFiles.ToArray()));
                 }
             }
 
