@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Bravenia.Model.Tests
 {
+    [Collection(SavedRegistry.Collection)]
     public class MediaFileManagerTests
     {
         private const string SettingsKey = RegistryEditor.RootKey + @"\Share\Common";
@@ -26,6 +27,8 @@ namespace Bravenia.Model.Tests
         public void StartFrameSettingFollowsTheRegistry()
         {
             MediaFileManager manager = MediaFileManager.GetInstance();
+            SavedRegistry saved = new SavedRegistry();
+            saved.Save(SettingsKey, "ThumbnailSettingDisplay");
             RegistryKey key = Registry.CurrentUser.CreateSubKey(SettingsKey);
             try
             {
@@ -40,8 +43,8 @@ namespace Bravenia.Model.Tests
             }
             finally
             {
-                key.DeleteValue("ThumbnailSettingDisplay", false);
                 key.Close();
+                saved.Dispose();
             }
         }
     }

@@ -11,11 +11,12 @@ namespace Bravenia.Model.Tests
     /// <summary>
     /// Lists the albums of a temporary folder of two albums, named by the album folder setting.
     /// </summary>
+    [Collection(SavedRegistry.Collection)]
     public class OnlineServiceProxyTests : IDisposable
     {
         private const string AlbumFolderKey = RegistryEditor.RootKey + @"\OnlineAlbumService";
         private readonly string m_folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly bool m_rootKeyExisted;
+        private readonly SavedRegistry m_registry = new SavedRegistry();
 
         public OnlineServiceProxyTests()
         {
@@ -24,10 +25,7 @@ namespace Bravenia.Model.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(m_folder, file)));
                 File.WriteAllBytes(Path.Combine(m_folder, file), new byte[1]);
             }
-            using (RegistryKey root = Registry.CurrentUser.OpenSubKey(RegistryEditor.RootKey))
-            {
-                m_rootKeyExisted = root != null;
-            }
+            m_registry.Save(AlbumFolderKey, "AlbumFolder");
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(AlbumFolderKey))
             {
                 key.SetValue("AlbumFolder", m_folder);
@@ -36,11 +34,7 @@ namespace Bravenia.Model.Tests
 
         public void Dispose()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(AlbumFolderKey, false);
-            if (!m_rootKeyExisted)
-            {
-                Registry.CurrentUser.DeleteSubKey(RegistryEditor.RootKey, false);
-            }
+            m_registry.Dispose();
             Directory.Delete(m_folder, true);
         }
 

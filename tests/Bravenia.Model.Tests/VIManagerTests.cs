@@ -7,12 +7,16 @@ using Xunit;
 
 namespace Bravenia.Model.Tests
 {
+    [Collection(SavedRegistry.Collection)]
     public class VIManagerTests
     {
         [Fact]
         public void UsageEventsReachTheServiceUnderTheirKeyPaths()
         {
             string logFolder = Path.Combine(Path.GetTempPath(), "VIManagerTests-" + Guid.NewGuid().ToString("N"));
+            SavedRegistry saved = new SavedRegistry();
+            saved.Save(RegistryEditor.RootKey, "Version");
+            saved.Save(RegistryEditor.RootKey, "UsageLogFolder");
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryEditor.RootKey))
             {
                 key.SetValue("Version", "1.2.3");
@@ -41,11 +45,7 @@ namespace Bravenia.Model.Tests
             }
             finally
             {
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegistryEditor.RootKey))
-                {
-                    key.DeleteValue("Version", false);
-                    key.DeleteValue("UsageLogFolder", false);
-                }
+                saved.Dispose();
                 if (Directory.Exists(logFolder))
                 {
                     Directory.Delete(logFolder, true);
