@@ -413,7 +413,7 @@ namespace Bravenia
                                 MediaFileProperty file = (MediaFileProperty)fileList[i];
 
                                 foreach (MediaFileProperty playlist_file in playlistName.ContentsData) {
-                                    if (playlist_file.FileFullPath.Equals(file.FileFullPath)) {
+                                    if (string.Equals(playlist_file.FileFullPath, file.FileFullPath)) {
                                         isDelIconChk = false;
                                     }
                                 }
@@ -1265,10 +1265,11 @@ namespace Bravenia
 
                         iRemain = playlist.CurChapterCount % iChapPerSet;
 
-                        // When chapters need more than one playlist, those extra playlists are
-                        // added on top of the content count minus one. For example, a content
-                        // count of 1 with 250 chapters and a limit of 100 gives 1 + 2 - 1 + 1 = 3.
-                        if (iChpwrPl > 1) {
+                        // When chapters fill at least one playlist, those playlists are added on
+                        // top of the content count minus one. For example, a content count of 1
+                        // with 250 chapters and a limit of 100 gives 1 + 2 - 1 + 1 = 3, and with
+                        // 150 chapters 1 + 1 - 1 + 1 = 2.
+                        if (iChpwrPl > 0) {
                             iWritePl = (iChpwrPl + iWritePl) - 1;
                             // プレイリスト数 - 1
                             // 加算した数を、代入する前に引いておく
@@ -1386,8 +1387,8 @@ namespace Bravenia
                         if (existsVideo < 0) {
                             Collection<MediaFileProperty> remainQueue = new Collection<MediaFileProperty>();
 
-                            // The overflowing tail, starting at Count + existsVideo, is queued for
-                            // a new playlist but not removed from this one.
+                            // The overflowing tail, starting at Count + existsVideo, is moved to
+                            // a new playlist.
                             int i = spPlaylistData.ContentsData.Count + existsVideo;
 
                             while (i < spPlaylistData.ContentsData.Count) {                                
@@ -1400,13 +1401,17 @@ namespace Bravenia
 
                             AddDataToNewPlaylist(remainQueue, 0, spPlaylistData.Name, false);
 
+                            foreach (MediaFileProperty prop in remainQueue) {
+                                spPlaylistData.RemoveMediaFile(prop, false);
+                            }
+
                         }
 
                         int index = this.m_playlistData.IndexOf(spPlaylistData);
 
-                        // Moving by index uses positions from before the move; the target is the
-                        // slot after the last add-mode playlist.
-                        m_playlistData.Move(index, lastAddModPos + 1);
+                        // The target is the slot after the last add-mode playlist, counted once
+                        // this playlist is taken out: its own slot when it is that last one.
+                        m_playlistData.Move(index, (index <= lastAddModPos) ? lastAddModPos : lastAddModPos + 1);
 
                         return spPlaylistData;
 
@@ -1969,14 +1974,14 @@ namespace Bravenia
                                     errInfo.RelateFiles.Add(addableContents); // 追加するファイル数
                                     errInfo.RelateFiles.Add(0); // 追加したチャプター数
                                     ret.Add(errInfo);
+                                    // Only the files from i up to addableContents go to the
+                                    // new playlist here; those past it are handled after the loop.
+                                    Collection<MediaFileProperty> overQueue = new Collection<MediaFileProperty>();
                                     for (int i2 = i; i2 < addableContents; i2++) {
-                                        // Indexes here are read from fileList, which is offset by
-                                        // one from remainQueue because of element 0.
-                                        prop = (MediaFileProperty)fileList[i2];
-                                        remainQueue.Add(prop);
+                                        overQueue.Add(remainQueue[i2]);
                                     }
                                     foreach (ErrorInfo info in
-                                        AddDataToNewPlaylist(remainQueue, 0, playlistData.Name, false)) {
+                                        AddDataToNewPlaylist(overQueue, 0, playlistData.Name, false)) {
                                         ret.Add(info);
                                     }
 

@@ -176,9 +176,7 @@ namespace Bravenia.Model
 		{
 			MediaFileProperty info1	= (MediaFileProperty)obj1;
 			MediaFileProperty info2	= (MediaFileProperty)obj2;
-			// The difference is cast to int, so only its sign matters. A fractional gap such as
-			// 0.4 truncates to 0 and counts as equal.
-			return (int)(info1.Duration - info2.Duration);
+			return info1.Duration.CompareTo(info2.Duration);
 		}
 		/// <summary>
 		/// 素材の横幅でソートを行う

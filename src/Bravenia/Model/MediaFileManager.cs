@@ -541,8 +541,7 @@ namespace Bravenia.Model
 					break;
 
 				case 772:
-					if ( VideoCodecEnum.VideoAvc == vcodec
-						&& AudioCodecEnum.AudioPcm == acodec )
+					if ( VideoCodecEnum.VideoDv == vcodec )
 					{
 						rType = MediaFileType.DvCodecAvi;
 					}

@@ -708,7 +708,7 @@ namespace Bravenia.Model
             set
             {
                 m_framerate = value;
-                PropertyChanged(this, new PropertyChangedEventArgs("FrameRate"));
+                PropertyChanged(this, new PropertyChangedEventArgs("Framerate"));
             }
         }
 

@@ -60,6 +60,7 @@ namespace Bravenia.Model
 			m_albumId = playlist.m_albumId;
 			m_matchingId = playlist.m_matchingId;
 			m_albumURL = playlist.m_albumURL;
+			m_uiDispatcher = playlist.m_uiDispatcher;
 		}
 
 		/// <summary>
@@ -251,7 +252,7 @@ namespace Bravenia.Model
 					case FileType.picture:
 						foreach (MediaFileProperty property4 in m_mediaFiles)
 						{
-							if (property4.FileFullPath.Equals(prop.FileFullPath))
+							if (string.Equals(property4.FileFullPath, prop.FileFullPath))
 							{
 								num++;
 							}

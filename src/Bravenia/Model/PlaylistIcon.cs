@@ -27,19 +27,24 @@ namespace Bravenia.Model
         {
         }
 
-        /// <summary>
-        /// Neither property notifies, so bound views miss later changes.
-        /// </summary>
         public String PlaylistName
         {
             get { return m_playlistName; }
-            set { m_playlistName = value; }
+            set
+            {
+                m_playlistName = value;
+                NotifyPropertyChanged(new PropertyChangedEventArgs("PlaylistName"));
+            }
         }
 
         public BitmapSource Icon
         {
             get { return m_icon; }
-            set { m_icon = value; }
+            set
+            {
+                m_icon = value;
+                NotifyPropertyChanged(new PropertyChangedEventArgs("Icon"));
+            }
         }
     }
 }

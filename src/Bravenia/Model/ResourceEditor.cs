@@ -271,6 +271,9 @@ namespace Bravenia.Model
         // The processing threads of converted file
         private Collection<Thread> m_convertedFilesThreads;
 
+        // Held while an add worker changes curID or the chapter and picture counters.
+        private object m_addLock = new object();
+
         // Number of the file need to added
         private int m_curFilesCount;
 
@@ -726,13 +729,12 @@ namespace Bravenia.Model
             {
 
                 // As with single deletions, a movie is uncounted only if this playlist is its last
-                // one, and both counters drop.
+                // one; the total keeps it while it stays in the tray.
                 if (prop.Type == FileType.movie && prop.PlayListIcons.Count == 1)
                 {
                     int chapterCount = prop.CutCount > 0 ? prop.CutCount : 1;
 
                     this.m_curChapterCount = this.m_curChapterCount - chapterCount;
-                    this.m_curTotalChapterCount = this.m_curTotalChapterCount - chapterCount;
                 }
             }
 
@@ -1261,9 +1263,9 @@ namespace Bravenia.Model
                             }
                             else
                             {
-                                bool isPush = false;
                                 foreach (ErrorInfo temp in errorList)
                                 {
+                                    bool isPush = false;
                                     foreach (ErrorInfo tempError in this.m_errorMutiAddSource)
                                     {
                                         if (temp.Error == tempError.Error)
@@ -3134,12 +3136,14 @@ namespace Bravenia.Model
                 startIndex = 0;
             }
 
-            // A previous thumbnail thread still running is aborted before m_thumbnail is refilled.
+            // A previous thumbnail thread still running is aborted and waited for before m_thumbnail
+            // is refilled.
             if (null != this.m_thumbnailThread && this.m_thumbnailThread.IsAlive)
             {
                 // 终止前一个线程的运作
                 // terminate the previous thread's action
                 this.m_thumbnailThread.Abort();
+                this.m_thumbnailThread.Join();
             }
 
             if (null == playlist)
@@ -4908,48 +4912,52 @@ namespace Bravenia.Model
         [return:MarshalAs(UnmanagedType.U1)]
         private bool ErrorHandle(SourceAddError error, object relateFile)
         {
-            // Errors are merged by code: a second report of the same code adds its files to the
-            // first entry.
-            foreach (ErrorInfo temp in m_sourceError)
+            // The add workers report errors at the same time.
+            lock (m_sourceError)
             {
-                if (temp.Error == error)
+                // Errors are merged by code: a second report of the same code adds its files to the
+                // first entry.
+                foreach (ErrorInfo temp in m_sourceError)
                 {
-                    if (relateFile.GetType().ToString().EndsWith("ArrayList"))
+                    if (temp.Error == error)
                     {
-                        foreach (object temp2 in (ArrayList)relateFile)
+                        if (relateFile.GetType().ToString().EndsWith("ArrayList"))
                         {
-                            temp.RelateFiles.Add(temp2);
+                            foreach (object temp2 in (ArrayList)relateFile)
+                            {
+                                temp.RelateFiles.Add(temp2);
+                            }
+
+                            return true;
+
                         }
+                        else
+                        {
+                            temp.RelateFiles.Add(relateFile);
 
-                        return true;
-
-                    }
-                    else
-                    {
-                        temp.RelateFiles.Add(relateFile);
-
-                        return true;
+                            return true;
+                        }
                     }
                 }
+
+                ErrorInfo info = new ErrorInfo();
+                info.Error = error;
+
+                // A new entry keeps the passed ArrayList itself as RelateFiles, so later merges of
+                // that code add to the caller's list. relateFile must not be null.
+                if (relateFile.GetType().ToString().EndsWith("ArrayList"))
+                {
+                    info.RelateFiles = (ArrayList)relateFile;
+                }
+                else
+                {
+                    info.RelateFiles.Add(relateFile);
+                }
+
+                m_sourceError.Add(info);
+
+                return true;
             }
-
-            ErrorInfo info = new ErrorInfo();
-            info.Error = error;
-
-            // A new entry keeps the passed ArrayList itself as RelateFiles, so later merges of
-            // that code add to the caller's list. relateFile must not be null.
-            if (relateFile.GetType().ToString().EndsWith("ArrayList"))
-            {
-                info.RelateFiles = (ArrayList)relateFile;
-            }
-            else
-            {
-                info.RelateFiles.Add(relateFile);
-            }
-
-            m_sourceError.Add(info);
-
-            return true;
         }
 
         /// <summary>
@@ -5218,45 +5226,50 @@ namespace Bravenia.Model
 
                 prop.PlayModel = this.m_model;
 
-                // Get the ID currently value
-                curID = this.curID;
-
-                // Add :1 for next add
-                prop.ID = this.curID++;
-
-                if (FileType.movie == prop.Type)
+                // The add workers can run at once, so IDs and counters are changed by one
+                // at a time.
+                lock (m_addLock)
                 {
+                    // Get the ID currently value
+                    curID = this.curID;
 
-                    // Insert addModel icon
-                    prop.VideoIcon = this.m_videoIcon;
-                    prop.VideoIconIsVisible = Visibility.Visible;
+                    // Add :1 for next add
+                    prop.ID = this.curID++;
 
-                    if (prop.ChapterList != null)
+                    if (FileType.movie == prop.Type)
                     {
-                        SetChapterID(prop.ChapterList);
+
+                        // Insert addModel icon
+                        prop.VideoIcon = this.m_videoIcon;
+                        prop.VideoIconIsVisible = Visibility.Visible;
+
+                        if (prop.ChapterList != null)
+                        {
+                            SetChapterID(prop.ChapterList);
+                        }
+
+                        if (!this.HandleMovieChapter(prop))
+                        {
+                            continue;
+                        }
                     }
-
-                    if (!this.HandleMovieChapter(prop))
+                    else
                     {
-                        continue;
-                    }
-                }
-                else
-                {
-                    chapterNumber = this.m_curPictureCount;
+                        chapterNumber = this.m_curPictureCount;
 
-                    this.m_curPictureCount = ++chapterNumber;
+                        this.m_curPictureCount = ++chapterNumber;
 
-                    // This equals a count above PictureCountLimit: the 10000th picture is
-                    // accepted, while the 10001st is rolled back to 10000, reported and skipped.
-                    if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
-                    {
-                        this.m_curPictureCount = --chapterNumber;
+                        // This equals a count above PictureCountLimit: the 10000th picture is
+                        // accepted, while the 10001st is rolled back to 10000, reported and skipped.
+                        if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                        {
+                            this.m_curPictureCount = --chapterNumber;
 
-                        prop.ID = 0;
+                            prop.ID = 0;
 
-                        ErrorHandle(SourceAddError.ImageUpLimitReached, prop.FileFullPath);
-                        continue;
+                            ErrorHandle(SourceAddError.ImageUpLimitReached, prop.FileFullPath);
+                            continue;
+                        }
                     }
                 }
 
@@ -5392,44 +5405,49 @@ namespace Bravenia.Model
                     {
                         prop.PlayModel = m_model;
 
-                        // Get the ID currently value
-                        curID = this.curID;
-
-                        // Add :1 for next add
-                        prop.ID = this.curID++;
-
-                        if (FileType.movie == prop.Type)
+                        // The add workers can run at once, so IDs and counters are changed by one
+                        // at a time.
+                        lock (m_addLock)
                         {
-                            // Insert DVR-MS icon
-                            prop.VideoIcon = m_videoIcon;
-                            prop.VideoIconIsVisible = Visibility.Visible;
+                            // Get the ID currently value
+                            curID = this.curID;
 
-                            if (null != prop.ChapterList)
+                            // Add :1 for next add
+                            prop.ID = this.curID++;
+
+                            if (FileType.movie == prop.Type)
                             {
-                                SetChapterID(prop.ChapterList);
+                                // Insert DVR-MS icon
+                                prop.VideoIcon = m_videoIcon;
+                                prop.VideoIconIsVisible = Visibility.Visible;
+
+                                if (null != prop.ChapterList)
+                                {
+                                    SetChapterID(prop.ChapterList);
+                                }
+
+                                if (!this.HandleMovieChapter(prop))
+                                {
+                                    continue;
+                                }
                             }
-
-                            if (!this.HandleMovieChapter(prop))
+                            else
                             {
-                                continue;
-                            }
-                        }
-                        else
-                        {
-                            chapterNumber = this.m_curPictureCount;
+                                chapterNumber = this.m_curPictureCount;
 
-                            this.m_curPictureCount = ++chapterNumber;
+                                this.m_curPictureCount = ++chapterNumber;
 
-                            // Same picture limit for converted files: a count of 10001 is rolled
-                            // back and reported.
-                            if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
-                            {
-                                this.m_curPictureCount = --chapterNumber;
+                                // Same picture limit for converted files: a count of 10001 is rolled
+                                // back and reported.
+                                if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                                {
+                                    this.m_curPictureCount = --chapterNumber;
 
-                                prop.ID = 0;
+                                    prop.ID = 0;
 
-                                ErrorHandle(SourceAddError.ImageUpLimitReached, prop.FileFullPath);
-                                continue;
+                                    ErrorHandle(SourceAddError.ImageUpLimitReached, prop.FileFullPath);
+                                    continue;
+                                }
                             }
                         }
 
@@ -5589,45 +5607,50 @@ namespace Bravenia.Model
                     {
                         tmpProp.PlayModel = m_model;
 
-                        // Get the ID currently value
-                        setID = this.curID;
-
-                        // Add :1 for next add
-                        tmpProp.ID = this.curID++;
-                        tmpProp.GroupGuid = this.m_guid;
-
-                        if (FileType.movie == tmpProp.Type)
+                        // The add workers can run at once, so IDs and counters are changed by one
+                        // at a time.
+                        lock (m_addLock)
                         {
-                            // Insert addModel icon
-                            tmpProp.VideoIcon = this.m_videoIcon;
-                            tmpProp.VideoIconIsVisible = Visibility.Visible;
+                            // Get the ID currently value
+                            setID = this.curID;
 
-                            if (null != tmpProp.ChapterList)
+                            // Add :1 for next add
+                            tmpProp.ID = this.curID++;
+                            tmpProp.GroupGuid = this.m_guid;
+
+                            if (FileType.movie == tmpProp.Type)
                             {
-                                SetChapterID(tmpProp.ChapterList);
+                                // Insert addModel icon
+                                tmpProp.VideoIcon = this.m_videoIcon;
+                                tmpProp.VideoIconIsVisible = Visibility.Visible;
+
+                                if (null != tmpProp.ChapterList)
+                                {
+                                    SetChapterID(tmpProp.ChapterList);
+                                }
+
+                                if (!this.HandleMovieChapter(tmpProp))
+                                {
+                                    continue;
+                                }
                             }
-
-                            if (!this.HandleMovieChapter(tmpProp))
+                            else
                             {
-                                continue;
-                            }
-                        }
-                        else
-                        {
-                            tempCount = this.m_curPictureCount;
+                                tempCount = this.m_curPictureCount;
 
-                            this.m_curPictureCount = ++tempCount;
+                                this.m_curPictureCount = ++tempCount;
 
-                            // Same picture limit for imported files: a count of 10001 is rolled
-                            // back and reported.
-                            if (tempCount >= PictureCountLimit && tempCount != PictureCountLimit)
-                            {
-                                this.m_curPictureCount = --tempCount;
+                                // Same picture limit for imported files: a count of 10001 is rolled
+                                // back and reported.
+                                if (tempCount >= PictureCountLimit && tempCount != PictureCountLimit)
+                                {
+                                    this.m_curPictureCount = --tempCount;
 
-                                tmpProp.ID = 0;
+                                    tmpProp.ID = 0;
 
-                                ErrorHandle(SourceAddError.ImageUpLimitReached, tmpProp.FileFullPath);
-                                continue;
+                                    ErrorHandle(SourceAddError.ImageUpLimitReached, tmpProp.FileFullPath);
+                                    continue;
+                                }
                             }
                         }
 
@@ -5925,9 +5948,9 @@ namespace Bravenia.Model
                     }
                     else
                     {
-                        bool isPush=false;
                         foreach (ErrorInfo temp in erorr)
                         {
+                            bool isPush = false;
                             foreach (ErrorInfo tempError in this.m_errorMutiAddSource)
                             {
                                 if (temp.Error == tempError.Error)
@@ -6129,77 +6152,82 @@ namespace Bravenia.Model
 
                     prop.PlayModel = m_model;
 
-                    // New files take the next curID. Project files keep their own ID, and curID is
-                    // only raised to that ID when it is larger.
-                    if (!isFromProject)
+                    // The add workers can run at once, so IDs and counters are changed by one
+                    // at a time.
+                    lock (m_addLock)
                     {
-                        // Get the ID currently value
-                        tmpStack = this.curID;
+                        // New files take the next curID. Project files keep their own ID, and curID is
+                        // only raised to that ID when it is larger.
+                        if (!isFromProject)
+                        {
+                            // Get the ID currently value
+                            tmpStack = this.curID;
 
-                        // Add :1 for next add
-                        prop.ID = this.curID++;
-                    }
-                    else
-                    {
-                        tmpStack = curID;
+                            // Add :1 for next add
+                            prop.ID = this.curID++;
+                        }
+                        else
+                        {
+                            tmpStack = curID;
 
-                        int tempVal = (prop.ID > tmpStack) ? prop.ID : tmpStack;
+                            int tempVal = (prop.ID > tmpStack) ? prop.ID : tmpStack;
 
-                        curID = tempVal;
-                    }
+                            curID = tempVal;
+                        }
                     
-                    if (FileType.movie == prop.Type)
-                    {
-                        // Filter the movies shorter than one second
-                        if (prop.Duration < ResourceEditor.timeLimit)
+                        if (FileType.movie == prop.Type)
                         {
-                            // Movies with a Duration under 1000 are reported and dropped, but they
-                            // stay in fileNumber, so progress still counts them.
-                            ErrorHandle(SourceAddError.MovieFileDurationLessOneSec, prop.FileFullPath);
-                            continue;
-                        }
-
-                        prop.VideoIcon = this.m_videoIcon;
-                        prop.VideoIconIsVisible = Visibility.Visible;
-
-                        // Project files keep their chapter IDs and are not counted against the
-                        // chapter limits here.
-                        if (!isFromProject)
-                        {
-                            if (null != prop.ChapterList)
+                            // Filter the movies shorter than one second
+                            if (prop.Duration < ResourceEditor.timeLimit)
                             {
-                                SetChapterID(prop.ChapterList);
-                            }
-                        }
-
-                        if (!isFromProject)
-                        {
-                            if (!this.HandleMovieChapter(prop))
-                            {
-                                // HandleMovieChapter already reported progress for a rejected
-                                // movie, so it is taken off fileNumber here to avoid counting it
-                                // twice.
-                                --fileNumber;
+                                // Movies with a Duration under 1000 are reported and dropped, but they
+                                // stay in fileNumber, so progress still counts them.
+                                ErrorHandle(SourceAddError.MovieFileDurationLessOneSec, prop.FileFullPath);
                                 continue;
                             }
+
+                            prop.VideoIcon = this.m_videoIcon;
+                            prop.VideoIconIsVisible = Visibility.Visible;
+
+                            // Project files keep their chapter IDs and are not counted against the
+                            // chapter limits here.
+                            if (!isFromProject)
+                            {
+                                if (null != prop.ChapterList)
+                                {
+                                    SetChapterID(prop.ChapterList);
+                                }
+                            }
+
+                            if (!isFromProject)
+                            {
+                                if (!this.HandleMovieChapter(prop))
+                                {
+                                    // HandleMovieChapter already reported progress for a rejected
+                                    // movie, so it is taken off fileNumber here to avoid counting it
+                                    // twice.
+                                    --fileNumber;
+                                    continue;
+                                }
+                            }
                         }
-                    }
-                    else
-                    {
-                        tmpNum = this.m_curPictureCount + 1;
-
-                        this.m_curPictureCount = tmpNum;
-
-                        // Same picture limit inside the batch read: a count of 10001 is rolled
-                        // back and reported.
-                        if (tmpNum >= PictureCountLimit && tmpNum != PictureCountLimit)
+                        else
                         {
-                            this.m_curPictureCount = tmpNum - 1;
+                            tmpNum = this.m_curPictureCount + 1;
 
-                            prop.ID = 0;
+                            this.m_curPictureCount = tmpNum;
 
-                            ErrorHandle(SourceAddError.ImageUpLimitReached, prop.FileFullPath);
-                            continue;
+                            // Same picture limit inside the batch read: a count of 10001 is rolled
+                            // back and reported.
+                            if (tmpNum >= PictureCountLimit && tmpNum != PictureCountLimit)
+                            {
+                                this.m_curPictureCount = tmpNum - 1;
+
+                                prop.ID = 0;
+
+                                ErrorHandle(SourceAddError.ImageUpLimitReached, prop.FileFullPath);
+                                continue;
+                            }
                         }
                     }
 
@@ -6539,7 +6567,10 @@ namespace Bravenia.Model
                 }
             }
 
-            instance.IsNew = true;
+            if (null != instance)
+            {
+                instance.IsNew = true;
+            }
 
             m_dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new AsyncAddConvertedFiles(this.AddOnlineFileToPlaylist), playlist, null);
         }
@@ -6555,6 +6586,12 @@ namespace Bravenia.Model
             foreach (OnlinePlaylistInfo info in data)
             {
                 PlaylistData playlist = (PlaylistData)info.PlaylistDataInstance;
+
+                // An album that got no playlist has nowhere to go.
+                if (null == playlist)
+                {
+                    continue;
+                }
 
                 foreach (MediaFileProperty prop in info.OnlineAlbumContentsList)
                 {
@@ -6663,7 +6700,7 @@ namespace Bravenia.Model
         /// <param name="b">True when called from Dispose</param>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
-            if (!b)
+            if (b)
             {
                 this.ReleaseManager();
             }

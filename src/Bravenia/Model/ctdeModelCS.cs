@@ -386,7 +386,7 @@ namespace Bravenia.Model
       if (!string.IsNullOrEmpty(infoFromRegistry))
         {
         int num = templatePath.IndexOf(infoFromRegistry);
-        if (num >= 0)
+        if (num >= 0 && num + infoFromRegistry.Length < templatePath.Length)
           {
           // The extra 1 skips the separator after the registry path. For example, with
           // templatePath "D:\T\BDJ\Wood\menu" and a registry value of "D:\T\BDJ", the result is
