@@ -82,16 +82,16 @@ namespace Bravenia
                                 // ignored instead of raising the limit error.
                                 if (m_type != DiscType.music) {
 
-                                    bool isPhotoList = false;
+                                    bool hasSameTypeFile = false;
 
                                     foreach (MediaFileProperty prop2 in fileList) {
                                         if (prop2.Type == m_fileType) {
-                                            isPhotoList = true;
+                                            hasSameTypeFile = true;
                                             break;
                                         }
                                     }
 
-                                    if (false == isPhotoList) {
+                                    if (false == hasSameTypeFile) {
                                         return addError;
                                     }
                                 }
@@ -756,8 +756,8 @@ namespace Bravenia
                             }
 
                             // イベント処理の場合はアイコンを使い回しするのでここでクリアしておく。
-                            foreach (PlaylistIconInfo t in m_icons) {
-                                t.IsUsed = false;
+                            foreach (PlaylistIconInfo icon in m_icons) {
+                                icon.IsUsed = false;
                             }
 
                             // The add-mode playlists were gathered before Clear and are put back
@@ -769,8 +769,8 @@ namespace Bravenia
                             foreach (PlaylistData addModPl in addModPlayLists) {
 
                                files.Clear();
-                               foreach(MediaFileProperty o in addModPl.ContentsData){
-                                   files.Add(o);
+                               foreach(MediaFileProperty file in addModPl.ContentsData){
+                                   files.Add(file);
                                }
 
                                // DeleteMediaFile takes the list by reference and iterates it;
@@ -824,7 +824,7 @@ namespace Bravenia
                     // The default-name index restarts before regenerating names.
                     m_rule.SetDefaultIndex();
 
-                    bool bFile = true;
+                    bool isCheckRequired = true;
 
                     foreach (PlaylistData pl in playlistData) {
                         if (pl.IsAddModel) {
@@ -879,7 +879,7 @@ namespace Bravenia
                                         MediaFileProperty prop = pl.ContentsData[i];
                                             // 異なるプレイリストのサムネイル情報をクリアしておく。
                                         prop.PlayListIcons.Clear();
-                                        samePlaylist.AddMediaFile(prop, bFile, true);
+                                        samePlaylist.AddMediaFile(prop, isCheckRequired, true);
                                     }
 
                                     if (iCanAddNum >= 0) {
@@ -1026,8 +1026,8 @@ namespace Bravenia
                 }
 
                 foreach (PlaylistData playlist in m_playlistData) {
-                    foreach (MediaFileProperty files in playlist.ContentsData) {
-                        ret.Add(files);
+                    foreach (MediaFileProperty file in playlist.ContentsData) {
+                        ret.Add(file);
                     }
                 }
 
@@ -1067,25 +1067,25 @@ namespace Bravenia
 
                 // Relative "./" paths are turned into pack URIs of the application assembly; other
                 // paths are passed to Uri unchanged.
-                String start = "pack://application:,,,/ctdEditor;component/";
+                String packUriPrefix = "pack://application:,,,/ctdEditor;component/";
                 int iMax = icons.Count;
                 for (int i = 0; i < iMax; i++) {
                     PlaylistIconInfo icon;
-                    String tempName = (String)icons[i];
+                    String iconPath = (String)icons[i];
 
-                    tempName = tempName.Replace("./", start);
+                    iconPath = iconPath.Replace("./", packUriPrefix);
 
-                    BitmapImage bi3 = new BitmapImage();
+                    BitmapImage iconImage = new BitmapImage();
 
-                    bi3.BeginInit();
-                    bi3.UriSource = new Uri(tempName);
-                    bi3.EndInit();
+                    iconImage.BeginInit();
+                    iconImage.UriSource = new Uri(iconPath);
+                    iconImage.EndInit();
 
                     icon = new PlaylistIconInfo();
                     icon.IsUsed = false;
-                    icon.Icon = bi3;
+                    icon.Icon = iconImage;
                     icon.Index = i;
-                    icon.Name = tempName;
+                    icon.Name = iconPath;
 
                     m_icons.Add(icon);
                 }
@@ -1382,14 +1382,14 @@ namespace Bravenia
                         spPlaylistData.IsAddModel = true;
                         // The remaining capacity counts existsContentsNumber, the contents already
                         // on the disc, as if they were in the playlist.
-                        int existsVideo = m_rule.QuantifyPlaylistContent(spPlaylistData.ContentsData.Count + existsContentsNumber);
+                        int iCanAddNum = m_rule.QuantifyPlaylistContent(spPlaylistData.ContentsData.Count + existsContentsNumber);
 
-                        if (existsVideo < 0) {
+                        if (iCanAddNum < 0) {
                             Collection<MediaFileProperty> remainQueue = new Collection<MediaFileProperty>();
 
-                            // The overflowing tail, starting at Count + existsVideo, is moved to
+                            // The overflowing tail, starting at Count + iCanAddNum, is moved to
                             // a new playlist.
-                            int i = spPlaylistData.ContentsData.Count + existsVideo;
+                            int i = spPlaylistData.ContentsData.Count + iCanAddNum;
 
                             while (i < spPlaylistData.ContentsData.Count) {                                
 
@@ -1534,9 +1534,9 @@ namespace Bravenia
                 playlistData.IsAddModel = isAddModel;
                 playlistData.ServiceType = OnlineAlbumServiceID.Unknown;
 
-                int iTmp = m_playlistID;
+                int newPlaylistID = m_playlistID;
                 m_playlistID += 1;
-                playlistData.PlaylistID = iTmp;
+                playlistData.PlaylistID = newPlaylistID;
 
                 if (isAddModel) {
                     this.m_playlistData.Insert(0, playlistData); //プレイリストに追加
@@ -1785,18 +1785,18 @@ namespace Bravenia
                         } while (GetPlaylistDataInstance(newName) != null);
                     }
 
-                    string word;
+                    string uniqueName;
 
                     // When the name was free, newName is still empty and the requested name is
                     // used unchanged.
                     if (newName.Equals("")) {
-                        word = playlistName;
+                        uniqueName = playlistName;
                     }
                     else {
-                        word = newName;
+                        uniqueName = newName;
                     }
 
-                    newName = word;
+                    newName = uniqueName;
 
                 }
                 return newName;
@@ -1872,9 +1872,9 @@ namespace Bravenia
                             // まだ playlist が無い場合これが通る。
 
                             playlistData = new PlaylistData();
-                            int iTmp = m_playlistID;
+                            int playlistID = m_playlistID;
                             m_playlistID += 1;
-                            playlistData.PlaylistID = iTmp;
+                            playlistData.PlaylistID = playlistID;
                             playlistData.Name = GetPlaylistName(playlistName);
                             playlistData.Type = this.m_fileType;
                             playlistData.IsAddModel = false;
@@ -1889,7 +1889,7 @@ namespace Bravenia
 
                     int chapterNumber;
 
-                    bool bCheckChapterNumber = true;
+                    bool isCheckRequired = true;
                     // #0000797 対応 で、isCheckRequired をTrueにする
 
                     Collection<MediaFileProperty> remainQueue = new Collection<MediaFileProperty>();
@@ -1940,7 +1940,7 @@ namespace Bravenia
 
                         MediaFileProperty prop = remainQueue[i];
 
-                        if (bCheckChapterNumber) {
+                        if (isCheckRequired) {
                             FileType fileType = this.m_fileType;
 
                             if (fileType.Equals(FileType.movie) || fileType.Equals(FileType.mix)) {
@@ -1990,7 +1990,7 @@ namespace Bravenia
                             }
                         }
                         
-                        playlistData.AddMediaFile(prop, bCheckChapterNumber, true);
+                        playlistData.AddMediaFile(prop, isCheckRequired, true);
 
                     } // for ループ
 
@@ -2033,14 +2033,14 @@ namespace Bravenia
                     return false;
                 }
 
-                bool flg = false;
+                bool hasSameTypeFile = false;
                 foreach (MediaFileProperty file in playlist.ContentsData) {
                     if (file.Type == this.m_fileType) {
-                        flg = true;
+                        hasSameTypeFile = true;
                         break;
                     }
                 }
-                return flg;
+                return hasSameTypeFile;
             }
 
             private bool ClearIcons()
@@ -2059,19 +2059,19 @@ namespace Bravenia
 
             private Collection<MediaFileProperty> GetSameTypeData(PlaylistData data)
             {
-                Collection<MediaFileProperty> tmp = new Collection<MediaFileProperty>();
+                Collection<MediaFileProperty> sameTypeFiles = new Collection<MediaFileProperty>();
 
                 if (data == null) {
-                    return tmp;
+                    return sameTypeFiles;
                 }
 
                 foreach (MediaFileProperty file in data.ContentsData) {
                     if (file.Type == this.m_fileType || (this.m_fileType == FileType.mix)) {
-                        tmp.Add(file);
+                        sameTypeFiles.Add(file);
                     }
                 }
 
-                return tmp;
+                return sameTypeFiles;
             }
 
             private int GetLastAddModelPlaylistPos()
@@ -2101,7 +2101,7 @@ namespace Bravenia
                 return false;
             }
 
-            #region Ctor args
+            #region Fields
             /// <summary>
             /// 定義値
             /// </summary>
@@ -2177,7 +2177,7 @@ namespace Bravenia
             /// </summary>
             ArrayList m_playlistCache;
 
-            #endregion Ctor args
+            #endregion Fields
         }
     }
 }
