@@ -125,10 +125,10 @@ namespace Bravenia
                         if (fileList.Count > 0) {
                             string sTypeName = fileList[0].GetType().ToString();
                             if (sTypeName.EndsWith("String")) {
-                                return AddConvertedFile(fileList as ArrayList);
+                                return AddConvertedFile(fileList);
                             }
                             if (sTypeName.EndsWith("PlaylistData")) {
-                                return AddConvertedFile(fileList as ArrayList);
+                                return AddConvertedFile(fileList);
                             }
                         }
 
@@ -1440,8 +1440,7 @@ namespace Bravenia
                 PlaylistData playlist = null;
 
                 foreach (PlaylistData pl in this.m_playlistData) {
-                    int pl_id = pl.PlaylistID;
-                    if (pl_id.Equals(playlistId)) {
+                    if (pl.PlaylistID.Equals(playlistId)) {
                         playlist = pl;
                         break;
                     }
@@ -1617,7 +1616,7 @@ namespace Bravenia
                             errInfo.Error = SourceAddError.PlaylistContentsNumberLimitExceeded;
                             // The first entry selects the kind in the error, 1 for pictures and 0
                             // for videos.
-                            errInfo.RelateFiles.Add(1);
+                            errInfo.RelateFiles.Add((int)FileType.picture);
                             errInfo.RelateFiles.Add(MaxPicNumMTray);
                             errInfo.RelateFiles.Add("");
                             errInfo.RelateFiles.Add(" ");
@@ -1646,7 +1645,7 @@ namespace Bravenia
 
                             errInfo = new ErrorInfo();
                             errInfo.Error = SourceAddError.PlaylistContentsNumberLimitExceeded;
-                            errInfo.RelateFiles.Add(0);
+                            errInfo.RelateFiles.Add((int)FileType.movie);
                             errInfo.RelateFiles.Add(MaxVideoNumMTray);
                             errInfo.RelateFiles.Add("");
                             errInfo.RelateFiles.Add(" ");
@@ -1744,8 +1743,7 @@ namespace Bravenia
                         iFound++;
                     }
                 }
-                iRet = iFound;
-                return iRet;
+                return iFound;
             }
 
             /// <summary>
