@@ -220,7 +220,7 @@ namespace Bravenia
                             }
 
                             bool bIsOverChapterInRemainStack = false;
-                            bool bIsPicOver100 = false;
+                            bool bIsChapterFull = false;
                             // For mix playlists every picture already present counts as one
                             // chapter on top of CurChapterCount.
                             if (FileType.picture != this.m_fileType) {
@@ -236,15 +236,15 @@ namespace Bravenia
                                     iCanAddNum = m_rule.QuantifyPlaylistChapter(iCurPicNum + playlistData.CurChapterCount);
                                     // Zero from QuantifyPlaylistChapter means the playlist is
                                     // exactly at its chapter limit before adding; this is reported
-                                    // to copy mode as bIsPicOver100.
+                                    // to copy mode as bIsChapterFull.
                                     if (iCanAddNum == 0) {
-                                        bIsPicOver100 = true;
+                                        bIsChapterFull = true;
                                     }
                                 }
                                 else {
                                     iCanAddNum = m_rule.QuantifyPlaylistChapter(playlistData.CurChapterCount);
                                     if (iCanAddNum == 0) {
-                                        bIsPicOver100 = true;
+                                        bIsChapterFull = true;
                                     }
                                 }
                             }
@@ -326,7 +326,7 @@ namespace Bravenia
                                 retrunInfo.RelateFiles.Add(fileList.Count); // 追加処理対象となったファイルの総数
                                 retrunInfo.RelateFiles.Add(isCopyModel ? 1 : 0); // コピーか移行かのフラグ
                                 if (isCopyModel) {
-                                    retrunInfo.RelateFiles.Add(bIsPicOver100);
+                                    retrunInfo.RelateFiles.Add(bIsChapterFull);
                                 }
 
                                 addError.Add(retrunInfo);
@@ -392,8 +392,6 @@ namespace Bravenia
                         if (m_fileType == playlistName.Type) {
                             // Files that are not in the list are ignored; RemoveMediaFile is
                             // called for every entry.
-                            bool isDelete = false;
-
                             int fileNum = fileList.Count;
                             for (int j = 0; j < fileNum; j++) {
 
@@ -422,8 +420,7 @@ namespace Bravenia
                                 }
                             }
 
-                            isDelete = true;
-                            return isDelete;
+                            return true;
                         }
                     }
                     else {
@@ -742,7 +739,7 @@ namespace Bravenia
 
                     // 引数 playlist は、inchargeのさいのPL
 
-                    PlaylistData samePlaylistName = null;
+                    PlaylistData replacedPlaylist = null;
 
                     if (playlist == null) {
                         // オープン時にreadPlaylistData()から呼ばれるとここを通る。
@@ -811,13 +808,13 @@ namespace Bravenia
                         foreach (PlaylistData pl in m_playlistData) {
                             // 同一プレイリスト名があった場合、既存データを更新するために一度削除する.
                             if (pl.Name.Equals(playlist.Name)) {
-                                samePlaylistName = pl;
+                                replacedPlaylist = pl;
                                 break;
                             }
                         }
                         // The playlist with the same name is removed so the incoming version
                         // replaces it; Remove(null) when nothing matched is harmless.
-                        m_playlistData.Remove(samePlaylistName);
+                        m_playlistData.Remove(replacedPlaylist);
 
                     }
 
