@@ -82,16 +82,16 @@ namespace Bravenia
                                 // ignored instead of raising the limit error.
                                 if (m_type != DiscType.music) {
 
-                                    bool isPhotoList = false;
+                                    bool hasSameTypeFile = false;
 
                                     foreach (MediaFileProperty prop2 in fileList) {
                                         if (prop2.Type == m_fileType) {
-                                            isPhotoList = true;
+                                            hasSameTypeFile = true;
                                             break;
                                         }
                                     }
 
-                                    if (false == isPhotoList) {
+                                    if (false == hasSameTypeFile) {
                                         return addError;
                                     }
                                 }
@@ -125,10 +125,10 @@ namespace Bravenia
                         if (fileList.Count > 0) {
                             string sTypeName = fileList[0].GetType().ToString();
                             if (sTypeName.EndsWith("String")) {
-                                return AddConvertedFile(fileList as ArrayList);
+                                return AddConvertedFile(fileList);
                             }
                             if (sTypeName.EndsWith("PlaylistData")) {
-                                return AddConvertedFile(fileList as ArrayList);
+                                return AddConvertedFile(fileList);
                             }
                         }
 
@@ -220,7 +220,7 @@ namespace Bravenia
                             }
 
                             bool bIsOverChapterInRemainStack = false;
-                            bool bIsPicOver100 = false;
+                            bool bIsChapterFull = false;
                             // For mix playlists every picture already present counts as one
                             // chapter on top of CurChapterCount.
                             if (FileType.picture != this.m_fileType) {
@@ -236,15 +236,15 @@ namespace Bravenia
                                     iCanAddNum = m_rule.QuantifyPlaylistChapter(iCurPicNum + playlistData.CurChapterCount);
                                     // Zero from QuantifyPlaylistChapter means the playlist is
                                     // exactly at its chapter limit before adding; this is reported
-                                    // to copy mode as bIsPicOver100.
+                                    // to copy mode as bIsChapterFull.
                                     if (iCanAddNum == 0) {
-                                        bIsPicOver100 = true;
+                                        bIsChapterFull = true;
                                     }
                                 }
                                 else {
                                     iCanAddNum = m_rule.QuantifyPlaylistChapter(playlistData.CurChapterCount);
                                     if (iCanAddNum == 0) {
-                                        bIsPicOver100 = true;
+                                        bIsChapterFull = true;
                                     }
                                 }
                             }
@@ -326,7 +326,7 @@ namespace Bravenia
                                 retrunInfo.RelateFiles.Add(fileList.Count); // 追加処理対象となったファイルの総数
                                 retrunInfo.RelateFiles.Add(isCopyModel ? 1 : 0); // コピーか移行かのフラグ
                                 if (isCopyModel) {
-                                    retrunInfo.RelateFiles.Add(bIsPicOver100);
+                                    retrunInfo.RelateFiles.Add(bIsChapterFull);
                                 }
 
                                 addError.Add(retrunInfo);
@@ -392,8 +392,6 @@ namespace Bravenia
                         if (m_fileType == playlistName.Type) {
                             // Files that are not in the list are ignored; RemoveMediaFile is
                             // called for every entry.
-                            bool isDelete = false;
-
                             int fileNum = fileList.Count;
                             for (int j = 0; j < fileNum; j++) {
 
@@ -422,8 +420,7 @@ namespace Bravenia
                                 }
                             }
 
-                            isDelete = true;
-                            return isDelete;
+                            return true;
                         }
                     }
                     else {
@@ -742,7 +739,7 @@ namespace Bravenia
 
                     // 引数 playlist は、inchargeのさいのPL
 
-                    PlaylistData samePlaylistName = null;
+                    PlaylistData replacedPlaylist = null;
 
                     if (playlist == null) {
                         // オープン時にreadPlaylistData()から呼ばれるとここを通る。
@@ -756,8 +753,8 @@ namespace Bravenia
                             }
 
                             // イベント処理の場合はアイコンを使い回しするのでここでクリアしておく。
-                            foreach (PlaylistIconInfo t in m_icons) {
-                                t.IsUsed = false;
+                            foreach (PlaylistIconInfo icon in m_icons) {
+                                icon.IsUsed = false;
                             }
 
                             // The add-mode playlists were gathered before Clear and are put back
@@ -769,8 +766,8 @@ namespace Bravenia
                             foreach (PlaylistData addModPl in addModPlayLists) {
 
                                files.Clear();
-                               foreach(MediaFileProperty o in addModPl.ContentsData){
-                                   files.Add(o);
+                               foreach(MediaFileProperty file in addModPl.ContentsData){
+                                   files.Add(file);
                                }
 
                                // DeleteMediaFile takes the list by reference and iterates it;
@@ -811,20 +808,20 @@ namespace Bravenia
                         foreach (PlaylistData pl in m_playlistData) {
                             // 同一プレイリスト名があった場合、既存データを更新するために一度削除する.
                             if (pl.Name.Equals(playlist.Name)) {
-                                samePlaylistName = pl;
+                                replacedPlaylist = pl;
                                 break;
                             }
                         }
                         // The playlist with the same name is removed so the incoming version
                         // replaces it; Remove(null) when nothing matched is harmless.
-                        m_playlistData.Remove(samePlaylistName);
+                        m_playlistData.Remove(replacedPlaylist);
 
                     }
 
                     // The default-name index restarts before regenerating names.
                     m_rule.SetDefaultIndex();
 
-                    bool bFile = true;
+                    bool isCheckRequired = true;
 
                     foreach (PlaylistData pl in playlistData) {
                         if (pl.IsAddModel) {
@@ -879,7 +876,7 @@ namespace Bravenia
                                         MediaFileProperty prop = pl.ContentsData[i];
                                             // 異なるプレイリストのサムネイル情報をクリアしておく。
                                         prop.PlayListIcons.Clear();
-                                        samePlaylist.AddMediaFile(prop, bFile, true);
+                                        samePlaylist.AddMediaFile(prop, isCheckRequired, true);
                                     }
 
                                     if (iCanAddNum >= 0) {
@@ -1026,8 +1023,8 @@ namespace Bravenia
                 }
 
                 foreach (PlaylistData playlist in m_playlistData) {
-                    foreach (MediaFileProperty files in playlist.ContentsData) {
-                        ret.Add(files);
+                    foreach (MediaFileProperty file in playlist.ContentsData) {
+                        ret.Add(file);
                     }
                 }
 
@@ -1067,25 +1064,25 @@ namespace Bravenia
 
                 // Relative "./" paths are turned into pack URIs of the application assembly; other
                 // paths are passed to Uri unchanged.
-                String start = "pack://application:,,,/ctdEditor;component/";
+                String packUriPrefix = "pack://application:,,,/ctdEditor;component/";
                 int iMax = icons.Count;
                 for (int i = 0; i < iMax; i++) {
                     PlaylistIconInfo icon;
-                    String tempName = (String)icons[i];
+                    String iconPath = (String)icons[i];
 
-                    tempName = tempName.Replace("./", start);
+                    iconPath = iconPath.Replace("./", packUriPrefix);
 
-                    BitmapImage bi3 = new BitmapImage();
+                    BitmapImage iconImage = new BitmapImage();
 
-                    bi3.BeginInit();
-                    bi3.UriSource = new Uri(tempName);
-                    bi3.EndInit();
+                    iconImage.BeginInit();
+                    iconImage.UriSource = new Uri(iconPath);
+                    iconImage.EndInit();
 
                     icon = new PlaylistIconInfo();
                     icon.IsUsed = false;
-                    icon.Icon = bi3;
+                    icon.Icon = iconImage;
                     icon.Index = i;
-                    icon.Name = tempName;
+                    icon.Name = iconPath;
 
                     m_icons.Add(icon);
                 }
@@ -1382,14 +1379,14 @@ namespace Bravenia
                         spPlaylistData.IsAddModel = true;
                         // The remaining capacity counts existsContentsNumber, the contents already
                         // on the disc, as if they were in the playlist.
-                        int existsVideo = m_rule.QuantifyPlaylistContent(spPlaylistData.ContentsData.Count + existsContentsNumber);
+                        int iCanAddNum = m_rule.QuantifyPlaylistContent(spPlaylistData.ContentsData.Count + existsContentsNumber);
 
-                        if (existsVideo < 0) {
+                        if (iCanAddNum < 0) {
                             Collection<MediaFileProperty> remainQueue = new Collection<MediaFileProperty>();
 
-                            // The overflowing tail, starting at Count + existsVideo, is moved to
+                            // The overflowing tail, starting at Count + iCanAddNum, is moved to
                             // a new playlist.
-                            int i = spPlaylistData.ContentsData.Count + existsVideo;
+                            int i = spPlaylistData.ContentsData.Count + iCanAddNum;
 
                             while (i < spPlaylistData.ContentsData.Count) {                                
 
@@ -1440,8 +1437,7 @@ namespace Bravenia
                 PlaylistData playlist = null;
 
                 foreach (PlaylistData pl in this.m_playlistData) {
-                    int pl_id = pl.PlaylistID;
-                    if (pl_id.Equals(playlistId)) {
+                    if (pl.PlaylistID.Equals(playlistId)) {
                         playlist = pl;
                         break;
                     }
@@ -1534,9 +1530,9 @@ namespace Bravenia
                 playlistData.IsAddModel = isAddModel;
                 playlistData.ServiceType = OnlineAlbumServiceID.Unknown;
 
-                int iTmp = m_playlistID;
+                int newPlaylistID = m_playlistID;
                 m_playlistID += 1;
-                playlistData.PlaylistID = iTmp;
+                playlistData.PlaylistID = newPlaylistID;
 
                 if (isAddModel) {
                     this.m_playlistData.Insert(0, playlistData); //プレイリストに追加
@@ -1617,7 +1613,7 @@ namespace Bravenia
                             errInfo.Error = SourceAddError.PlaylistContentsNumberLimitExceeded;
                             // The first entry selects the kind in the error, 1 for pictures and 0
                             // for videos.
-                            errInfo.RelateFiles.Add(1);
+                            errInfo.RelateFiles.Add((int)FileType.picture);
                             errInfo.RelateFiles.Add(MaxPicNumMTray);
                             errInfo.RelateFiles.Add("");
                             errInfo.RelateFiles.Add(" ");
@@ -1646,7 +1642,7 @@ namespace Bravenia
 
                             errInfo = new ErrorInfo();
                             errInfo.Error = SourceAddError.PlaylistContentsNumberLimitExceeded;
-                            errInfo.RelateFiles.Add(0);
+                            errInfo.RelateFiles.Add((int)FileType.movie);
                             errInfo.RelateFiles.Add(MaxVideoNumMTray);
                             errInfo.RelateFiles.Add("");
                             errInfo.RelateFiles.Add(" ");
@@ -1744,8 +1740,7 @@ namespace Bravenia
                         iFound++;
                     }
                 }
-                iRet = iFound;
-                return iRet;
+                return iFound;
             }
 
             /// <summary>
@@ -1785,18 +1780,18 @@ namespace Bravenia
                         } while (GetPlaylistDataInstance(newName) != null);
                     }
 
-                    string word;
+                    string uniqueName;
 
                     // When the name was free, newName is still empty and the requested name is
                     // used unchanged.
                     if (newName.Equals("")) {
-                        word = playlistName;
+                        uniqueName = playlistName;
                     }
                     else {
-                        word = newName;
+                        uniqueName = newName;
                     }
 
-                    newName = word;
+                    newName = uniqueName;
 
                 }
                 return newName;
@@ -1872,9 +1867,9 @@ namespace Bravenia
                             // まだ playlist が無い場合これが通る。
 
                             playlistData = new PlaylistData();
-                            int iTmp = m_playlistID;
+                            int playlistID = m_playlistID;
                             m_playlistID += 1;
-                            playlistData.PlaylistID = iTmp;
+                            playlistData.PlaylistID = playlistID;
                             playlistData.Name = GetPlaylistName(playlistName);
                             playlistData.Type = this.m_fileType;
                             playlistData.IsAddModel = false;
@@ -1889,7 +1884,7 @@ namespace Bravenia
 
                     int chapterNumber;
 
-                    bool bCheckChapterNumber = true;
+                    bool isCheckRequired = true;
                     // #0000797 対応 で、isCheckRequired をTrueにする
 
                     Collection<MediaFileProperty> remainQueue = new Collection<MediaFileProperty>();
@@ -1940,7 +1935,7 @@ namespace Bravenia
 
                         MediaFileProperty prop = remainQueue[i];
 
-                        if (bCheckChapterNumber) {
+                        if (isCheckRequired) {
                             FileType fileType = this.m_fileType;
 
                             if (fileType.Equals(FileType.movie) || fileType.Equals(FileType.mix)) {
@@ -1990,7 +1985,7 @@ namespace Bravenia
                             }
                         }
                         
-                        playlistData.AddMediaFile(prop, bCheckChapterNumber, true);
+                        playlistData.AddMediaFile(prop, isCheckRequired, true);
 
                     } // for ループ
 
@@ -2033,14 +2028,14 @@ namespace Bravenia
                     return false;
                 }
 
-                bool flg = false;
+                bool hasSameTypeFile = false;
                 foreach (MediaFileProperty file in playlist.ContentsData) {
                     if (file.Type == this.m_fileType) {
-                        flg = true;
+                        hasSameTypeFile = true;
                         break;
                     }
                 }
-                return flg;
+                return hasSameTypeFile;
             }
 
             private bool ClearIcons()
@@ -2059,19 +2054,19 @@ namespace Bravenia
 
             private Collection<MediaFileProperty> GetSameTypeData(PlaylistData data)
             {
-                Collection<MediaFileProperty> tmp = new Collection<MediaFileProperty>();
+                Collection<MediaFileProperty> sameTypeFiles = new Collection<MediaFileProperty>();
 
                 if (data == null) {
-                    return tmp;
+                    return sameTypeFiles;
                 }
 
                 foreach (MediaFileProperty file in data.ContentsData) {
                     if (file.Type == this.m_fileType || (this.m_fileType == FileType.mix)) {
-                        tmp.Add(file);
+                        sameTypeFiles.Add(file);
                     }
                 }
 
-                return tmp;
+                return sameTypeFiles;
             }
 
             private int GetLastAddModelPlaylistPos()
@@ -2101,7 +2096,7 @@ namespace Bravenia
                 return false;
             }
 
-            #region Ctor args
+            #region Fields
             /// <summary>
             /// 定義値
             /// </summary>
@@ -2177,7 +2172,7 @@ namespace Bravenia
             /// </summary>
             ArrayList m_playlistCache;
 
-            #endregion Ctor args
+            #endregion Fields
         }
     }
 }
