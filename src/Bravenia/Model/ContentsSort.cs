@@ -16,13 +16,13 @@ namespace Bravenia.Model
 		/// <summary>
 		/// 取り込み単位でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareImportUnit(object obj1, object obj2)
+		private int CompareImportUnit(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			// The comparison ignores case. Items from the same import share a GroupGuid, so they
 			// sort together.
 			return string.Compare(info1.GroupGuid,info2.GroupGuid, true);
@@ -30,49 +30,49 @@ namespace Bravenia.Model
 		/// <summary>
 		/// ファイル名でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareFileName(object obj1, object obj2)
+		private int CompareFileName(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			return string.Compare(info1.FileName,info2.FileName, true);
 		}
 		/// <summary>
 		/// メーカ名でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareManufacturer(object obj1, object obj2)
+		private int CompareManufacturer(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			return string.Compare(info1.Manufacturer,info2.Manufacturer, true);
 		}
 		/// <summary>
 		/// 型番でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareModel(object obj1, object obj2)
+		private int CompareModel(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			return string.Compare(info1.Model,info2.Model, true);
 		}
 		/// <summary>
 		/// 再生リスト名でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int ComparePlaylistName(object obj1, object obj2)
+		private int ComparePlaylistName(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			int i=0;
 			string str1="";
 			string str2="";
@@ -95,49 +95,49 @@ namespace Bravenia.Model
 		/// <summary>
 		/// ステータスでソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareState(object obj1, object obj2)
+		private int CompareState(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			return info1.State.CompareTo(info2.State);
 		}
 		/// <summary>
 		/// 種類でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareType(object obj1, object obj2)
+		private int CompareType(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			return info1.Type.CompareTo(info2.Type);
 		}
 		/// <summary>
 		/// IDでソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareID(object obj1, object obj2)
+		private int CompareID(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			return info1.ID.CompareTo(info2.ID);
 		}
 		/// <summary>
 		/// Exifの撮影日時でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareRecordTime(object obj1, object obj2)
+		private int CompareRecordTime(object content1, object content2)
 		{
-			MediaFileProperty info1			= (MediaFileProperty)obj1;
-			MediaFileProperty info2			= (MediaFileProperty)obj2;
+			MediaFileProperty info1			= (MediaFileProperty)content1;
+			MediaFileProperty info2			= (MediaFileProperty)content2;
 			DateTime time1					= new DateTime();
 			DateTime time2					= new DateTime();
 			// DateTime.Parse follows the current culture and throws FormatException on text it
@@ -151,13 +151,13 @@ namespace Bravenia.Model
 		/// <summary>
 		/// Exifの更新日時でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareUpdateTime(object obj1, object obj2)
+		private int CompareUpdateTime(object content1, object content2)
 		{
-			MediaFileProperty info1			= (MediaFileProperty)obj1;
-			MediaFileProperty info2			= (MediaFileProperty)obj2;
+			MediaFileProperty info1			= (MediaFileProperty)content1;
+			MediaFileProperty info2			= (MediaFileProperty)content2;
 			DateTime time1					= new DateTime();
 			DateTime time2					= new DateTime();
 			// Same parsing rules as the record time: unreadable or null UpdateTime text throws.
@@ -169,22 +169,22 @@ namespace Bravenia.Model
 		/// <summary>
 		/// 再生時間でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareDuration(object obj1, object obj2)
+		private int CompareDuration(object content1, object content2)
 		{
-			MediaFileProperty info1	= (MediaFileProperty)obj1;
-			MediaFileProperty info2	= (MediaFileProperty)obj2;
+			MediaFileProperty info1	= (MediaFileProperty)content1;
+			MediaFileProperty info2	= (MediaFileProperty)content2;
 			return info1.Duration.CompareTo(info2.Duration);
 		}
 		/// <summary>
 		/// 素材の横幅でソートを行う
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		private int CompareContentSize(object obj1, object obj2)
+		private int CompareContentSize(object content1, object content2)
 		{
 			int width2;
 			int width1;
@@ -192,8 +192,8 @@ namespace Bravenia.Model
 			int height2;
 			int height1;
 
-			MediaFileProperty info1 = (MediaFileProperty)obj1;
-			MediaFileProperty info2 = (MediaFileProperty)obj2;
+			MediaFileProperty info1 = (MediaFileProperty)content1;
+			MediaFileProperty info2 = (MediaFileProperty)content2;
 			
 			width1 = info1.Width;
 			width2 = info2.Width;
@@ -280,13 +280,13 @@ namespace Bravenia.Model
 		/// <summary>
 		/// ソートを行う（IComparer実装用）
 		/// </summary>
-		/// <param name="obj1">比較対象その１</param>
-		/// <param name="obj2">比較対象その２</param>
+		/// <param name="content1">比較対象その１</param>
+		/// <param name="content2">比較対象その２</param>
 		/// <returns>int ： 比較結果</returns>
-		public int Compare(object obj1, object obj2)
+		public int Compare(object content1, object content2)
 		{
 			int returnvalue;
-			returnvalue = ContentsCompare(m_mainlySortType, obj1, obj2);
+			returnvalue = ContentsCompare(m_mainlySortType, content1, content2);
 
 			// Equal items return 0 before the direction is applied, so a descending sort never
 			// changes 0 into a non-zero result.
@@ -316,25 +316,25 @@ namespace Bravenia.Model
 		/// <returns>bool : 正常時＝ｔｒｕｅ</returns>
 		public bool Sort(ArrayList datalist)
 		{
-			int smallLength;
-			int large;
+			int count;
+			int current;
 			int result;
-			object content2;
+			object currentItem;
 
-			smallLength = datalist.Count;
+			count = datalist.Count;
 			// Insertion sort done in place. Items that compare equal keep their original order,
 			// which List.Sort would not promise. An empty or one-item list is left as it is.
-			for (large = 1; large < smallLength; large++)
+			for (current = 1; current < count; current++)
 			{
-				content2 = datalist[large];
-				int small = large - 1;
-				while (small >= 0)
+				currentItem = datalist[current];
+				int previous = current - 1;
+				while (previous >= 0)
 				{
-					object content1 = datalist[small];
+					object previousItem = datalist[previous];
 					// The new item is compared against the one before it. The loop stops on a tie
 					// or when the new item already belongs after it, so equal items are never
 					// passed over.
-					result = this.ContentsCompare(this.m_mainlySortType, content2, content1);
+					result = this.ContentsCompare(this.m_mainlySortType, currentItem, previousItem);
 					if (result == 0)
 					{
 						break;
@@ -352,10 +352,10 @@ namespace Bravenia.Model
 
 					// Moves the larger item up one slot. The saved item fills the gap when the
 					// loop ends.
-					datalist[small + 1] = datalist[small];
-					small--;
+					datalist[previous + 1] = datalist[previous];
+					previous--;
 				}
-				datalist[small + 1] = content2;
+				datalist[previous + 1] = currentItem;
 			}
 			// Always true; failures come out as exceptions from the comparers, such as a bad cast
 			// or a date that will not parse.
