@@ -117,16 +117,16 @@ namespace Bravenia.Model
 			// Any edit discards the saved pre-sort order, because that order would no longer match
 			// the current entries.
 			preData.Clear();
-			MediaFileProperty	tmpProperty;
+			MediaFileProperty	addedProperty;
 			// A file already in the list with a nonzero ID is added as a copy, so the two entries
 			// do not share IsNew or icon state.
 			if (this.IsExist(mediaFileProperty) && mediaFileProperty.ID != 0)
 			{
-				tmpProperty = new MediaFileProperty(mediaFileProperty);
+				addedProperty = new MediaFileProperty(mediaFileProperty);
 			}
 			else
 			{
-				tmpProperty = mediaFileProperty;
+				addedProperty = mediaFileProperty;
 			}
 			PlaylistIcon playlistIcon = new PlaylistIcon();
 			playlistIcon.PlaylistName = m_name;
@@ -138,40 +138,40 @@ namespace Bravenia.Model
 				FileType type = m_type;
 				// Accepts the entry when the playlist is mixed, the types match, or the file is
 				// vms, whatever its Type.
-				if (type == FileType.mix || tmpProperty.Type == type || tmpProperty.FType == MediaFileType.vms)
+				if (type == FileType.mix || addedProperty.Type == type || addedProperty.FType == MediaFileType.vms)
 				{
-					tmpProperty.IsNew = true;
+					addedProperty.IsNew = true;
 					// bUpdated is always true here, so this tests that both m_bPMB and m_repeat
 					// are true; only then is the add deferred to the UI dispatcher.
 					if (bUpdated == m_bPMB && bUpdated == m_repeat)
 					{
 						m_uiDispatcher.BeginInvoke(DispatcherPriority.Send,
-							new UpdateProp(addFromPMB), tmpProperty);
+							new UpdateProp(addFromPMB), addedProperty);
 					}
 					else
 					{
-						m_mediaFiles.Add(tmpProperty);
+						m_mediaFiles.Add(addedProperty);
 					}
 					// Totals are updated at once even when the add itself is deferred, so they can
 					// count an entry not yet in m_mediaFiles.
-					m_curChapterCount = tmpProperty.CutCount + m_curChapterCount;
-					m_totalDuration = tmpProperty.Duration + m_totalDuration;
+					m_curChapterCount = addedProperty.CutCount + m_curChapterCount;
+					m_totalDuration = addedProperty.Duration + m_totalDuration;
 					if (ifAddIcon)
 					{
-						tmpProperty.AddPlaylistIcon(playlistIcon);
+						addedProperty.AddPlaylistIcon(playlistIcon);
 					}
 					returnvalue = true;
 				}
 			}
 			else
 			{
-				tmpProperty.IsNew = true;
-				m_mediaFiles.Add(tmpProperty);
-				m_curChapterCount = tmpProperty.CutCount + m_curChapterCount;
-				m_totalDuration = tmpProperty.Duration + m_totalDuration;
+				addedProperty.IsNew = true;
+				m_mediaFiles.Add(addedProperty);
+				m_curChapterCount = addedProperty.CutCount + m_curChapterCount;
+				m_totalDuration = addedProperty.Duration + m_totalDuration;
 				if (ifAddIcon)
 				{
-					tmpProperty.AddPlaylistIcon(playlistIcon);
+					addedProperty.AddPlaylistIcon(playlistIcon);
 				}
 				returnvalue = true;
 			}
@@ -224,13 +224,13 @@ namespace Bravenia.Model
 							}
 						}
 					}
-					foreach (MediaFileProperty property2 in elementsToRemove)
+					foreach (MediaFileProperty element in elementsToRemove)
 					{
 						// Each removed copy subtracts prop's counts, so two matching entries lower
 						// the totals twice.
 						this.m_curChapterCount = this.m_curChapterCount - prop.CutCount;
 						this.m_totalDuration = this.m_totalDuration - prop.Duration;
-						bool flag = this.m_mediaFiles.Remove(property2);
+						this.m_mediaFiles.Remove(element);
 					}
 				}
 				else
@@ -240,9 +240,9 @@ namespace Bravenia.Model
 					switch (prop.Type)
 					{
 					case FileType.movie:
-						foreach (MediaFileProperty property3 in m_mediaFiles)
+						foreach (MediaFileProperty property in m_mediaFiles)
 						{
-							if (property3.ID == prop.ID)
+							if (property.ID == prop.ID)
 							{
 								num++;
 							}
@@ -250,9 +250,9 @@ namespace Bravenia.Model
 						break;
 
 					case FileType.picture:
-						foreach (MediaFileProperty property4 in m_mediaFiles)
+						foreach (MediaFileProperty property in m_mediaFiles)
 						{
-							if (string.Equals(property4.FileFullPath, prop.FileFullPath))
+							if (string.Equals(property.FileFullPath, prop.FileFullPath))
 							{
 								num++;
 							}
@@ -290,10 +290,10 @@ namespace Bravenia.Model
 
 			// After RemoveAt the list is one shorter, so "to" counts positions without the moved
 			// entry; moving 0 to 2 in [A,B,C,D] gives [B,C,A,D].
-			MediaFileProperty obj = m_mediaFiles[from];
+			MediaFileProperty movedFile = m_mediaFiles[from];
 
 			this.m_mediaFiles.RemoveAt(from);
-			this.m_mediaFiles.Insert(to, obj);
+			this.m_mediaFiles.Insert(to, movedFile);
 			return true;
 		}
 
@@ -353,15 +353,15 @@ namespace Bravenia.Model
 			try
 			{
 				int count = this.m_mediaFiles.Count;
-				ArrayList alist = new ArrayList();
+				ArrayList fileList = new ArrayList();
 				int i = 0;
 
 				while (i < count)
 				{
-					alist.Add(this.m_mediaFiles[i]);
+					fileList.Add(this.m_mediaFiles[i]);
 					++i;
 				}
-				int newCount;
+				int index;
 
 				switch (type)
 				{
@@ -388,7 +388,7 @@ namespace Bravenia.Model
 								this.preData.Add(mediaFileProperty);
 							}
 						}
-						alist.Sort(new RecordTime());
+						fileList.Sort(new RecordTime());
 						break;
 
 					case SortType.UpdateTime:
@@ -399,23 +399,23 @@ namespace Bravenia.Model
 								this.preData.Add(mediaFileProperty);
 							}
 						}
-						alist.Sort(new UpdateTime());
+						fileList.Sort(new UpdateTime());
 						break;
 
 					// ImportUnit sorting does not save preData, so ID afterwards returns only to
 					// an order saved earlier.
 					case SortType.ImportUnit:
-						alist.Sort(new StringCompare(TraySortType.ImportUnit));
+						fileList.Sort(new StringCompare(TraySortType.ImportUnit));
 						break;
 				}
 				// The list is refilled rather than reassigned, so bindings on ContentsData keep
 				// the same collection.
 				this.m_mediaFiles.Clear();
-				newCount = 0;
-				while (newCount < count)
+				index = 0;
+				while (index < count)
 				{
-					this.m_mediaFiles.Add((MediaFileProperty)alist[newCount]);
-					++newCount;
+					this.m_mediaFiles.Add((MediaFileProperty)fileList[index]);
+					++index;
 				}
 				return true;
 			}
@@ -847,14 +847,14 @@ namespace Bravenia.Model
 			}
 		}
 
-		protected virtual void raise_PropertyChanged(object value, PropertyChangedEventArgs value1)
+		protected virtual void raise_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			// The handler is copied first so a concurrent remove cannot null it between the check
 			// and the call.
 			PropertyChangedEventHandler handler = m_propertyChanged;
 			if (handler != null)
 			{
-				handler(value, value1);
+				handler(sender, e);
 			}
 		}
 		#endregion
