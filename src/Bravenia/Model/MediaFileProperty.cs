@@ -47,7 +47,7 @@ namespace Bravenia.Model
         private long m_outPointFrame;
         private int m_inPointFrame;
         private int m_bitrate;
-        private int m_index;
+        private int m_importerIndex;
         private long m_framerate;
         private long m_frameratebase;
         private Visibility m_videoIconIsVisible;
@@ -108,7 +108,7 @@ namespace Bravenia.Model
             m_cutCount = prop.m_cutCount;
             m_preCutCount = prop.m_preCutCount;
             m_isNew = prop.m_isNew;
-            m_fileType = prop.m_fileType;
+            m_mediaFileType = prop.m_mediaFileType;
             m_frontLine = prop.m_frontLine;
             m_backLine = prop.m_backLine;
             m_typeName = prop.m_typeName;
@@ -144,7 +144,7 @@ namespace Bravenia.Model
             m_title = null;
             chapterList = new Collection<Chapter>();
             playListIcons = new ObservableCollection<PlaylistIcon>();
-            m_index = 0;
+            m_importerIndex = 0;
             m_oriDuration = 0;
             m_videoIconIsVisible = Visibility.Collapsed;
             // This writes the field directly rather than going through Duration. That keeps
@@ -152,7 +152,7 @@ namespace Bravenia.Model
             m_duration = StillDuration;
             m_isNew = false;
             m_contentsID = 0;
-            m_fileType = MediaFileType.Unknown;
+            m_mediaFileType = MediaFileType.Unknown;
             m_frontLine = Visibility.Collapsed;
             m_backLine = Visibility.Collapsed;
             m_orientation = 1;
@@ -181,7 +181,7 @@ namespace Bravenia.Model
                 bool isExist = false;
                 for (int i = 0; i < playListIcons.Count; i++)
                 {
-                    PlaylistIcon icon = playListIcons[i] as PlaylistIcon;
+                    PlaylistIcon icon = playListIcons[i];
                     if (true == value.PlaylistName.Equals(icon.PlaylistName))
                     {
                         isExist = true;
@@ -209,7 +209,7 @@ namespace Bravenia.Model
             int count = playListIcons.Count;
             for (int i = 0; i < count; i++)
             {
-                PlaylistIcon icon = playListIcons[i] as PlaylistIcon;
+                PlaylistIcon icon = playListIcons[i];
                 if (true == icon.PlaylistName.Equals(playlistName))
                 {
                     playListIcons.Remove(icon);
@@ -266,7 +266,7 @@ namespace Bravenia.Model
             // with the same name. The notification is raised whether or not anything changed.
             for (int i = 0; i < count; i++)
             {
-                PlaylistIcon icon = playListIcons[i] as PlaylistIcon;
+                PlaylistIcon icon = playListIcons[i];
                 if (true == icon.PlaylistName.Equals(orgName))
                 {
                     icon.PlaylistName = newName;
@@ -535,11 +535,11 @@ namespace Bravenia.Model
                 // 90 turns a further quarter turn. For example, 270 plus 180 gives 450, which is
                 // stored as 90, and 0 plus -90 gives -90, which becomes 270. A negative sum is
                 // lifted by 360 before the modulo because C# % keeps the sign of its left operand.
-                int x = m_direction + value;
-                m_direction = x;
-                if (x < 0)
+                int sum = m_direction + value;
+                m_direction = sum;
+                if (sum < 0)
                 {
-                    m_direction = x + 360;
+                    m_direction = sum + 360;
                 }
                 m_direction = m_direction % 360;
                 PropertyChanged(this, new PropertyChangedEventArgs("Direction"));
@@ -697,8 +697,8 @@ namespace Bravenia.Model
 
         public int ImporterIndex
         {
-            get { return this.m_index; }
-            set { this.m_index = value; }
+            get { return this.m_importerIndex; }
+            set { this.m_importerIndex = value; }
         }
 
 
@@ -803,13 +803,13 @@ namespace Bravenia.Model
             }
         }
 
-        private MediaFileType m_fileType;
+        private MediaFileType m_mediaFileType;
         public MediaFileType FType
         {
-            get { return this.m_fileType; }
+            get { return this.m_mediaFileType; }
             set
             {
-                this.m_fileType = value;
+                this.m_mediaFileType = value;
                 PropertyChanged(this, new PropertyChangedEventArgs("FType"));
             }
         }
@@ -909,7 +909,7 @@ namespace Bravenia.Model
             {
                 // Pictures sort as 0 even though they carry the default still duration. So in an
                 // ascending sort every picture comes before any video with a positive duration.
-                if (MediaFileType.Picture == this.m_fileType)
+                if (MediaFileType.Picture == this.m_mediaFileType)
                 {
                     return 0;
                 }
@@ -929,9 +929,9 @@ namespace Bravenia.Model
                 string playListName = "";
                 if (playListIcons.Count > 0)
                 {
-                    for (int count = 0; count < playListIcons.Count; count++)
+                    for (int i = 0; i < playListIcons.Count; i++)
                     {
-                        playListName += playListIcons[count].PlaylistName + " ";
+                        playListName += playListIcons[i].PlaylistName + " ";
                     }
                 }
 
@@ -1152,7 +1152,7 @@ namespace Bravenia.Model
         {
             DateTime timex;
             DateTime timey;
-            int tmp = 0;
+            int result = 0;
 
             // If either argument is null, the pair compares equal. Otherwise both TakenTime
             // strings are parsed with DateTime.Parse under the current culture. A null string
@@ -1164,10 +1164,10 @@ namespace Bravenia.Model
                 timex = DateTime.Parse(((MediaFileProperty)x).TakenTime);
                 timey = DateTime.Parse(((MediaFileProperty)y).TakenTime);
 
-                tmp = DateTime.Compare(timex, timey);
+                result = DateTime.Compare(timex, timey);
             }
 
-            return tmp;
+            return result;
         }
 
     }
@@ -1180,7 +1180,7 @@ namespace Bravenia.Model
         {
             DateTime timex;
             DateTime timey;
-            int tmp = 0;
+            int result = 0;
 
             // Same rules as RecordTime, applied to UpdateTime.
             if (x != null && y != null)
@@ -1189,10 +1189,10 @@ namespace Bravenia.Model
                 timex = DateTime.Parse(((MediaFileProperty)x).UpdateTime);
                 timey = DateTime.Parse(((MediaFileProperty)y).UpdateTime);
 
-                tmp = DateTime.Compare(timex, timey);
+                result = DateTime.Compare(timex, timey);
             }
 
-            return tmp;
+            return result;
         }
 
     }
