@@ -655,7 +655,6 @@ namespace Bravenia.Model
 
             bool isDeleted = false;
             m_enum = m_dataManager.GetEnumerator();
-            this.m_enum = m_enum;
 
             if (m_enum.MoveNext())
             {
@@ -740,7 +739,6 @@ namespace Bravenia.Model
 
             bool isDeleted = false;
             m_enum = m_dataManager.GetEnumerator();
-            this.m_enum = m_enum;
 
             if (m_enum.MoveNext())
             {
@@ -802,13 +800,11 @@ namespace Bravenia.Model
         [return:MarshalAs(UnmanagedType.U1)]
         public virtual bool SortPlaylist(FileType type, int from, int to)
         {
-            IEnumerator<IPlaylistDataManager> e;
             bool rtn = false;
 
-            e = m_dataManager.GetEnumerator();
+            m_enum = m_dataManager.GetEnumerator();
 
-            m_enum = e;
-            if (e.MoveNext())
+            if (m_enum.MoveNext())
             {
                 do
                 {
@@ -1354,15 +1350,13 @@ namespace Bravenia.Model
 
             // fileList must be index-aligned with m_toBeConvertedFiles, because
             // HandleConvertedFile pairs entries by position.
-            ArrayList obj = fileList;
-
             // Create threads, the thread handles the converted files.
             this.m_convertedFilesThreads.Add(new Thread(new ParameterizedThreadStart(this.HandleConvertedFile)));
 
             // Will handle the converted files
             foreach (Thread temp in this.m_convertedFilesThreads)
             {
-                temp.Start(obj);
+                temp.Start(fileList);
             }
              
             return SourceAddError.Succeed;
@@ -1402,8 +1396,6 @@ namespace Bravenia.Model
             info.Error = SourceAddError.IllegalFile;
 
             string fileName;
-
-            MediaFileProperty prop;
 
             int i = 0;
 
@@ -1450,13 +1442,13 @@ namespace Bravenia.Model
                                 continue;
                             }
 
-                            toAddNewFiles.Add(tempProp = new MediaFileProperty() { FileFullPath = fileName, PlayModel = this.m_model, Type = FileType.picture });
+                            toAddNewFiles.Add(new MediaFileProperty() { FileFullPath = fileName, PlayModel = this.m_model, Type = FileType.picture });
                         }
                         else if (m_manager.IsVideo(fileName))
                         {
                             // A path that is neither a picture nor a video is dropped without an
                             // error.
-                            toAddNewFiles.Add(prop = new MediaFileProperty() { FileFullPath = fileName, PlayModel = this.m_model, Type = FileType.movie });
+                            toAddNewFiles.Add(new MediaFileProperty() { FileFullPath = fileName, PlayModel = this.m_model, Type = FileType.movie });
                         }
                     }
                     else
@@ -1471,10 +1463,7 @@ namespace Bravenia.Model
 
             m_enum = m_dataManager.GetEnumerator();
 
-            bool convertFileExisted;
-            Boolean result_toBeConvertedFiles;
-            result_toBeConvertedFiles = (this.m_toBeConvertedFiles.Count > 0);
-            convertFileExisted = result_toBeConvertedFiles;
+            bool convertFileExisted = (this.m_toBeConvertedFiles.Count > 0);
 
             if (commonFiles.Count > 0)
             {
@@ -1930,8 +1919,7 @@ namespace Bravenia.Model
                         }
                         else
                         {
-                            int tempVar = -1 - tmp.ContentsData.Count - tmp.CurChapterCount;
-                            remainder = to.CurChapterCount + (tempVar + to.ContentsData.Count);
+                            remainder = to.CurChapterCount - tmp.CurChapterCount + to.ContentsData.Count - tmp.ContentsData.Count - 1;
                         }
                     }
                 }
@@ -1944,7 +1932,7 @@ namespace Bravenia.Model
                     {
                         if (fileList[i].CutCount <= remainder)
                         {
-                            pictureSource.Add((MediaFileProperty)fileList[i]);
+                            pictureSource.Add(fileList[i]);
 
                             remainder -= fileList[i].CutCount;
                         }
@@ -1955,7 +1943,7 @@ namespace Bravenia.Model
                     // If file number is over limit, a waring message will be indicated
                     for (int i = 0; i < remainder; i++)
                     {
-                        pictureSource.Add((MediaFileProperty)fileList[i]);
+                        pictureSource.Add(fileList[i]);
                     }
                 }
                 else
@@ -1965,13 +1953,13 @@ namespace Bravenia.Model
                     {
                         if ((fileList[i].CutCount != 0) && (fileList[i].CutCount <= remainder))
                         {
-                            pictureSource.Add((MediaFileProperty)fileList[i]);
+                            pictureSource.Add(fileList[i]);
 
                             remainder -= fileList[i].CutCount;
                         }
                         else if (fileList[i].CutCount == 0)
                         {
-                            pictureSource.Add((MediaFileProperty)fileList[i]);
+                            pictureSource.Add(fileList[i]);
 
                             remainder--;
                         }
@@ -1994,9 +1982,7 @@ namespace Bravenia.Model
                     curNum++;
 
                     // Every fileList.GetEnumerator().Current will be moved
-                    bool b = from.RemoveMediaFile(prop, false);
-
-                    if (b)
+                    if (from.RemoveMediaFile(prop, false))
                     {
                         switch (prop.Type)
                         {
@@ -3184,9 +3170,8 @@ namespace Bravenia.Model
 
             // Thumbnails are written onto the properties by the worker thread. The returned list
             // is always empty.
-            Thread th = new Thread(new ParameterizedThreadStart(this.GetThumbnail));
-            this.m_thumbnailThread = th;
-            th.Start(this.m_thumbnail);
+            this.m_thumbnailThread = new Thread(new ParameterizedThreadStart(this.GetThumbnail));
+            this.m_thumbnailThread.Start(this.m_thumbnail);
  
            
             return arryListRtn;
