@@ -29,7 +29,7 @@ namespace Bravenia.Model
 
         public delegate void GetImageThumbnails(Collection<MediaFileProperty> arg);
 
-        public delegate void AsyncAddErrorInfoFromPMB(Collection<MediaFileAddInfo> m_addInfo,Collection<ErrorInfo> m_errorMutiAddSource);
+        public delegate void AsyncAddErrorInfoFromPMB(Collection<MediaFileAddInfo> addInfo,Collection<ErrorInfo> errorList);
 
         // Multi Progress Thread
         private bool m_bMtrayModel = false;
@@ -66,12 +66,12 @@ namespace Bravenia.Model
         /// Runs on the dispatcher thread to deliver the errors collected from several threads in
         /// one report.
         /// </summary>
-        public void AddErrorInfoFromPMB(Collection<MediaFileAddInfo> m_addInfo, Collection<ErrorInfo> m_errorMutiAddSource)
+        public void AddErrorInfoFromPMB(Collection<MediaFileAddInfo> addInfo, Collection<ErrorInfo> errorList)
         {
-            foreach (MediaFileAddInfo info in m_addInfo)
+            foreach (MediaFileAddInfo info in addInfo)
             {
                 info.FinishedAddingFile();
-                info.SourceAddErrorInfo(m_errorMutiAddSource);
+                info.SourceAddErrorInfo(errorList);
     
             }
         }
@@ -460,12 +460,12 @@ namespace Bravenia.Model
 
                             // 判断是否超过Chapter的上限
                             // Check if exceeds the upper limit
-                            int intManager = chapterCount + this.m_curChapterCount;
+                            int newChapterCount = chapterCount + this.m_curChapterCount;
                             
                             // A movie's chapters are counted once, when it enters its first
                             // playlist. A movie that would go past 2000 is dropped and later ones
                             // may still fit.
-                            if (intManager > ResourceEditor.ChapterCountLimit)
+                            if (newChapterCount > ResourceEditor.ChapterCountLimit)
                             {
                                 // 文件的处理记号
                                 // Flag on hadling the file
@@ -475,7 +475,7 @@ namespace Bravenia.Model
                             }
                             else
                             {
-                                this.m_curChapterCount = intManager;
+                                this.m_curChapterCount = newChapterCount;
                             }
                         }
 
@@ -510,16 +510,16 @@ namespace Bravenia.Model
 
                         // 判断是否超过Chapter的上限
                         // Check if exceeds the upper limit
-                        int intManager = chapterCount + this.m_curChapterCount;
+                        int newChapterCount = chapterCount + this.m_curChapterCount;
 
-                        if (intManager > ResourceEditor.ChapterCountLimit)
+                        if (newChapterCount > ResourceEditor.ChapterCountLimit)
                         {
                             isChpterOverLimt = true;
                             continue;
                         }
                         else
                         {
-                            this.m_curChapterCount = intManager;
+                            this.m_curChapterCount = newChapterCount;
                         }
                     }
 
@@ -1806,8 +1806,8 @@ namespace Bravenia.Model
         /// <returns>Moved contents number if succeed, else return zero</returns>
         public virtual Int32 CutPasteContents(Collection<MediaFileProperty> fileList, PlaylistData from, PlaylistData to)
         {
-            int curNum = 0;
-            int pictureNum = 0;
+            int movedNum = 0;
+            int cutCountSum = 0;
 
             if (null != fileList
                 && null != from
@@ -1821,7 +1821,7 @@ namespace Bravenia.Model
                 // Playlist count before adding the contents
                 int playlistCount = GetPlaylistCount(from.Type);
 
-                PlaylistData tmp  = new PlaylistData(to);
+                PlaylistData toBeforeAdd  = new PlaylistData(to);
 
                 ArrayList handledFileList = new ArrayList();
 
@@ -1873,10 +1873,10 @@ namespace Bravenia.Model
                 {
                     // Add all cut count(not cut ,count will be "0").
                     // CutCount property will be set "0" when file is cut.
-                    pictureNum += prop.CutCount;
+                    cutCountSum += prop.CutCount;
                 }
 
-                ObservableCollection<MediaFileProperty> pictureSource = new ObservableCollection<MediaFileProperty>();
+                ObservableCollection<MediaFileProperty> filesToMove = new ObservableCollection<MediaFileProperty>();
 
                 if (playlistCount < GetPlaylistCount(from.Type))
                 {
@@ -1886,7 +1886,7 @@ namespace Bravenia.Model
                     }
                     else if (from.Type == FileType.movie)
                     {
-                        remainder = pictureNum;
+                        remainder = cutCountSum;
                     }
                     else
                     {
@@ -1898,28 +1898,28 @@ namespace Bravenia.Model
                             }
                         }
 
-                        remainder = pictureNum + remainder;
+                        remainder = cutCountSum + remainder;
                     }
                 }
                 else
                 {
                     if (from.Type == FileType.picture)
                     {
-                        remainder = to.ContentsData.Count - tmp.ContentsData.Count;
+                        remainder = to.ContentsData.Count - toBeforeAdd.ContentsData.Count;
                     }
                     else if (from.Type == FileType.movie)
                     {
-                        remainder = to.CurChapterCount - tmp.CurChapterCount;
+                        remainder = to.CurChapterCount - toBeforeAdd.CurChapterCount;
                     }
                     else
                     {
-                        if (0 == to.CurChapterCount - tmp.CurChapterCount)
+                        if (0 == to.CurChapterCount - toBeforeAdd.CurChapterCount)
                         {
-                            remainder = to.ContentsData.Count - tmp.ContentsData.Count;
+                            remainder = to.ContentsData.Count - toBeforeAdd.ContentsData.Count;
                         }
                         else
                         {
-                            remainder = to.CurChapterCount - tmp.CurChapterCount + to.ContentsData.Count - tmp.ContentsData.Count - 1;
+                            remainder = to.CurChapterCount - toBeforeAdd.CurChapterCount + to.ContentsData.Count - toBeforeAdd.ContentsData.Count - 1;
                         }
                     }
                 }
@@ -1932,7 +1932,7 @@ namespace Bravenia.Model
                     {
                         if (fileList[i].CutCount <= remainder)
                         {
-                            pictureSource.Add(fileList[i]);
+                            filesToMove.Add(fileList[i]);
 
                             remainder -= fileList[i].CutCount;
                         }
@@ -1943,7 +1943,7 @@ namespace Bravenia.Model
                     // If file number is over limit, a waring message will be indicated
                     for (int i = 0; i < remainder; i++)
                     {
-                        pictureSource.Add(fileList[i]);
+                        filesToMove.Add(fileList[i]);
                     }
                 }
                 else
@@ -1953,13 +1953,13 @@ namespace Bravenia.Model
                     {
                         if ((fileList[i].CutCount != 0) && (fileList[i].CutCount <= remainder))
                         {
-                            pictureSource.Add(fileList[i]);
+                            filesToMove.Add(fileList[i]);
 
                             remainder -= fileList[i].CutCount;
                         }
                         else if (fileList[i].CutCount == 0)
                         {
-                            pictureSource.Add(fileList[i]);
+                            filesToMove.Add(fileList[i]);
 
                             remainder--;
                         }
@@ -1977,9 +1977,9 @@ namespace Bravenia.Model
 
 
                 // To indicate the number of removed files 
-                foreach (MediaFileProperty prop in pictureSource)
+                foreach (MediaFileProperty prop in filesToMove)
                 {
-                    curNum++;
+                    movedNum++;
 
                     // Every fileList.GetEnumerator().Current will be moved
                     if (from.RemoveMediaFile(prop, false))
@@ -2023,7 +2023,7 @@ namespace Bravenia.Model
                 }
             }
 
-            return curNum;
+            return movedNum;
         }
 
         /// <summary>
@@ -2366,8 +2366,8 @@ namespace Bravenia.Model
                 {
                     bool isIntemFind = false;
 
-                    ErrorInfo itemp = new ErrorInfo();
-                    itemp.Error = error;
+                    ErrorInfo newError = new ErrorInfo();
+                    newError.Error = error;
 
                     // 如果这个故障不存在的话就增加
                     foreach (ErrorInfo temp2 in this.m_mutiErrorEventCluster)
@@ -2382,7 +2382,7 @@ namespace Bravenia.Model
 
                     if (!isIntemFind)
                     {
-                        this.m_mutiErrorEventCluster.Add(itemp);
+                        this.m_mutiErrorEventCluster.Add(newError);
                     }
 
                     // Report the collected errors after the last event clustering
@@ -2489,7 +2489,7 @@ namespace Bravenia.Model
 
             m_enum = m_dataManager.GetEnumerator();
 
-            bool haveMorethanOneError = false;
+            bool hasPlaylistLimitError = false;
 
             while (m_enum.MoveNext())
             {
@@ -2508,7 +2508,7 @@ namespace Bravenia.Model
                 }
             
                 errorInfo = m_enum.Current.SetPlaylistData(playlistData, isEventClustering, m_evcPlaylist, this.m_discChangeOpeType);
-                haveMorethanOneError = false;
+                hasPlaylistLimitError = false;
                 if (errorInfo.Count > 0)
                 {
                     foreach (ErrorInfo temp in errorInfo)
@@ -2517,26 +2517,26 @@ namespace Bravenia.Model
                         {
                             // From the second PlaylistLimitNumberReached error of one manager on,
                             // only string entries of RelateFiles are kept.
-                            if (haveMorethanOneError)
+                            if (hasPlaylistLimitError)
                             {
-                                ArrayList tempProgressInfo = new ArrayList();
+                                ArrayList relateFileNames = new ArrayList();
 
                                 foreach (object obj in temp.RelateFiles)
                                 {
                                     if (obj.GetType().ToString().EndsWith("String"))
                                     {
-                                        tempProgressInfo.Add(obj);
+                                        relateFileNames.Add(obj);
                                     }
                                 }
 
-                                temp.RelateFiles = tempProgressInfo;
+                                temp.RelateFiles = relateFileNames;
 
                                 ErrorHandle(temp.Error, temp.RelateFiles);
                             }
                             else
                             {
                                 ErrorHandle(temp.Error, temp.RelateFiles);
-                                haveMorethanOneError = true;
+                                hasPlaylistLimitError = true;
                             }
                         }
                         else
@@ -2655,7 +2655,7 @@ namespace Bravenia.Model
                     && (preConvertedPath.ToLower().EndsWith(ResourceEditor.DVRMS))
                     && (prop.ChapterList.Count > 0))
                 {
-                    long framNum = 0;
+                    long lastEndSec = 0;
 
                     long outPointFrame = 0;
 
@@ -2672,14 +2672,14 @@ namespace Bravenia.Model
                             // the last recalculated chapter.
                             chapter.StartPosition = (long)((float)chapter.StartSec * (double)ResourceEditor.NFrameRate / 1000d);
                             chapter.EndPosition = (long)((float)chapter.EndSec * (double)ResourceEditor.NFrameRate / 1000d);
-                            framNum = chapter.EndSec;
+                            lastEndSec = chapter.EndSec;
                             outPointFrame = chapter.EndPosition;
                         }
                     }
 
                     if (isRecalculated)
                     {
-                        prop.OriDuration = framNum;
+                        prop.OriDuration = lastEndSec;
                         prop.OutPointFrame = outPointFrame;
                     }
                 }
@@ -2741,8 +2741,8 @@ namespace Bravenia.Model
             int PreChapterCount = (prop.CutCount > 0) ? prop.PreCutCount : 1;
 
             // m_curChapterCount variable is the number of chapters about the movies.
-            int tempChapter1;
-            int tempChapter2;
+            int totalChapterRoom;
+            int chapterRoom;
             if (prop.PreCutCount != 0)
             {
                 // When the movie was already cut (PreCutCount not zero), the headroom is
@@ -2752,11 +2752,11 @@ namespace Bravenia.Model
                 // m_curChapterCount 1995 give 5 - 8 - 1995 = -1998. That is 2 against the 2000
                 // limit and 1002 against the 3000 limit, so the cut passes; a negative value
                 // rejects it.
-                tempChapter1 = PreChapterCount - chapterCount - this.m_curChapterCount;
-                tempChapter2 = tempChapter1 + ChapterCountLimit;
+                totalChapterRoom = PreChapterCount - chapterCount - this.m_curChapterCount;
+                chapterRoom = totalChapterRoom + ChapterCountLimit;
 
                 // (3000) Total capacity of chapter counters
-                tempChapter1 = tempChapter1 + TotalChapterCountLimit;
+                totalChapterRoom = totalChapterRoom + TotalChapterCountLimit;
             }
             else
             {
@@ -2766,19 +2766,19 @@ namespace Bravenia.Model
                 // + 1 - 1999 - 2 = 0, which passes; 3 new chapters give -1, which is rejected.
                 // Both values here are measured from m_curChapterCount, not from
                 // m_curTotalChapterCount.
-                tempChapter2 = ResourceEditor.ChapterCountLimit + 1 - chapterCounterExisted - chapterCount;
-                tempChapter1 = ResourceEditor.TotalChapterCountLimit + 1 - chapterCounterExisted - chapterCount;
+                chapterRoom = ResourceEditor.ChapterCountLimit + 1 - chapterCounterExisted - chapterCount;
+                totalChapterRoom = ResourceEditor.TotalChapterCountLimit + 1 - chapterCounterExisted - chapterCount;
             }
 
             // The total-limit result is tested first, so when both values are negative the caller
             // gets the total-limit error.
-            if (tempChapter1 < 0)
+            if (totalChapterRoom < 0)
             {
                 // Source tray Chapter total number exceedes
                 return CutOpeError.SourceTrayTotalChapterNumberLimitExceeded;
             }
 
-            if (tempChapter2 < 0)
+            if (chapterRoom < 0)
             {
                 // Source tray Chapter number exceedes
                 return CutOpeError.SourceTrayChapterNumberLimitExceeded;
