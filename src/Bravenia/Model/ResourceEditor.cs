@@ -180,7 +180,7 @@ namespace Bravenia.Model
         private Collection<PlaylistData> m_playlist = null;
 
         // Index for rename
-        int indexi = 1;
+        int renameIndex = 1;
 
         private volatile bool isEventClustering = false;
         private string m_defaultPlaylistName;
@@ -827,14 +827,14 @@ namespace Bravenia.Model
         public virtual bool PictureRotate(ArrayList pictureList, int rotateDirection)
         {
             // Collection storing all PlaylistData information
-            Collection<PlaylistData> cp = new Collection<PlaylistData>();
+            Collection<PlaylistData> allPlaylists = new Collection<PlaylistData>();
 
             // Collection storing all the pictures information need to be refreshed
             ArrayList relatedPictureList = new ArrayList();
             TransformedBitmap rotatedPicture;
 
             // Get all playlist data
-            this.GetPlaylistData(cp);
+            this.GetPlaylistData(allPlaylists);
 
             bool state = true;
 
@@ -861,7 +861,7 @@ namespace Bravenia.Model
                 }
             }
 
-            foreach (PlaylistData playlist in cp)
+            foreach (PlaylistData playlist in allPlaylists)
             {
                 if (playlist.Type == FileType.movie)
                 {
@@ -1625,11 +1625,11 @@ namespace Bravenia.Model
 
             foreach (MediaFileProperty temp in this.m_data)
             {
-                IDisposable dis = temp as IDisposable;
+                IDisposable disposable = temp as IDisposable;
 
-                if (dis != null)
+                if (disposable != null)
                 {
-                    dis.Dispose();
+                    disposable.Dispose();
                 }
             }
 
