@@ -136,13 +136,11 @@ namespace Bravenia.Model
         {
         // The static key pointer is shared rather than copied, so the disc type refers to the same
         // memory as KEY_STRING_BD.
-        char* pointer = KEY_STRING_BD;
-        m_startDiscType = pointer;
+        m_startDiscType = KEY_STRING_BD;
       }
       else if (VI_DiscType == VIAPP_DISCTYPE.DVD)
         {
-        char* pointer2 = KEY_STRING_DVD;
-        m_startDiscType = pointer2;
+        m_startDiscType = KEY_STRING_DVD;
       }
       return true;
     }
@@ -153,13 +151,11 @@ namespace Bravenia.Model
       // value.
       if (discFormat == DISC_FORMAT.DISC_FORMAT_BD25 || discFormat == DISC_FORMAT.DISC_FORMAT_BD50)
         {
-        char* pointer = KEY_STRING_BD;
-        m_startDiscType = pointer;
+        m_startDiscType = KEY_STRING_BD;
       }
       else if (discFormat == DISC_FORMAT.DISC_FORMAT_DVDVIDEO)
         {
-        char* pointer2 = KEY_STRING_DVD;
-        m_startDiscType = pointer2;
+        m_startDiscType = KEY_STRING_DVD;
       }
       return true;
     }
@@ -170,13 +166,11 @@ namespace Bravenia.Model
       // current one untouched.
       if (mTrayQuitMode == QUIT_MODE.QUIT_MODE_BD_ADD || mTrayQuitMode == QUIT_MODE.QUIT_MODE_BD_NEW)
         {
-        char* pointer = KEY_STRING_BD;
-        m_startDiscType = pointer;
+        m_startDiscType = KEY_STRING_BD;
       }
       else if (mTrayQuitMode == QUIT_MODE.QUIT_MODE_DVD_NEW)
         {
-        char* pointer2 = KEY_STRING_DVD;
-        m_startDiscType = pointer2;
+        m_startDiscType = KEY_STRING_DVD;
       }
       return true;
     }
@@ -187,13 +181,11 @@ namespace Bravenia.Model
       // set.
       if (VI_videoFormat == VIDEO_SYSTEM_MODEL.VIDEO_SYSTEM_NTSC)
         {
-        char* pointer = KEY_STRING_DISC_FORMAT_NTSC;
-        m_videoFormat = pointer;
+        m_videoFormat = KEY_STRING_DISC_FORMAT_NTSC;
       }
       else if (VI_videoFormat == VIDEO_SYSTEM_MODEL.VIDEO_SYSTEM_PAL)
         {
-        char* pointer2 = KEY_STRING_DISC_FORMAT_PAL;
-        m_videoFormat = pointer2;
+        m_videoFormat = KEY_STRING_DISC_FORMAT_PAL;
       }
       return true;
     }
@@ -360,24 +352,24 @@ namespace Bravenia.Model
       // The lookups run in the order BDJ, then HDMV, then DVD, and the first non-empty match wins.
       // If none of them match, the result is empty, and the setter stores an empty unmanaged
       // string.
-      string templatePath2 = GetTemplateFolder(templatePath, REGISTRY_THEME_BDJ, REGISTRY_BD_THEMEFOLDER_KEYNAME);
-      if (string.IsNullOrEmpty(templatePath2))
+      string folderName = GetTemplateFolder(templatePath, REGISTRY_THEME_BDJ, REGISTRY_BD_THEMEFOLDER_KEYNAME);
+      if (string.IsNullOrEmpty(folderName))
         {
-        templatePath2 = GetTemplateFolder(templatePath, REGISTRY_THEME_HDMV, REGISTRY_HDMV_THEMEFOLDER_KEYNAME);
+        folderName = GetTemplateFolder(templatePath, REGISTRY_THEME_HDMV, REGISTRY_HDMV_THEMEFOLDER_KEYNAME);
       }
-      if (string.IsNullOrEmpty(templatePath2))
+      if (string.IsNullOrEmpty(folderName))
         {
-        templatePath2 = GetTemplateFolder(templatePath, REGISTRY_THEME_DVD, REGISTRY_DVD_THEMEFOLDER_KEYNAME);
+        folderName = GetTemplateFolder(templatePath, REGISTRY_THEME_DVD, REGISTRY_DVD_THEMEFOLDER_KEYNAME);
       }
-      if (!string.IsNullOrEmpty(templatePath2))
+      if (!string.IsNullOrEmpty(folderName))
         {
         // Only the first path segment is kept, so the folder name never contains a backslash.
-        templatePath2 = templatePath2.Split(new char[]
+        folderName = folderName.Split(new char[]
         {
                     '\\'
         })[0];
       }
-      return templatePath2;
+      return folderName;
     }
     private string GetTemplateFolder(string templatePath, string regLocal, string regKey)
       {
@@ -385,14 +377,14 @@ namespace Bravenia.Model
       string infoFromRegistry = GetInfoFromRegistry(regLocal, regKey);
       if (!string.IsNullOrEmpty(infoFromRegistry))
         {
-        int num = templatePath.IndexOf(infoFromRegistry);
-        if (num >= 0 && num + infoFromRegistry.Length < templatePath.Length)
+        int index = templatePath.IndexOf(infoFromRegistry);
+        if (index >= 0 && index + infoFromRegistry.Length < templatePath.Length)
           {
           // The extra 1 skips the separator after the registry path. For example, with
           // templatePath "D:\T\BDJ\Wood\menu" and a registry value of "D:\T\BDJ", the result is
           // "Wood\menu", and the Split below cuts it down to "Wood". IndexOf matches anywhere in
           // the path, not only at its start.
-          folderName = templatePath.Substring(num + infoFromRegistry.Length + 1);
+          folderName = templatePath.Substring(index + infoFromRegistry.Length + 1);
         }
       }
       return folderName;
@@ -404,8 +396,7 @@ namespace Bravenia.Model
     private unsafe void SetAppIDAndVersion()
       {
       string infoFromRegistry = GetInfoFromRegistry(REGISTRY_LOCALTION_CTD, REGISTRY_VERSION_KEYNAME);
-      char* pointer = GetUnmanagedString(infoFromRegistry);
-      m_appVersion = pointer;
+      m_appVersion = GetUnmanagedString(infoFromRegistry);
     }
     private unsafe int VIInitialize(char* strAppID)
       {
@@ -481,30 +472,24 @@ namespace Bravenia.Model
       // VI_SETTING_APP_VERSION. Otherwise m_appVersion is still null when the setting is
       // submitted.
       string infoFromRegistry = GetInfoFromRegistry(REGISTRY_LOCALTION_CTD, REGISTRY_VERSION_KEYNAME);
-      char* pointer = GetUnmanagedString(infoFromRegistry);
-      m_appVersion = pointer;
+      m_appVersion = GetUnmanagedString(infoFromRegistry);
       // Every submit passes APP_ID as its first argument, and this call hands that same identifier
       // to the native service.
       return VIInitialize(APP_ID);
     }
     private unsafe int MgrVIFinalize()
       {
-      uint uiTimeoutInMs = m_uiTimeoutInMs;
       // The static timeout is passed unchanged. Its value in milliseconds is decided wherever
       // m_uiTimeoutInMs is assigned.
-      return VIFinalize(APP_ID, uiTimeoutInMs);
+      return VIFinalize(APP_ID, m_uiTimeoutInMs);
     }
     private unsafe int MgrVISubmitEventStartApp()
       {
-      char* pointer = KEY_STRING_START;
-      char* pointer2 = KEY_STRING_GENERAL;
-      return VISubmitEventAsync(APP_ID, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, KEY_STRING_GENERAL, KEY_STRING_START);
     }
     private unsafe int MgrVISubmitEventExitApp()
       {
-      char* pointer = KEY_STRING_EXIT;
-      char* pointer2 = KEY_STRING_GENERAL;
-      return VISubmitEventAsync(APP_ID, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, KEY_STRING_GENERAL, KEY_STRING_EXIT);
     }
     private unsafe int MgrVISubmitEventStartAppMode()
       {
@@ -513,12 +498,9 @@ namespace Bravenia.Model
       // ever counts up. Later calls submit nothing and return -1.
       if (0 == startCount)
         {
-        char* pointer = m_startDiscType;
-        char* pointer2 = KEY_STRING_START;
-        char* pointer3 = KEY_STRING_GENERAL;
         // The key order is general, start, disc type. Swapping the arguments changes the key path
         // that the service records.
-        result = VISubmitEventAsync(APP_ID, pointer3, pointer2, pointer);
+        result = VISubmitEventAsync(APP_ID, KEY_STRING_GENERAL, KEY_STRING_START, m_startDiscType);
         // The counter goes up only after a submit has been attempted, and the native result is not
         // checked, so a failed first submit still blocks every later one.
         startCount++;
@@ -527,82 +509,53 @@ namespace Bravenia.Model
     }
     private unsafe int MgrVISubmitEventExitAppMode()
       {
-      char* pointer = m_startDiscType;
-      char* pointer2 = KEY_STRING_EXIT;
-      char* pointer3 = KEY_STRING_GENERAL;
-      return VISubmitEventAsync(APP_ID, pointer3, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, KEY_STRING_GENERAL, KEY_STRING_EXIT, m_startDiscType);
     }
     private unsafe int MgrVISubmitEventSelectTemplate()
       {
-      char* pointer = m_templateFolderName;
-      char* pointer2 = KEY_STRING_SELECT_TEMPLATE;
-      char* pointer3 = m_startDiscType;
       // Here the disc type is the top-level key, so template selections are grouped under BD or
       // DVD.
-      return VISubmitEventAsync(APP_ID, pointer3, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_SELECT_TEMPLATE, m_templateFolderName);
     }
     private unsafe int MgrVISubmitEventStartCreateDisc()
       {
-      char* pointer = KEY_STRING_START_CREATEDISC;
-      char* pointer2 = m_startDiscType;
-      return VISubmitEventAsync(APP_ID, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_START_CREATEDISC);
     }
     private unsafe int MgrVISubmitEventInitializeCreateDisc()
       {
-      char* pointer = KEY_STRING_INIT_CREATEDISC;
-      char* pointer2 = m_startDiscType;
-      return VISubmitEventAsync(APP_ID, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_INIT_CREATEDISC);
     }
     private unsafe int MgrVISubmitEventStopCreateDisc()
       {
-      char* pointer = KEY_STRING_STOP_CREATEDISC;
-      char* pointer2 = m_startDiscType;
-      return VISubmitEventAsync(APP_ID, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_STOP_CREATEDISC);
     }
     private unsafe int MgrVISubmitEventCompleteCreateDisc()
       {
-      char* pointer = KEY_STRING_COMPLETE_CREATEDISC;
-      char* pointer2 = m_startDiscType;
-      return VISubmitEventAsync(APP_ID, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_COMPLETE_CREATEDISC);
     }
     private unsafe int MgrVISubmitEventViedoFormat()
       {
-      char* pointer = m_videoFormat;
-      char* pointer2 = KEY_STRING_DISC_VIDEO_FORMAT;
-      char* pointer3 = KEY_STRING_START_CREATEDISC;
-      char* pointer4 = m_startDiscType;
       // The key path is disc type / start create disc / video format / value. The two setters
       // above must have run first, or null pointers are passed.
-      return VISubmitEventAsync(APP_ID, pointer4, pointer3, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_START_CREATEDISC, KEY_STRING_DISC_VIDEO_FORMAT, m_videoFormat);
     }
     private unsafe int MgrVISubmitEventUseTemplate()
       {
-      char* pointer = m_templateFolderName;
-      char* pointer2 = KEY_STRING_DISC_USE_TEMPLATE;
-      char* pointer3 = KEY_STRING_START_CREATEDISC;
-      char* pointer4 = m_startDiscType;
       // The template folder is stored by the TemplateFolderName setter, and the pointer is null if
       // that setter never ran.
-      return VISubmitEventAsync(APP_ID, pointer4, pointer3, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_START_CREATEDISC, KEY_STRING_DISC_USE_TEMPLATE, m_templateFolderName);
     }
     private unsafe int MgrVISubmitEventDataConversionMethod()
       {
-      char* pointer = m_dataCreateDiscMethod;
-      char* pointer2 = KEY_STRING_DISC_DATA_CONVERSION_METHOD;
-      char* pointer3 = KEY_STRING_START_CREATEDISC;
-      char* pointer4 = m_startDiscType;
       // The 3D-to-2D or 3D-to-3D value comes from VIManagerSetDataCreateDiscMethod, and it stays
       // null until that method has been called.
-      return VISubmitEventAsync(APP_ID, pointer4, pointer3, pointer2, pointer);
+      return VISubmitEventAsync(APP_ID, m_startDiscType, KEY_STRING_START_CREATEDISC, KEY_STRING_DISC_DATA_CONVERSION_METHOD, m_dataCreateDiscMethod);
     }
     private unsafe int MgrVISubmitSettingAppVersion()
       {
-      char* pointer = m_appVersion;
-      char* pointer2 = KEY_STRING_VERSION;
-      char* pointer3 = KEY_STRING_GENERAL;
       // This is a setting, not an event. The version string goes under general/version with the
       // flag on.
-      return VISubmitSettingAsync(APP_ID, pointer3, pointer2, pointer, true);
+      return VISubmitSettingAsync(APP_ID, KEY_STRING_GENERAL, KEY_STRING_VERSION, m_appVersion, true);
     }
     private static VIManager _instance;
     /// <summary>
