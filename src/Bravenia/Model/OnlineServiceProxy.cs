@@ -30,7 +30,7 @@ namespace Bravenia.Model
             {
                 // The native callback keeps a GCHandle to the managed client, so swapping its
                 // Target redirects notifications without reconnecting the native side.
-                GCHandle callbackObject = (GCHandle)(IntPtr)m_pCallbackImpl->m_pClientObj;
+                GCHandle callbackObject = (GCHandle)m_pCallbackImpl->m_pClientObj;
                 callbackObject.Target = pService;
             }
         }
@@ -71,7 +71,7 @@ namespace Bravenia.Model
             {
                 return false;
             }
-            Module1.SetEvent((IntPtr)m_pServiceManager->m_pCancelEvent);
+            Module1.SetEvent(m_pServiceManager->m_pCancelEvent);
             return true;
         }
 
@@ -102,8 +102,7 @@ namespace Bravenia.Model
 
         public unsafe bool CancelDownload()
         {
-            COnlineServiceManager* serviceManagerPtr = m_pServiceManager;
-            if (serviceManagerPtr == null)
+            if (m_pServiceManager == null)
             {
                 return false;
             }
@@ -129,11 +128,11 @@ namespace Bravenia.Model
         /// </summary>
         private unsafe ushort*    GetUnmanagedString(string s)
         {
-            ushort* x = (ushort*)0;
+            ushort* result = (ushort*)0;
             try
             {
                 IntPtr ptr = Marshal.StringToHGlobalAuto(s);
-                x = (ushort*)(ptr.ToPointer());
+                result = (ushort*)(ptr.ToPointer());
             }
             catch (ArgumentException ae)
             {
@@ -145,7 +144,7 @@ namespace Bravenia.Model
                 throw oe;
             }
 
-            return (ushort*)x;
+            return result;
         }
 
 
@@ -165,9 +164,9 @@ namespace Bravenia.Model
         /// <summary>
         /// Release runs only on the explicit Dispose path.
         /// </summary>
-        protected   virtual void Dispose(bool b)
+        protected   virtual void Dispose(bool disposing)
         {
-            if (b)
+            if (disposing)
                 Release();
         }
 
