@@ -10,12 +10,11 @@ namespace Bravenia.Model
         /// </summary>
         public OnlineAlbumProperty()
         {
-            string init = "";
-            m_name = init;
-            m_url = init;
-            m_thumbnailPath = init;
-            m_lastUpdateTime = init;
-            m_htmlUrl = init;
+            m_name = "";
+            m_url = "";
+            m_thumbnailPath = "";
+            m_lastUpdateTime = "";
+            m_htmlUrl = "";
         }
 
         /// <summary>

@@ -12,13 +12,12 @@ namespace Bravenia.Model
         {
             // All string fields start empty rather than null, so callers can use them without a
             // null check.
-            string init = "";
-            m_fileName = init;
-            m_fileUrl = init;
-            m_recordDatetime = init;
-            m_openDatetime = init;
-            m_size = init;
-            m_localFilePath = init;
+            m_fileName = "";
+            m_fileUrl = "";
+            m_recordDatetime = "";
+            m_openDatetime = "";
+            m_size = "";
+            m_localFilePath = "";
         }
 
         /// <summary>
