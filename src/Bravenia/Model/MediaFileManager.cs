@@ -114,7 +114,7 @@ namespace Bravenia.Model
 		/// i want to use this to avoid critical error
 		/// </summary>
 		private const int frameLimit = 31;
-		private int MaxChapterNumber = Height;	// 1byte
+		private int MaxChapterNumber = 98;	// 1byte
 		private const int CriticalValue = 200;
 
 		private const int DefaultStartFrameNum = 0;
@@ -213,21 +213,19 @@ namespace Bravenia.Model
 			// The extension is the text after the last dot, lower-cased. A name without a dot is
 			// checked as a whole, and a trailing dot gives an empty extension, which is not in the
 			// table.
-			string[] temp = picName.Split(new char[] { '.' });
-			suffix = temp[temp.Length - 1];
+			string[] parts = picName.Split(new char[] { '.' });
+			suffix = parts[parts.Length - 1];
 			suffix = suffix.ToLower();
-			bool result = this.m_picSuffix.ContainsKey( suffix ) ? true : false;
-			return result;
+			return this.m_picSuffix.ContainsKey( suffix ) ? true : false;
 		}
 
 		public bool IsVideo( string picName )
 		{
 			string suffix;
-			string[] temp = picName.Split(new char[] { '.' });
-			suffix = temp[temp.Length - 1];
+			string[] parts = picName.Split(new char[] { '.' });
+			suffix = parts[parts.Length - 1];
 			suffix = suffix.ToLower();
-			bool result = this.m_videoSuffix.ContainsKey( suffix ) ? true : false;
-			return result;
+			return this.m_videoSuffix.ContainsKey( suffix ) ? true : false;
 		}
 
 		unsafe public bool UnInit()
@@ -250,7 +248,7 @@ namespace Bravenia.Model
 					return GetRawFileProperty( fileName, prop );
 				}
 
-				int height = 0, width = 0;
+				int width = 0, height = 0;
 				// With no backslash, position is -1 and the whole path becomes the name.
 				int position = fileName.LastIndexOf("\\");
 				int length = fileName.Length;
@@ -271,44 +269,42 @@ namespace Bravenia.Model
 						GetGPSInfo( prop );
 					}
 
-					if ( !assist.GetDimension( ref height, ref width ) )
+					if ( !assist.GetDimension( ref width, ref height ) )
 					{
 						return SourceAddError.DestroyedFile;
 					}
-					// Width takes the value GetDimension wrote to height and Height takes width,
-					// so both properties and the Size text follow that output order.
-					prop.Width = height;
-					prop.Height = width;
-					prop.Size = string.Format( "{0}x{1}", height, width );
+					prop.Width = width;
+					prop.Height = height;
+					prop.Size = string.Format( "{0}x{1}", width, height );
 					// TakenTime and OldTakenTime are filled only when empty, so values set earlier
 					// survive a re-read. Each falls back to the change time when the capture time
 					// is an empty string.
 					if ( string.IsNullOrEmpty( prop.TakenTime ) )
 					{
-						string temp = assist.GetDateTime();	// 2007-01-01 18:09:05
+						string captureTime = assist.GetDateTime();	// 2007-01-01 18:09:05
 						string tempTakenTime;
-						if ( temp.Equals( "" ) )
+						if ( captureTime.Equals( "" ) )
 						{
 							tempTakenTime = assist.GetDateTimeChanged();	// 2007-01-01 18:09:05
 						}
 						else
 						{
-							tempTakenTime = temp;
+							tempTakenTime = captureTime;
 						}
 						prop.TakenTime = tempTakenTime;
 					}
 
 					if ( string.IsNullOrEmpty( prop.OldTakenTime ) )
 					{
-						string temp = assist.GetDateTime();	// 2007-01-01 18:09:05
+						string captureTime = assist.GetDateTime();	// 2007-01-01 18:09:05
 						string tempTakenTime;
-						if ( temp.Equals( "" ) )
+						if ( captureTime.Equals( "" ) )
 						{
 							tempTakenTime = assist.GetDateTimeChanged();	// 2007-01-01 18:09:05
 						}
 						else
 						{
-							tempTakenTime = temp;
+							tempTakenTime = captureTime;
 						}
 
 						prop.OldTakenTime = tempTakenTime;
@@ -332,8 +328,7 @@ namespace Bravenia.Model
 					}
 
 					prop.TypeName = typeName;
-					SourceAddError succeed = SourceAddError.Succeed;
-					return succeed;
+					return SourceAddError.Succeed;
 				}
 				catch ( UnauthorizedAccessException )
 				{
@@ -351,11 +346,10 @@ namespace Bravenia.Model
 		/// </summary>
 		public bool IsLeaglefile( string fileName )
 		{
-			// Despite its name, isPicture holds the video test; a file is legal if it is either a
-			// picture or a video.
-			bool isPicture = IsVideo( fileName );
+			// A file is legal if it is either a picture or a video.
+			bool isVideo = IsVideo( fileName );
 
-			return ( ( IsPicture( fileName ) || ( isPicture ) ) ? true : false );
+			return ( ( IsPicture( fileName ) || ( isVideo ) ) ? true : false );
 		}
 
 		private VideoCodecEnum GetVedioCodec( int codec )
@@ -680,8 +674,7 @@ namespace Bravenia.Model
 			{
 				// A non-zero value turns the point frame on. A missing or empty value keeps the
 				// default of true. Text that is not a number makes int.Parse throw.
-				bool temp = ( int.Parse( str ) != 0 ) ? true : false;
-				isUsePointFrame = temp;
+				isUsePointFrame = ( int.Parse( str ) != 0 ) ? true : false;
 			}
 
 			this.m_isUsePointFrame = isUsePointFrame;
@@ -701,15 +694,15 @@ namespace Bravenia.Model
 
 		private bool IsRawFileByExtention( string fileName )
 		{
-			string suffix;
+			string lowerName;
 			bool result = false;
-			suffix = fileName.ToLower();
+			lowerName = fileName.ToLower();
 			// Matches on the end of the whole name, without a dot, so any name ending in these
 			// letters counts as RAW.
-			if ( suffix.EndsWith( RAW_1 ) 
-				|| suffix.EndsWith( RAW_2 )
-				|| suffix.EndsWith( RAW_3 )
-				|| suffix.EndsWith( RAW_4 ) )
+			if ( lowerName.EndsWith( RAW_1 ) 
+				|| lowerName.EndsWith( RAW_2 )
+				|| lowerName.EndsWith( RAW_3 )
+				|| lowerName.EndsWith( RAW_4 ) )
 			{
 				result = true;
 			}
@@ -718,9 +711,9 @@ namespace Bravenia.Model
 
 		private SourceAddError GetRawFileProperty( string fileName, MediaFileProperty prop )
 		{
-			VideoInfo m_videoAssist = new VideoInfo();
+			VideoInfo videoAssist = new VideoInfo();
 
-			bool initResult = m_videoAssist.InitMediaObject( fileName, false, false );
+			bool initResult = videoAssist.InitMediaObject( fileName, false, false );
 
 			if ( !initResult )
 			{
@@ -737,46 +730,46 @@ namespace Bravenia.Model
 			prop.State = FileState.original;
 			prop.Type = FileType.picture;
 
-			prop.Orientation = ( int )m_videoAssist.GetOrientation();
+			prop.Orientation = ( int )videoAssist.GetOrientation();
 
 			try
 			{
-				prop.Width = m_videoAssist.GetWidth();
-				prop.Height = m_videoAssist.GetHeight();
+				prop.Width = videoAssist.GetWidth();
+				prop.Height = videoAssist.GetHeight();
 				prop.Size = string.Format( "{0}x{1}", prop.Width, prop.Height );
 				if ( string.IsNullOrEmpty( prop.TakenTime ) )
 				{
-					string temp = m_videoAssist.GetTakenTime();	// 2007-01-01 18:09:05
+					string captureTime = videoAssist.GetTakenTime();	// 2007-01-01 18:09:05
 					string tempTakenTime;
-					if ( temp.Equals( "" ) )
+					if ( captureTime.Equals( "" ) )
 					{
-						tempTakenTime = m_videoAssist.GetUpdateTime();	// 2007-01-01 18:09:05
+						tempTakenTime = videoAssist.GetUpdateTime();	// 2007-01-01 18:09:05
 					}
 					else
 					{
-						tempTakenTime = temp;
+						tempTakenTime = captureTime;
 					}
 
 					prop.TakenTime = tempTakenTime;
 				}
 				if ( string.IsNullOrEmpty( prop.OldTakenTime ) )
 				{
-					string temp = m_videoAssist.GetTakenTime();	// 2007-01-01 18:09:05
+					string captureTime = videoAssist.GetTakenTime();	// 2007-01-01 18:09:05
 					string tempTakenTime;
-					if ( temp.Equals( "" ) )
+					if ( captureTime.Equals( "" ) )
 					{
-						tempTakenTime = m_videoAssist.GetUpdateTime();	// 2007-01-01 18:09:05
+						tempTakenTime = videoAssist.GetUpdateTime();	// 2007-01-01 18:09:05
 					}
 					else
 					{
-						tempTakenTime = temp;
+						tempTakenTime = captureTime;
 					}
 					prop.OldTakenTime = tempTakenTime;
 				}
-				prop.UpdateTime = m_videoAssist.GetUpdateTime();
+				prop.UpdateTime = videoAssist.GetUpdateTime();
 
-				prop.Manufacturer = m_videoAssist.GetManufacturer();
-				prop.Model = m_videoAssist.GetModel();
+				prop.Manufacturer = videoAssist.GetManufacturer();
+				prop.Model = videoAssist.GetModel();
 
 				prop.FType = MediaFileType.Picture;
 
