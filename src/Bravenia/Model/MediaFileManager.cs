@@ -358,32 +358,32 @@ namespace Bravenia.Model
 
 			switch ( codec )
 			{
-				case 780:
+				case VideoInfo.VideoAvc:
 
 					retCodec = VideoCodecEnum.VideoAvc;
 					break;
 
-				case 768:
+				case VideoInfo.VideoMpeg1:
 
 					retCodec = VideoCodecEnum.VideoMpeg1v;
 					break;
 
-				case 769:
+				case VideoInfo.VideoMpeg2:
 
 					retCodec = VideoCodecEnum.VideoMpeg2v;
 					break;
 
-				case 770:
+				case VideoInfo.VideoMpeg4:
 
 					retCodec = VideoCodecEnum.VideoMpeg4v;
 					break;
 
-				case 772:
+				case VideoInfo.VideoWmv:
 
 					retCodec = VideoCodecEnum.VideoWmv;
 					break;
 
-				case 773:
+				case VideoInfo.VideoDv:
 
 					retCodec = VideoCodecEnum.VideoDv;
 					break;
@@ -418,27 +418,27 @@ namespace Bravenia.Model
 
 			switch ( codec )
 			{
-				case 256:
+				case VideoInfo.AudioPcm:
 
 					retCodec = AudioCodecEnum.AudioPcm;
 					break;
 
-				case 257:
+				case VideoInfo.AudioAac:
 
 					retCodec = AudioCodecEnum.AudioMp4Aac;
 					break;
 
-				case 262:
+				case VideoInfo.AudioMpeg:
 
 					retCodec = AudioCodecEnum.AudioMpegL12;
 					break;
 
-				case 261:
+				case VideoInfo.AudioAc3:
 
 					retCodec = AudioCodecEnum.AudioAc3;
 					break;
 
-				case 269:
+				case VideoInfo.AudioWma:
 				case 273:
 
 					retCodec = AudioCodecEnum.AudioWma;
@@ -459,15 +459,15 @@ namespace Bravenia.Model
 
 			switch ( formats )
 			{
-				case 0:
+				case VideoInfo.SystemNtsc:
 					retFormat = VideoFormats.VideoFormatNTSC;
 					break;
 
-				case 1:
+				case VideoInfo.SystemPal:
 					retFormat = VideoFormats.VideoFormatPAL;
 					break;
 
-				case 2:
+				case VideoInfo.SystemFrameBase:
 					retFormat = VideoFormats.VideoFormatFrameBase;
 					break;
 
@@ -489,7 +489,7 @@ namespace Bravenia.Model
 			MediaFileType rType = MediaFileType.Unknown;
 			switch ( type )
 			{
-				case 768:
+				case VideoInfo.FormatMpeg1System:
 					if ( VideoCodecEnum.VideoMpeg2v == vcodec )	// VCD 1080i
 					{
 						rType = MediaFileType.Mpeg2;
@@ -500,14 +500,14 @@ namespace Bravenia.Model
 					}
 					break;
 
-				case 769:
+				case VideoInfo.FormatMpeg2Ps:
 					if ( VideoCodecEnum.VideoMpeg2v == vcodec )
 					{
 						rType = MediaFileType.Mpeg2;
 					}
 					break;
 
-				case 770:
+				case VideoInfo.FormatMpeg2Ts:
 					if ( MpegSubType.MpegSubtypeMmv == subType
 						&& VideoCodecEnum.VideoMpeg2v == vcodec )
 					{
@@ -530,11 +530,11 @@ namespace Bravenia.Model
 
 					break;
 
-				case 771:
+				case VideoInfo.FormatMp4:
 					rType = ( VideoCodecEnum.VideoAvc != vcodec ) ? MediaFileType.Avi : MediaFileType.Avchd720p;
 					break;
 
-				case 772:
+				case VideoInfo.FormatAvi:
 					if ( VideoCodecEnum.VideoDv == vcodec )
 					{
 						rType = MediaFileType.DvCodecAvi;
@@ -545,7 +545,7 @@ namespace Bravenia.Model
 					}
 					break;
 
-				case 773:
+				case VideoInfo.FormatAsf:
 					rType = MediaFileType.Wmv;
 					break;
 

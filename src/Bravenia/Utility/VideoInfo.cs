@@ -17,29 +17,29 @@ namespace Bravenia.Utility
     /// </summary>
     public class VideoInfo
     {
-        private const int VideoMpeg1 = 768;
-        private const int VideoMpeg2 = 769;
-        private const int VideoMpeg4 = 770;
-        private const int VideoWmv = 772;
-        private const int VideoDv = 773;
-        private const int VideoAvc = 780;
+        internal const int VideoMpeg1 = 768;
+        internal const int VideoMpeg2 = 769;
+        internal const int VideoMpeg4 = 770;
+        internal const int VideoWmv = 772;
+        internal const int VideoDv = 773;
+        internal const int VideoAvc = 780;
 
-        private const int AudioPcm = 256;
-        private const int AudioAac = 257;
-        private const int AudioAc3 = 261;
-        private const int AudioMpeg = 262;
-        private const int AudioWma = 269;
+        internal const int AudioPcm = 256;
+        internal const int AudioAac = 257;
+        internal const int AudioAc3 = 261;
+        internal const int AudioMpeg = 262;
+        internal const int AudioWma = 269;
 
-        private const int FormatMpeg1System = 768;
-        private const int FormatMpeg2Ps = 769;
-        private const int FormatMpeg2Ts = 770;
-        private const int FormatMp4 = 771;
-        private const int FormatAvi = 772;
-        private const int FormatAsf = 773;
+        internal const int FormatMpeg1System = 768;
+        internal const int FormatMpeg2Ps = 769;
+        internal const int FormatMpeg2Ts = 770;
+        internal const int FormatMp4 = 771;
+        internal const int FormatAvi = 772;
+        internal const int FormatAsf = 773;
 
-        private const int SystemNtsc = 0;
-        private const int SystemPal = 1;
-        private const int SystemFrameBase = 2;
+        internal const int SystemNtsc = 0;
+        internal const int SystemPal = 1;
+        internal const int SystemFrameBase = 2;
 
         private const int Unknown = 0;
 
