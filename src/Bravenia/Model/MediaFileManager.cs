@@ -114,7 +114,7 @@ namespace Bravenia.Model
 		/// i want to use this to avoid critical error
 		/// </summary>
 		private const int frameLimit = 31;
-		private int MaxChapterNumber = 98;	// 1byte
+		private int MaxChapterNumber = ResourceEditor.OneMovieChapterLimit;	// 1byte
 		private const int CriticalValue = 200;
 
 		private const int DefaultStartFrameNum = 0;

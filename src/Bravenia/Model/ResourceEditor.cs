@@ -106,7 +106,7 @@ namespace Bravenia.Model
         private const int PictureCountLimit = 10000;
 
         // Max chapter number for one movie
-        private const int OneMovieChapterLimit = 98;
+        internal const int OneMovieChapterLimit = 98;
 
         // Max mediafile numbers for one par
         private const int FragmentSize = 100;
