@@ -3453,10 +3453,7 @@ namespace Bravenia.Model
                             m_data.Add(commonFile);
                         }
 
-                        bool convertFileExisted;
-                        Boolean result_toBeConvertedFiles;
-                        result_toBeConvertedFiles = (this.m_toBeConvertedFiles.Count > 0);
-                        convertFileExisted = result_toBeConvertedFiles;
+                        bool convertFileExisted = (this.m_toBeConvertedFiles.Count > 0);
 
                         Collection<ErrorInfo> errorListDisplayError = new Collection<ErrorInfo>();
 
@@ -4215,13 +4212,11 @@ namespace Bravenia.Model
 
             m_enum = m_dataManager.GetEnumerator();
 
-            ArrayList fileCollection = param;
-
             this.m_curThreads.Add(new Thread(new ParameterizedThreadStart(this.HandleMTreeMediaFile)));
 
             foreach (Thread th in m_curThreads)
             {
-                th.Start(fileCollection);
+                th.Start(param);
             }
         }
 
@@ -4241,7 +4236,6 @@ namespace Bravenia.Model
             // MTree mode is switched on before the batch read, so HandleMovieChapter counts no
             // chapters for these files; it is switched off after the loop.
             MediaFileProperty prop;
-            int curID;
             int chapterNumber;
             SourceAddError error;
             IEnumerator<ProgressInfo> progressValue;
@@ -4321,9 +4315,6 @@ namespace Bravenia.Model
                 }
 
                 prop.PlayModel = this.m_model;
-
-                // Get the ID currently value
-                curID = this.curID;
 
                 // Add :1 for next add
                 prop.ID = this.curID++;
@@ -4662,27 +4653,23 @@ namespace Bravenia.Model
                     // Drop GroupID, GroupGuid, PlaylistName, FilesNum. 
                     param.RemoveAt(0);
 
-                    ArrayList cur = param;
-
                     // Precondition: m_curThreads must hold no thread that was already started,
                     // since Thread.Start throws ThreadStateException on a started thread.
                     this.m_curThreads.Add(new Thread(new ParameterizedThreadStart(this.HandleDataFromOnimusha)));
 
                     foreach (Thread th in m_curThreads)
                     {
-                        th.Start(cur);
+                        th.Start(param);
                     }
                 }
             }
             else
             {
-                ArrayList cur = param;
-
                 this.m_curThreads.Add(new Thread(new ParameterizedThreadStart(this.HandleMediaFile)));
 
                 foreach (Thread th in m_curThreads)
                 {
-                    th.Start(cur);
+                    th.Start(param);
                 }
             }
         }
@@ -4710,14 +4697,10 @@ namespace Bravenia.Model
                     // Increase clustering number
                     eventIndex++;
 
-                    // Playlist name curPlaylist index
-                    int tempEventIndex;
-
                     PlaylistData playlist;
-                    tempEventIndex = eventIndex;
 
                     // Create play list name
-                    string playlistName = tempEventIndex.ToString() + " ";
+                    string playlistName = eventIndex.ToString() + " ";
 
                     // The name is the shared eventIndex followed by a space. Example: a root group
                     // gets "1 " and its first child group "2 ".
@@ -4810,9 +4793,7 @@ namespace Bravenia.Model
             {
                 do
                 {
-                    int temp = this.nameIndex;
-
-                    newPlaylistName = playlistName + "-" + temp.ToString();
+                    newPlaylistName = playlistName + "-" + this.nameIndex.ToString();
 
                     this.nameIndex++;
                 }
@@ -5017,9 +4998,7 @@ namespace Bravenia.Model
 
                 // Runs on the thumbnail thread and writes each thumbnail onto its property as it
                 // arrives.
-                BitmapSource obj = m_manager.GetImageThumbnail(temp.FileFullPath, temp.Direction, 0, 0, 1, false);
-
-                temp.ThumbNail = obj;
+                temp.ThumbNail = m_manager.GetImageThumbnail(temp.FileFullPath, temp.Direction, 0, 0, 1, false);
 
             }
         }
@@ -5122,7 +5101,6 @@ namespace Bravenia.Model
 
             MediaFileProperty prop;
 
-            int curID;
             int chapterNumber;
 
             SourceAddError error;
@@ -5230,9 +5208,6 @@ namespace Bravenia.Model
                 // at a time.
                 lock (m_addLock)
                 {
-                    // Get the ID currently value
-                    curID = this.curID;
-
                     // Add :1 for next add
                     prop.ID = this.curID++;
 
@@ -5293,7 +5268,6 @@ namespace Bravenia.Model
         private void HandleConvertedFile(object convertedFileList)
         {
             MediaFileProperty prop;
-            int curID;
             int chapterNumber;
             SourceAddError error;
             IEnumerator<ProgressInfo> progressCollection;
@@ -5409,9 +5383,6 @@ namespace Bravenia.Model
                         // at a time.
                         lock (m_addLock)
                         {
-                            // Get the ID currently value
-                            curID = this.curID;
-
                             // Add :1 for next add
                             prop.ID = this.curID++;
 
@@ -5498,7 +5469,7 @@ namespace Bravenia.Model
 
                     foreach (MediaFileProperty info in tmpDataList)
                     {
-                        originalDVRMSFile = (MediaFileProperty)info;
+                        originalDVRMSFile = info;
 
                         if ((tempPath.Equals(originalDVRMSFile.PreConvertedPath)))
                         {
@@ -5545,8 +5516,6 @@ namespace Bravenia.Model
             int tempCount;
 
             ArrayList collection;
-
-            int setID;
 
             ArrayList fileList = (ArrayList)importedData;
 
@@ -5611,9 +5580,6 @@ namespace Bravenia.Model
                         // at a time.
                         lock (m_addLock)
                         {
-                            // Get the ID currently value
-                            setID = this.curID;
-
                             // Add :1 for next add
                             tmpProp.ID = this.curID++;
                             tmpProp.GroupGuid = this.m_guid;
@@ -5753,10 +5719,7 @@ namespace Bravenia.Model
                 }
             }
 
-            bool convertFileExisted;
-            Boolean result_toBeConvertedFiles;
-            result_toBeConvertedFiles = (this.m_toBeConvertedFiles.Count > 0);
-            convertFileExisted = result_toBeConvertedFiles;
+            bool convertFileExisted = (this.m_toBeConvertedFiles.Count > 0);
 
             // 如果有要转换的文件
             // 那么检查是否之间文件都加入了
@@ -6123,7 +6086,6 @@ namespace Bravenia.Model
                 }
 
                 int start;
-                int end;
 
                 start = i * onceCnt;
 
@@ -6136,11 +6098,9 @@ namespace Bravenia.Model
                     realEnd = (i + 1) * onceCnt;
                 }
 
-                end = realEnd;
-
                 bufList.Clear();
 
-                rList = this.m_manager.GetMediaFileProperty(fileList, bufList, start, end, true);
+                rList = this.m_manager.GetMediaFileProperty(fileList, bufList, start, realEnd, true);
 
                 fileNumber = rList.Count;
 
@@ -6160,9 +6120,6 @@ namespace Bravenia.Model
                         // only raised to that ID when it is larger.
                         if (!isFromProject)
                         {
-                            // Get the ID currently value
-                            tmpStack = this.curID;
-
                             // Add :1 for next add
                             prop.ID = this.curID++;
                         }
@@ -6170,9 +6127,7 @@ namespace Bravenia.Model
                         {
                             tmpStack = curID;
 
-                            int tempVal = (prop.ID > tmpStack) ? prop.ID : tmpStack;
-
-                            curID = tempVal;
+                            curID = (prop.ID > tmpStack) ? prop.ID : tmpStack;
                         }
                     
                         if (FileType.movie == prop.Type)
@@ -6252,8 +6207,7 @@ namespace Bravenia.Model
 
                         int i2= prop.PreConvertedPath.Length;
 
-                       string tmpstr = prop.PreConvertedPath.Substring(i1 + 1, i2 - i1 - 1);
-                        prop.FileName = tmpstr;
+                        prop.FileName = prop.PreConvertedPath.Substring(i1 + 1, i2 - i1 - 1);
                     }
 
                     props.Add(prop);
@@ -6627,9 +6581,7 @@ namespace Bravenia.Model
             foreach (Chapter chapter in chapters)
             {
                 // Assign the next ID to the chapter
-                int index = curID++;
-
-                chapter.ID = index;
+                chapter.ID = curID++;
 
                 counter++;
             }
