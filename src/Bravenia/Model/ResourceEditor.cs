@@ -6047,7 +6047,7 @@ namespace Bravenia.Model
 
             int onceCnt;
 
-            onceCnt = 100;
+            onceCnt = ResourceEditor.FragmentSize;
 
             // Precondition: the registry value must parse as a positive integer. int.Parse throws
             // on other text, and 0 would divide by zero below.
