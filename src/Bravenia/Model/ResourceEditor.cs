@@ -3417,11 +3417,11 @@ namespace Bravenia.Model
 
                             if (fileList.Count > 0)
                             {
-                                foreach (object temp in fileList)
+                                foreach (object item in fileList)
                                 {
-                                    if (temp.GetType().ToString().EndsWith("MediaFileProperty"))
+                                    if (item.GetType().ToString().EndsWith("MediaFileProperty"))
                                     {
-                                        MediaFileProperty mediaFile = (MediaFileProperty)temp;
+                                        MediaFileProperty mediaFile = (MediaFileProperty)item;
 
                                         // HD API用の動画形式判定を行う
                                         if ((mediaFile.Height > 700) && (FileType.movie == mediaFile.Type))
@@ -3440,7 +3440,7 @@ namespace Bravenia.Model
                                     {
                                         // For imports, the last name string found becomes the
                                         // target playlist.
-                                        this.m_curPlaylist = (string)temp;
+                                        this.m_curPlaylist = (string)item;
                                     }
                                 }
                             }
@@ -3574,18 +3574,18 @@ namespace Bravenia.Model
 
             SourceAddError error;
             MediaFileProperty ret;
-            string fileName;
+            string extension;
 
-            string temp = fileFullPath.ToLower();
-            bool bDvrms = false;
+            string lowerPath = fileFullPath.ToLower();
+            bool isConvertedFile = false;
 
             // The batch read runs in converted mode for dvr-ms and gif paths.
-            if (temp.EndsWith(ResourceEditor.DVRMS) || temp.EndsWith(ResourceEditor.GIF))
+            if (lowerPath.EndsWith(ResourceEditor.DVRMS) || lowerPath.EndsWith(ResourceEditor.GIF))
             {
-                bDvrms = true;
+                isConvertedFile = true;
             }
 
-            ArrayList fileErrorList = this.GetMediaFilePropertyFast(inProperty, outProp, bDvrms, true);
+            ArrayList fileErrorList = this.GetMediaFilePropertyFast(inProperty, outProp, isConvertedFile, true);
 
             foreach (ProgressInfo progressInfo in m_progressInfo)
             {
@@ -3611,9 +3611,9 @@ namespace Bravenia.Model
                 }
 
                 // if error and file type is.xml
-                fileName = fileFullPath.Substring(fileFullPath.Length - 4);
+                extension = fileFullPath.Substring(fileFullPath.Length - 4);
 
-                if (error != SourceAddError.Succeed && string.Compare(fileName, ".xml", true) == 0)
+                if (error != SourceAddError.Succeed && string.Compare(extension, ".xml", true) == 0)
                 {
                     return null;
                 }
@@ -3665,21 +3665,21 @@ namespace Bravenia.Model
                     return null;
                 }
 
-                foreach (MediaFileProperty temp in playlist.ContentsData)
+                foreach (MediaFileProperty file in playlist.ContentsData)
                 {
                     // A match on the file ID returns the file with chapter set to null.
-                    if (temp.ID == chapterId)
+                    if (file.ID == chapterId)
                     {
                         chapter = null;
-                        return temp;
+                        return file;
                     }
 
-                    foreach (Chapter tempChapter in temp.ChapterList)
+                    foreach (Chapter tempChapter in file.ChapterList)
                     {
                         if (tempChapter.ID == chapterId)
                         {
                             chapter = tempChapter;
-                            return temp;
+                            return file;
                         }
                     }
                 }
@@ -3689,21 +3689,21 @@ namespace Bravenia.Model
 
             MediaFileProperty prop = null;
 
-            foreach (MediaFileProperty temp in m_data)  
+            foreach (MediaFileProperty file in m_data)  
             {
-                if (temp.ID == chapterId)
+                if (file.ID == chapterId)
                 {
                     chapter = null;
-                    prop = temp;
+                    prop = file;
                     return prop;
                 }
 
-                foreach (Chapter tempChapter in temp.ChapterList)
+                foreach (Chapter tempChapter in file.ChapterList)
                 {
                     if (tempChapter.ID == chapterId)
                     {
                         chapter = tempChapter;
-                        prop = temp;
+                        prop = file;
                         return prop;
                     }
                 }
@@ -3734,10 +3734,10 @@ namespace Bravenia.Model
         {
             int count = 0;
 
-            int temp = m_playlist.Count;
+            int playlistCount = m_playlist.Count;
 
 
-            for(int i = 0; i < temp; i++)
+            for(int i = 0; i < playlistCount; i++)
             {
                 if(m_playlist[i].Name.StartsWith(prefix))
                 {
@@ -3916,13 +3916,13 @@ namespace Bravenia.Model
         public virtual bool ProjectFlagSettingChanged(object flag)
         {
             // Project flag setting
-            bool temp = this.m_manager.GetStartFrameSettingFlag();
+            bool isUsePointFrame = this.m_manager.GetStartFrameSettingFlag();
 
             // Thumbnail frames are recalculated and the cache emptied only when the flag actually
             // changes.
-            if (this.m_isUsePointFrame != temp)
+            if (this.m_isUsePointFrame != isUsePointFrame)
             {
-                this.m_isUsePointFrame = temp;
+                this.m_isUsePointFrame = isUsePointFrame;
 
                 this.RefreshContentsInfo();
 
@@ -4105,9 +4105,9 @@ namespace Bravenia.Model
                 {
                     // 收藏夹 
                     // Reset the latest playlist data flag
-                    foreach (MediaFileProperty temp in playlist.ContentsData)
+                    foreach (MediaFileProperty content in playlist.ContentsData)
                     {
-                        temp.IsNew = false;
+                        content.IsNew = false;
                     }
                 }
 
@@ -4236,7 +4236,7 @@ namespace Bravenia.Model
             // MTree mode is switched on before the batch read, so HandleMovieChapter counts no
             // chapters for these files; it is switched off after the loop.
             MediaFileProperty prop;
-            int chapterNumber;
+            int pictureCount;
             SourceAddError error;
             IEnumerator<ProgressInfo> progressValue;
 
@@ -4336,15 +4336,15 @@ namespace Bravenia.Model
                 }
                 else
                 {
-                    chapterNumber = this.m_curPictureCount;
+                    pictureCount = this.m_curPictureCount;
 
-                    this.m_curPictureCount = ++chapterNumber;
+                    this.m_curPictureCount = ++pictureCount;
 
                     // Same picture rule as the non-MTree path: the count may reach 10000 but not
                     // go past it.
-                    if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                    if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                     {
-                        this.m_curPictureCount = --chapterNumber;
+                        this.m_curPictureCount = --pictureCount;
 
                         prop.ID = 0;
 
@@ -4565,11 +4565,11 @@ namespace Bravenia.Model
         private MediaFileProperty GetMediaFilePropertyInstance(int id)
         {
 
-            int temp = m_data.Count;
+            int count = m_data.Count;
 
             MediaFileProperty ret = null;
 
-            for (int i = 0; i < temp; i++)
+            for (int i = 0; i < count; i++)
             {
                 if (m_data[i].ID == id)
                 { 
@@ -4600,18 +4600,18 @@ namespace Bravenia.Model
 
             MediaFileProperty info = null;
 
-            foreach (MediaFileProperty temp in m_data)
+            foreach (MediaFileProperty file in m_data)
             {
                 // A match on the pre-converted path returns at once; otherwise the first path
                 // match is returned.
-                if (!string.IsNullOrEmpty(temp.PreConvertedPath) && temp.PreConvertedPath.Equals(fileName))
+                if (!string.IsNullOrEmpty(file.PreConvertedPath) && file.PreConvertedPath.Equals(fileName))
                 {
-                    return temp;
+                    return file;
                 }
 
-                if (temp.FileFullPath.Equals(fileName))
+                if (file.FileFullPath.Equals(fileName))
                 {
-                    info = temp;
+                    info = file;
                     break;
                 }
             }
@@ -4623,23 +4623,23 @@ namespace Bravenia.Model
         /// Add legal media files to file list.
         /// </summary>
         /// <param name="fileCollection">the File list which is going to be analysed</param>
-        private void AddLegalMediaFiles(ArrayList param)
+        private void AddLegalMediaFiles(ArrayList fileCollection)
         {
             m_enum = m_dataManager.GetEnumerator();
 
-            ArrayList fileCollection;
+            ArrayList headerGroup;
            
 
-            // For imports, param[0] is a header group whose first item carries the GroupGuid. An
-            // empty header group starts nothing.
+            // For imports, fileCollection[0] is a header group whose first item carries the
+            // GroupGuid. An empty header group starts nothing.
             if (m_isFromImporter)
             {
-                fileCollection = (ArrayList)param[0];
+                headerGroup = (ArrayList)fileCollection[0];
 
                 // Nothing is handled when there is no any item.
-                if (fileCollection.Count != 0)
+                if (headerGroup.Count != 0)
                 {
-                    string guid = ((ImportedFileInfo)fileCollection[0]).GroupGuid;
+                    string guid = ((ImportedFileInfo)headerGroup[0]).GroupGuid;
                     this.m_guid = guid;
 
                     if (!string.IsNullOrEmpty(guid))
@@ -4651,7 +4651,7 @@ namespace Bravenia.Model
                     // Delete the first item in the dataset
                     // The format of the first group of file list value passed in:
                     // Drop GroupID, GroupGuid, PlaylistName, FilesNum. 
-                    param.RemoveAt(0);
+                    fileCollection.RemoveAt(0);
 
                     // Precondition: m_curThreads must hold no thread that was already started,
                     // since Thread.Start throws ThreadStateException on a started thread.
@@ -4659,7 +4659,7 @@ namespace Bravenia.Model
 
                     foreach (Thread th in m_curThreads)
                     {
-                        th.Start(param);
+                        th.Start(fileCollection);
                     }
                 }
             }
@@ -4669,7 +4669,7 @@ namespace Bravenia.Model
 
                 foreach (Thread th in m_curThreads)
                 {
-                    th.Start(param);
+                    th.Start(fileCollection);
                 }
             }
         }
@@ -4709,11 +4709,11 @@ namespace Bravenia.Model
 
                     int preClusterIndex = 0;
 
-                    _ClemaCluster* tmpCluster;
+                    _ClemaCluster* child;
 
-                    tmpCluster = (_ClemaCluster*)cluster->_ptr0c;
+                    child = (_ClemaCluster*)cluster->_ptr0c;
 
-                    if (tmpCluster != null)
+                    if (child != null)
                     {
                         int layer = level + 1;
 
@@ -4722,11 +4722,11 @@ namespace Bravenia.Model
                         do
                         {
                             // Recursive handle data until get the single pointer list.
-                            getClusterData(tmpCluster, type, ref eventIndex, playlist, ref preClusterIndex, layer, isLimitModel);
+                            getClusterData(child, type, ref eventIndex, playlist, ref preClusterIndex, layer, isLimitModel);
 
                             // go to the "next pointer chain"
-                            tmpCluster = (_ClemaCluster*)tmpCluster->_ptr18;
-                        } while (tmpCluster != null);
+                            child = (_ClemaCluster*)child->_ptr18;
+                        } while (child != null);
                     }
 
                 }
@@ -4738,11 +4738,11 @@ namespace Bravenia.Model
                         // skips that leaf.
                         MediaFileProperty mediaFileProperty = GetMediaFilePropertyInstance((int)(cluster->_ptr00));
 
-                        bool isMovie = true;
+                        bool checkType = true;
 
                         if (curPlaylist != null && mediaFileProperty != null)
                         {
-                            curPlaylist.AddMediaFile(mediaFileProperty, isMovie, false);
+                            curPlaylist.AddMediaFile(mediaFileProperty, checkType, false);
                         }
                     }
                     catch (System.Exception)
@@ -4761,11 +4761,11 @@ namespace Bravenia.Model
         private PlaylistData GetPlaylistDataInstance(string playlistName)
         {
             // Only the playlists made by the current clustering run are searched.
-            int temp = m_playlist.Count;
+            int count = m_playlist.Count;
 
             PlaylistData instance = null;
 
-            for (int i = 0; i < temp; i++)
+            for (int i = 0; i < count; i++)
             {
                 if (m_playlist[i].Name.Equals(playlistName))
                 {
@@ -4854,14 +4854,14 @@ namespace Bravenia.Model
         private bool GetCurGroupConvertedFilesNumber(ref int curIndex, ref int curCount)
         {
             int j;
-            int temp = curIndex;
+            int startIndex = curIndex;
 
             // Finds the first group at or after curIndex with a positive count. When none has one,
             // curIndex stays as it was and curCount keeps the last value read. Always returns
             // true.
-            if (temp < this.m_curFoldersConvertedFilesNum.Count)
+            if (startIndex < this.m_curFoldersConvertedFilesNum.Count)
             {
-                j = temp;
+                j = startIndex;
 
                 if (j < m_curFoldersConvertedFilesNum.Count)
                 {
@@ -4898,15 +4898,15 @@ namespace Bravenia.Model
             {
                 // Errors are merged by code: a second report of the same code adds its files to the
                 // first entry.
-                foreach (ErrorInfo temp in m_sourceError)
+                foreach (ErrorInfo existing in m_sourceError)
                 {
-                    if (temp.Error == error)
+                    if (existing.Error == error)
                     {
                         if (relateFile.GetType().ToString().EndsWith("ArrayList"))
                         {
-                            foreach (object temp2 in (ArrayList)relateFile)
+                            foreach (object file in (ArrayList)relateFile)
                             {
-                                temp.RelateFiles.Add(temp2);
+                                existing.RelateFiles.Add(file);
                             }
 
                             return true;
@@ -4914,7 +4914,7 @@ namespace Bravenia.Model
                         }
                         else
                         {
-                            temp.RelateFiles.Add(relateFile);
+                            existing.RelateFiles.Add(relateFile);
 
                             return true;
                         }
@@ -4987,18 +4987,18 @@ namespace Bravenia.Model
         /// <param name="image">collection storing image thumnail</param>
         private void GetThumbnail(object image)
         {
-            Collection<MediaFileProperty> tmpIamge = (Collection<MediaFileProperty>)image;
+            Collection<MediaFileProperty> images = (Collection<MediaFileProperty>)image;
 
-            foreach (MediaFileProperty temp in tmpIamge)
+            foreach (MediaFileProperty prop in images)
             {
-                if (string.IsNullOrEmpty(temp.FileFullPath))
+                if (string.IsNullOrEmpty(prop.FileFullPath))
                 {
                     continue;
                 }
 
                 // Runs on the thumbnail thread and writes each thumbnail onto its property as it
                 // arrives.
-                temp.ThumbNail = m_manager.GetImageThumbnail(temp.FileFullPath, temp.Direction, 0, 0, 1, false);
+                prop.ThumbNail = m_manager.GetImageThumbnail(prop.FileFullPath, prop.Direction, 0, 0, 1, false);
 
             }
         }
@@ -5101,7 +5101,7 @@ namespace Bravenia.Model
 
             MediaFileProperty prop;
 
-            int chapterNumber;
+            int pictureCount;
 
             SourceAddError error;
             IEnumerator<ProgressInfo> progressValue;
@@ -5230,15 +5230,15 @@ namespace Bravenia.Model
                     }
                     else
                     {
-                        chapterNumber = this.m_curPictureCount;
+                        pictureCount = this.m_curPictureCount;
 
-                        this.m_curPictureCount = ++chapterNumber;
+                        this.m_curPictureCount = ++pictureCount;
 
                         // This equals a count above PictureCountLimit: the 10000th picture is
                         // accepted, while the 10001st is rolled back to 10000, reported and skipped.
-                        if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                        if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                         {
-                            this.m_curPictureCount = --chapterNumber;
+                            this.m_curPictureCount = --pictureCount;
 
                             prop.ID = 0;
 
@@ -5268,7 +5268,7 @@ namespace Bravenia.Model
         private void HandleConvertedFile(object convertedFileList)
         {
             MediaFileProperty prop;
-            int chapterNumber;
+            int pictureCount;
             SourceAddError error;
             IEnumerator<ProgressInfo> progressCollection;
             MediaFileProperty originalDVRMSFile = null;
@@ -5285,16 +5285,16 @@ namespace Bravenia.Model
                 // convertedFiles[k] must be the converted result of m_toBeConvertedFiles[k]; empty
                 // entries are skipped. Each property starts with the original as FileFullPath and
                 // the converted file as PreConvertedPath, and the batch read swaps them.
-                string tmpPath = (string)convertedFiles[k];
+                string convertedPath = (string)convertedFiles[k];
 
-                if (!string.IsNullOrEmpty(tmpPath))
+                if (!string.IsNullOrEmpty(convertedPath))
                 {
                     prop = new MediaFileProperty();
 
                     // DVR-MS（変換プロセス対処）
                     prop.FileFullPath = (string)m_toBeConvertedFiles[k];
 
-                    prop.PreConvertedPath = tmpPath;
+                    prop.PreConvertedPath = convertedPath;
 
                     draggedConvertedFiles.Add(prop);
                 }
@@ -5349,16 +5349,16 @@ namespace Bravenia.Model
                 {
                     // 如果是DVR-MS，首先检查这个文件是否在任何台上
                     // If DVR- MS, first check whether the file is on any platform
-                    MediaFileProperty temObj = this.IsExists(preConvertedPath);
+                    MediaFileProperty existing = this.IsExists(preConvertedPath);
 
                     // A picture already in the tray is reused; its PreConvertedPath and FileName
                     // are set from the original file.
-                    if (null != temObj && this.m_manager.IsPicture(preConvertedPath))
+                    if (null != existing && this.m_manager.IsPicture(preConvertedPath))
                     {
-                        temObj.PlayModel = m_model;
-                        temObj.PreConvertedPath = originalDVRMSFile.FileFullPath;
-                        temObj.FileName = tempFileName;
-                        tmpDataList.Add(temObj);
+                        existing.PlayModel = m_model;
+                        existing.PreConvertedPath = originalDVRMSFile.FileFullPath;
+                        existing.FileName = tempFileName;
+                        tmpDataList.Add(existing);
                         continue;
                     }
 
@@ -5404,15 +5404,15 @@ namespace Bravenia.Model
                             }
                             else
                             {
-                                chapterNumber = this.m_curPictureCount;
+                                pictureCount = this.m_curPictureCount;
 
-                                this.m_curPictureCount = ++chapterNumber;
+                                this.m_curPictureCount = ++pictureCount;
 
                                 // Same picture limit for converted files: a count of 10001 is rolled
                                 // back and reported.
-                                if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                                if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                                 {
-                                    this.m_curPictureCount = --chapterNumber;
+                                    this.m_curPictureCount = --pictureCount;
 
                                     prop.ID = 0;
 
@@ -5463,7 +5463,7 @@ namespace Bravenia.Model
 
                 for (int j = 0; j < toBeConvertedFilesCount; j++)
                 {
-                    bool rtn = false;
+                    bool found = false;
 
                     string tempPath = (string)m_toBeConvertedFiles[j];
 
@@ -5473,7 +5473,7 @@ namespace Bravenia.Model
 
                         if ((tempPath.Equals(originalDVRMSFile.PreConvertedPath)))
                         {
-                            rtn = true;
+                            found = true;
 
                             tmpDataList.Remove(info);
 
@@ -5481,7 +5481,7 @@ namespace Bravenia.Model
                         }
                     }
 
-                    if (rtn)
+                    if (found)
                     {
                         convertedFiles.Add(originalDVRMSFile);
                     }
@@ -5513,7 +5513,7 @@ namespace Bravenia.Model
 
             int fileNum;
 
-            int tempCount;
+            int pictureCount;
 
             ArrayList collection;
 
@@ -5602,15 +5602,15 @@ namespace Bravenia.Model
                             }
                             else
                             {
-                                tempCount = this.m_curPictureCount;
+                                pictureCount = this.m_curPictureCount;
 
-                                this.m_curPictureCount = ++tempCount;
+                                this.m_curPictureCount = ++pictureCount;
 
                                 // Same picture limit for imported files: a count of 10001 is rolled
                                 // back and reported.
-                                if (tempCount >= PictureCountLimit && tempCount != PictureCountLimit)
+                                if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                                 {
-                                    this.m_curPictureCount = --tempCount;
+                                    this.m_curPictureCount = --pictureCount;
 
                                     tmpProp.ID = 0;
 
@@ -5705,8 +5705,8 @@ namespace Bravenia.Model
                 {
                     if (null != prop)
                     {
-                        bool bisHD = FileType.movie == prop.Type;
-                        if (bisHD)
+                        bool isMovie = FileType.movie == prop.Type;
+                        if (isMovie)
                         {
                             if(prop.Height > 700)
                             {
@@ -6017,11 +6017,11 @@ namespace Bravenia.Model
             int k;
             int fileNumber;
 
-            IEnumerator fileInter;
-            IEnumerator test;
+            IEnumerator operationEnum;
+            IEnumerator propEnum;
 
-            int tmpStack;
-            int tmpNum;
+            int currentID;
+            int pictureCount;
 
             object val=null;
             Microsoft.Win32.RegistryKey regKey;
@@ -6104,11 +6104,11 @@ namespace Bravenia.Model
 
                 fileNumber = rList.Count;
 
-                test = rList.GetEnumerator();
+                propEnum = rList.GetEnumerator();
 
-                while (test.MoveNext())
+                while (propEnum.MoveNext())
                 {
-                    prop = (MediaFileProperty)test.Current;
+                    prop = (MediaFileProperty)propEnum.Current;
 
                     prop.PlayModel = m_model;
 
@@ -6125,9 +6125,9 @@ namespace Bravenia.Model
                         }
                         else
                         {
-                            tmpStack = curID;
+                            currentID = curID;
 
-                            curID = (prop.ID > tmpStack) ? prop.ID : tmpStack;
+                            curID = (prop.ID > currentID) ? prop.ID : currentID;
                         }
                     
                         if (FileType.movie == prop.Type)
@@ -6168,15 +6168,15 @@ namespace Bravenia.Model
                         }
                         else
                         {
-                            tmpNum = this.m_curPictureCount + 1;
+                            pictureCount = this.m_curPictureCount + 1;
 
-                            this.m_curPictureCount = tmpNum;
+                            this.m_curPictureCount = pictureCount;
 
                             // Same picture limit inside the batch read: a count of 10001 is rolled
                             // back and reported.
-                            if (tmpNum >= PictureCountLimit && tmpNum != PictureCountLimit)
+                            if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                             {
-                                this.m_curPictureCount = tmpNum - 1;
+                                this.m_curPictureCount = pictureCount - 1;
 
                                 prop.ID = 0;
 
@@ -6201,13 +6201,13 @@ namespace Bravenia.Model
 
                         prop.FileFullPath = ((MediaFileProperty)fileList[index]).PreConvertedPath;
 
-                        int i1;
+                        int slashIndex;
                        
-                        i1 = prop.PreConvertedPath.LastIndexOf("\\");
+                        slashIndex = prop.PreConvertedPath.LastIndexOf("\\");
 
-                        int i2= prop.PreConvertedPath.Length;
+                        int pathLength= prop.PreConvertedPath.Length;
 
-                        prop.FileName = prop.PreConvertedPath.Substring(i1 + 1, i2 - i1 - 1);
+                        prop.FileName = prop.PreConvertedPath.Substring(slashIndex + 1, pathLength - slashIndex - 1);
                     }
 
                     props.Add(prop);
@@ -6215,11 +6215,11 @@ namespace Bravenia.Model
 
 
                 // Get the sub file error list from the target file error list
-                fileInter = bufList.GetEnumerator();
+                operationEnum = bufList.GetEnumerator();
 
-                while (fileInter.MoveNext())
+                while (operationEnum.MoveNext())
                 {
-                    fileOperation = (FilePropertyOperation)fileInter.Current;
+                    fileOperation = (FilePropertyOperation)operationEnum.Current;
 
                     errList = fileOperation.fileCollection;
 
@@ -6378,9 +6378,9 @@ namespace Bravenia.Model
             if (FileType.mix == type)
             {
                 // Reset the latest playlist data flag
-                foreach (MediaFileProperty temp in m_data)
+                foreach (MediaFileProperty file in m_data)
                 {
-                    temp.IsNew = false;
+                    file.IsNew = false;
                 }
             }
             else if (!isFromImporter)
@@ -6401,11 +6401,11 @@ namespace Bravenia.Model
                 }
 
                 // Reset the latest playlist data flag
-                foreach (MediaFileProperty temp in m_data)
+                foreach (MediaFileProperty file in m_data)
                 {
-                    if (temp.Type == tmpType)
+                    if (file.Type == tmpType)
                     {
-                        temp.IsNew = false;
+                        file.IsNew = false;
                     }
                 }
             }
@@ -6444,20 +6444,20 @@ namespace Bravenia.Model
                     if (isVideoExisted && isPictureExisted)
                     {
                         // Reset the latest playlist data flag
-                        foreach (MediaFileProperty temp in m_data)
+                        foreach (MediaFileProperty file in m_data)
                         {
-                            temp.IsNew = false;
+                            file.IsNew = false;
                         }
 
                         return false;
                     }
 
                     // Reset the latest playlist data flag
-                    foreach (MediaFileProperty temp in m_data)
+                    foreach (MediaFileProperty file in m_data)
                     {
-                        if (temp.Type == tmpType)
+                        if (file.Type == tmpType)
                         {
-                            temp.IsNew = false;  
+                            file.IsNew = false;  
                         }
                     }
                 }
@@ -6469,8 +6469,8 @@ namespace Bravenia.Model
         /// <summary>
         /// Handle online album online playlist 
         /// </summary>
-        /// <param name="playlist">List storing all online information</param>
-        private void HandleOnlinePlaylist(object playlist)
+        /// <param name="onlinePlaylists">List storing all online information</param>
+        private void HandleOnlinePlaylist(object onlinePlaylists)
         {
             PlaylistData instance;
 
@@ -6482,7 +6482,7 @@ namespace Bravenia.Model
 
             string tempFile;
 
-            foreach (OnlinePlaylistInfo info in (ArrayList)playlist)
+            foreach (OnlinePlaylistInfo info in (ArrayList)onlinePlaylists)
             {
                 instance = (PlaylistData)info.PlaylistDataInstance;
 
@@ -6526,7 +6526,7 @@ namespace Bravenia.Model
                 instance.IsNew = true;
             }
 
-            m_dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new AsyncAddConvertedFiles(this.AddOnlineFileToPlaylist), playlist, null);
+            m_dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new AsyncAddConvertedFiles(this.AddOnlineFileToPlaylist), onlinePlaylists, null);
         }
 
         /// <summary>
@@ -6623,22 +6623,22 @@ namespace Bravenia.Model
         /// <param name="mediaData">Output value about all media data</param>
         /// <param name="fileType">Current file tray type</param>
         /// <returns>Number of files added to mediaData</returns>
-        private int GetAllPlaylistMediaData(Collection<MediaFileProperty> trayData, FileType fileType)
+        private int GetAllPlaylistMediaData(Collection<MediaFileProperty> mediaData, FileType fileType)
         {
             // Contents are appended in playlist order, and the result includes items mediaData
             // held before the call.
-            foreach (PlaylistData p in this.GetUIBindingData(fileType))
+            foreach (PlaylistData playlist in this.GetUIBindingData(fileType))
             {
-                if (p.ContentsData.Count > 0)
+                if (playlist.ContentsData.Count > 0)
                 {
-                    for (int j = 0; j < p.ContentsData.Count; j++)
+                    for (int j = 0; j < playlist.ContentsData.Count; j++)
                     {
-                        trayData.Add(p.ContentsData[j]);
+                        mediaData.Add(playlist.ContentsData[j]);
                     }
                 }
             }
 
-            return trayData.Count;
+            return mediaData.Count;
         }
         #endregion
 
