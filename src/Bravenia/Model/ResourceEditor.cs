@@ -3402,11 +3402,11 @@ namespace Bravenia.Model
 
                             if (fileList.Count > 0)
                             {
-                                foreach (object temp in fileList)
+                                foreach (object item in fileList)
                                 {
-                                    if (temp.GetType().ToString().EndsWith("MediaFileProperty"))
+                                    if (item.GetType().ToString().EndsWith("MediaFileProperty"))
                                     {
-                                        MediaFileProperty mediaFile = (MediaFileProperty)temp;
+                                        MediaFileProperty mediaFile = (MediaFileProperty)item;
 
                                         // HD API用の動画形式判定を行う
                                         if ((mediaFile.Height > 700) && (FileType.movie == mediaFile.Type))
@@ -3425,7 +3425,7 @@ namespace Bravenia.Model
                                     {
                                         // For imports, the last name string found becomes the
                                         // target playlist.
-                                        this.m_curPlaylist = (string)temp;
+                                        this.m_curPlaylist = (string)item;
                                     }
                                 }
                             }
@@ -3438,10 +3438,7 @@ namespace Bravenia.Model
                             m_data.Add(commonFile);
                         }
 
-                        bool convertFileExisted;
-                        Boolean result_toBeConvertedFiles;
-                        result_toBeConvertedFiles = (this.m_toBeConvertedFiles.Count > 0);
-                        convertFileExisted = result_toBeConvertedFiles;
+                        bool convertFileExisted = (this.m_toBeConvertedFiles.Count > 0);
 
                         Collection<ErrorInfo> errorListDisplayError = new Collection<ErrorInfo>();
 
@@ -3562,18 +3559,18 @@ namespace Bravenia.Model
 
             SourceAddError error;
             MediaFileProperty ret;
-            string fileName;
+            string extension;
 
-            string temp = fileFullPath.ToLower();
-            bool bDvrms = false;
+            string lowerPath = fileFullPath.ToLower();
+            bool isConvertedFile = false;
 
             // The batch read runs in converted mode for dvr-ms and gif paths.
-            if (temp.EndsWith(ResourceEditor.DVRMS) || temp.EndsWith(ResourceEditor.GIF))
+            if (lowerPath.EndsWith(ResourceEditor.DVRMS) || lowerPath.EndsWith(ResourceEditor.GIF))
             {
-                bDvrms = true;
+                isConvertedFile = true;
             }
 
-            ArrayList fileErrorList = this.GetMediaFilePropertyFast(inProperty, outProp, bDvrms, true);
+            ArrayList fileErrorList = this.GetMediaFilePropertyFast(inProperty, outProp, isConvertedFile, true);
 
             foreach (ProgressInfo progressInfo in m_progressInfo)
             {
@@ -3599,9 +3596,9 @@ namespace Bravenia.Model
                 }
 
                 // if error and file type is.xml
-                fileName = fileFullPath.Substring(fileFullPath.Length - 4);
+                extension = fileFullPath.Substring(fileFullPath.Length - 4);
 
-                if (error != SourceAddError.Succeed && string.Compare(fileName, ".xml", true) == 0)
+                if (error != SourceAddError.Succeed && string.Compare(extension, ".xml", true) == 0)
                 {
                     return null;
                 }
@@ -3653,21 +3650,21 @@ namespace Bravenia.Model
                     return null;
                 }
 
-                foreach (MediaFileProperty temp in playlist.ContentsData)
+                foreach (MediaFileProperty file in playlist.ContentsData)
                 {
                     // A match on the file ID returns the file with chapter set to null.
-                    if (temp.ID == chapterId)
+                    if (file.ID == chapterId)
                     {
                         chapter = null;
-                        return temp;
+                        return file;
                     }
 
-                    foreach (Chapter tempChapter in temp.ChapterList)
+                    foreach (Chapter tempChapter in file.ChapterList)
                     {
                         if (tempChapter.ID == chapterId)
                         {
                             chapter = tempChapter;
-                            return temp;
+                            return file;
                         }
                     }
                 }
@@ -3677,21 +3674,21 @@ namespace Bravenia.Model
 
             MediaFileProperty prop = null;
 
-            foreach (MediaFileProperty temp in m_data)  
+            foreach (MediaFileProperty file in m_data)  
             {
-                if (temp.ID == chapterId)
+                if (file.ID == chapterId)
                 {
                     chapter = null;
-                    prop = temp;
+                    prop = file;
                     return prop;
                 }
 
-                foreach (Chapter tempChapter in temp.ChapterList)
+                foreach (Chapter tempChapter in file.ChapterList)
                 {
                     if (tempChapter.ID == chapterId)
                     {
                         chapter = tempChapter;
-                        prop = temp;
+                        prop = file;
                         return prop;
                     }
                 }
@@ -3722,10 +3719,10 @@ namespace Bravenia.Model
         {
             int count = 0;
 
-            int temp = m_playlist.Count;
+            int playlistCount = m_playlist.Count;
 
 
-            for(int i = 0; i < temp; i++)
+            for(int i = 0; i < playlistCount; i++)
             {
                 if(m_playlist[i].Name.StartsWith(prefix))
                 {
@@ -3904,13 +3901,13 @@ namespace Bravenia.Model
         public virtual bool ProjectFlagSettingChanged(object flag)
         {
             // Project flag setting
-            bool temp = this.m_manager.GetStartFrameSettingFlag();
+            bool isUsePointFrame = this.m_manager.GetStartFrameSettingFlag();
 
             // Thumbnail frames are recalculated and the cache emptied only when the flag actually
             // changes.
-            if (this.m_isUsePointFrame != temp)
+            if (this.m_isUsePointFrame != isUsePointFrame)
             {
-                this.m_isUsePointFrame = temp;
+                this.m_isUsePointFrame = isUsePointFrame;
 
                 this.RefreshContentsInfo();
 
@@ -4093,9 +4090,9 @@ namespace Bravenia.Model
                 {
                     // 收藏夹 
                     // Reset the latest playlist data flag
-                    foreach (MediaFileProperty temp in playlist.ContentsData)
+                    foreach (MediaFileProperty content in playlist.ContentsData)
                     {
-                        temp.IsNew = false;
+                        content.IsNew = false;
                     }
                 }
 
@@ -4200,13 +4197,11 @@ namespace Bravenia.Model
 
             m_enum = m_dataManager.GetEnumerator();
 
-            ArrayList fileCollection = param;
-
             this.m_curThreads.Add(new Thread(new ParameterizedThreadStart(this.HandleMTreeMediaFile)));
 
             foreach (Thread th in m_curThreads)
             {
-                th.Start(fileCollection);
+                th.Start(param);
             }
         }
 
@@ -4226,8 +4221,7 @@ namespace Bravenia.Model
             // MTree mode is switched on before the batch read, so HandleMovieChapter counts no
             // chapters for these files; it is switched off after the loop.
             MediaFileProperty prop;
-            int curID;
-            int chapterNumber;
+            int pictureCount;
             SourceAddError error;
             IEnumerator<ProgressInfo> progressValue;
 
@@ -4307,9 +4301,6 @@ namespace Bravenia.Model
 
                 prop.PlayModel = this.m_model;
 
-                // Get the ID currently value
-                curID = this.curID;
-
                 // Add :1 for next add
                 prop.ID = this.curID++;
 
@@ -4330,15 +4321,15 @@ namespace Bravenia.Model
                 }
                 else
                 {
-                    chapterNumber = this.m_curPictureCount;
+                    pictureCount = this.m_curPictureCount;
 
-                    this.m_curPictureCount = ++chapterNumber;
+                    this.m_curPictureCount = ++pictureCount;
 
                     // Same picture rule as the non-MTree path: the count may reach 10000 but not
                     // go past it.
-                    if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                    if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                     {
-                        this.m_curPictureCount = --chapterNumber;
+                        this.m_curPictureCount = --pictureCount;
 
                         prop.ID = 0;
 
@@ -4559,11 +4550,11 @@ namespace Bravenia.Model
         private MediaFileProperty GetMediaFilePropertyInstance(int id)
         {
 
-            int temp = m_data.Count;
+            int count = m_data.Count;
 
             MediaFileProperty ret = null;
 
-            for (int i = 0; i < temp; i++)
+            for (int i = 0; i < count; i++)
             {
                 if (m_data[i].ID == id)
                 { 
@@ -4594,18 +4585,18 @@ namespace Bravenia.Model
 
             MediaFileProperty info = null;
 
-            foreach (MediaFileProperty temp in m_data)
+            foreach (MediaFileProperty file in m_data)
             {
                 // A match on the pre-converted path returns at once; otherwise the first path
                 // match is returned.
-                if (!string.IsNullOrEmpty(temp.PreConvertedPath) && temp.PreConvertedPath.Equals(fileName))
+                if (!string.IsNullOrEmpty(file.PreConvertedPath) && file.PreConvertedPath.Equals(fileName))
                 {
-                    return temp;
+                    return file;
                 }
 
-                if (temp.FileFullPath.Equals(fileName))
+                if (file.FileFullPath.Equals(fileName))
                 {
-                    info = temp;
+                    info = file;
                     break;
                 }
             }
@@ -4617,23 +4608,23 @@ namespace Bravenia.Model
         /// Add legal media files to file list.
         /// </summary>
         /// <param name="fileCollection">the File list which is going to be analysed</param>
-        private void AddLegalMediaFiles(ArrayList param)
+        private void AddLegalMediaFiles(ArrayList fileCollection)
         {
             m_enum = m_dataManager.GetEnumerator();
 
-            ArrayList fileCollection;
+            ArrayList headerGroup;
            
 
-            // For imports, param[0] is a header group whose first item carries the GroupGuid. An
-            // empty header group starts nothing.
+            // For imports, fileCollection[0] is a header group whose first item carries the
+            // GroupGuid. An empty header group starts nothing.
             if (m_isFromImporter)
             {
-                fileCollection = (ArrayList)param[0];
+                headerGroup = (ArrayList)fileCollection[0];
 
                 // Nothing is handled when there is no any item.
-                if (fileCollection.Count != 0)
+                if (headerGroup.Count != 0)
                 {
-                    string guid = ((ImportedFileInfo)fileCollection[0]).GroupGuid;
+                    string guid = ((ImportedFileInfo)headerGroup[0]).GroupGuid;
                     this.m_guid = guid;
 
                     if (!string.IsNullOrEmpty(guid))
@@ -4645,9 +4636,7 @@ namespace Bravenia.Model
                     // Delete the first item in the dataset
                     // The format of the first group of file list value passed in:
                     // Drop GroupID, GroupGuid, PlaylistName, FilesNum. 
-                    param.RemoveAt(0);
-
-                    ArrayList cur = param;
+                    fileCollection.RemoveAt(0);
 
                     // Precondition: m_curThreads must hold no thread that was already started,
                     // since Thread.Start throws ThreadStateException on a started thread.
@@ -4655,19 +4644,17 @@ namespace Bravenia.Model
 
                     foreach (Thread th in m_curThreads)
                     {
-                        th.Start(cur);
+                        th.Start(fileCollection);
                     }
                 }
             }
             else
             {
-                ArrayList cur = param;
-
                 this.m_curThreads.Add(new Thread(new ParameterizedThreadStart(this.HandleMediaFile)));
 
                 foreach (Thread th in m_curThreads)
                 {
-                    th.Start(cur);
+                    th.Start(fileCollection);
                 }
             }
         }
@@ -4695,14 +4682,10 @@ namespace Bravenia.Model
                     // Increase clustering number
                     eventIndex++;
 
-                    // Playlist name curPlaylist index
-                    int tempEventIndex;
-
                     PlaylistData playlist;
-                    tempEventIndex = eventIndex;
 
                     // Create play list name
-                    string playlistName = tempEventIndex.ToString() + " ";
+                    string playlistName = eventIndex.ToString() + " ";
 
                     // The name is the shared eventIndex followed by a space. Example: a root group
                     // gets "1 " and its first child group "2 ".
@@ -4711,11 +4694,11 @@ namespace Bravenia.Model
 
                     int preClusterIndex = 0;
 
-                    _ClemaCluster* tmpCluster;
+                    _ClemaCluster* child;
 
-                    tmpCluster = (_ClemaCluster*)cluster->_ptr0c;
+                    child = (_ClemaCluster*)cluster->_ptr0c;
 
-                    if (tmpCluster != null)
+                    if (child != null)
                     {
                         int layer = level + 1;
 
@@ -4724,11 +4707,11 @@ namespace Bravenia.Model
                         do
                         {
                             // Recursive handle data until get the single pointer list.
-                            getClusterData(tmpCluster, type, ref eventIndex, playlist, ref preClusterIndex, layer, isLimitModel);
+                            getClusterData(child, type, ref eventIndex, playlist, ref preClusterIndex, layer, isLimitModel);
 
                             // go to the "next pointer chain"
-                            tmpCluster = (_ClemaCluster*)tmpCluster->_ptr18;
-                        } while (tmpCluster != null);
+                            child = (_ClemaCluster*)child->_ptr18;
+                        } while (child != null);
                     }
 
                 }
@@ -4740,11 +4723,11 @@ namespace Bravenia.Model
                         // skips that leaf.
                         MediaFileProperty mediaFileProperty = GetMediaFilePropertyInstance((int)(cluster->_ptr00));
 
-                        bool isMovie = true;
+                        bool checkType = true;
 
                         if (curPlaylist != null && mediaFileProperty != null)
                         {
-                            curPlaylist.AddMediaFile(mediaFileProperty, isMovie, false);
+                            curPlaylist.AddMediaFile(mediaFileProperty, checkType, false);
                         }
                     }
                     catch (System.Exception)
@@ -4763,11 +4746,11 @@ namespace Bravenia.Model
         private PlaylistData GetPlaylistDataInstance(string playlistName)
         {
             // Only the playlists made by the current clustering run are searched.
-            int temp = m_playlist.Count;
+            int count = m_playlist.Count;
 
             PlaylistData instance = null;
 
-            for (int i = 0; i < temp; i++)
+            for (int i = 0; i < count; i++)
             {
                 if (m_playlist[i].Name.Equals(playlistName))
                 {
@@ -4795,9 +4778,7 @@ namespace Bravenia.Model
             {
                 do
                 {
-                    int temp = this.nameIndex;
-
-                    newPlaylistName = playlistName + "-" + temp.ToString();
+                    newPlaylistName = playlistName + "-" + this.nameIndex.ToString();
 
                     this.nameIndex++;
                 }
@@ -4858,14 +4839,14 @@ namespace Bravenia.Model
         private bool GetCurGroupConvertedFilesNumber(ref int curIndex, ref int curCount)
         {
             int j;
-            int temp = curIndex;
+            int startIndex = curIndex;
 
             // Finds the first group at or after curIndex with a positive count. When none has one,
             // curIndex stays as it was and curCount keeps the last value read. Always returns
             // true.
-            if (temp < this.m_curFoldersConvertedFilesNum.Count)
+            if (startIndex < this.m_curFoldersConvertedFilesNum.Count)
             {
-                j = temp;
+                j = startIndex;
 
                 if (j < m_curFoldersConvertedFilesNum.Count)
                 {
@@ -4902,15 +4883,15 @@ namespace Bravenia.Model
             {
                 // Errors are merged by code: a second report of the same code adds its files to the
                 // first entry.
-                foreach (ErrorInfo temp in m_sourceError)
+                foreach (ErrorInfo existing in m_sourceError)
                 {
-                    if (temp.Error == error)
+                    if (existing.Error == error)
                     {
                         if (relateFile.GetType().ToString().EndsWith("ArrayList"))
                         {
-                            foreach (object temp2 in (ArrayList)relateFile)
+                            foreach (object file in (ArrayList)relateFile)
                             {
-                                temp.RelateFiles.Add(temp2);
+                                existing.RelateFiles.Add(file);
                             }
 
                             return true;
@@ -4918,7 +4899,7 @@ namespace Bravenia.Model
                         }
                         else
                         {
-                            temp.RelateFiles.Add(relateFile);
+                            existing.RelateFiles.Add(relateFile);
 
                             return true;
                         }
@@ -4991,20 +4972,18 @@ namespace Bravenia.Model
         /// <param name="image">collection storing image thumnail</param>
         private void GetThumbnail(object image)
         {
-            Collection<MediaFileProperty> tmpIamge = (Collection<MediaFileProperty>)image;
+            Collection<MediaFileProperty> images = (Collection<MediaFileProperty>)image;
 
-            foreach (MediaFileProperty temp in tmpIamge)
+            foreach (MediaFileProperty prop in images)
             {
-                if (string.IsNullOrEmpty(temp.FileFullPath))
+                if (string.IsNullOrEmpty(prop.FileFullPath))
                 {
                     continue;
                 }
 
                 // Runs on the thumbnail thread and writes each thumbnail onto its property as it
                 // arrives.
-                BitmapSource obj = m_manager.GetImageThumbnail(temp.FileFullPath, temp.Direction, 0, 0, 1, false);
-
-                temp.ThumbNail = obj;
+                prop.ThumbNail = m_manager.GetImageThumbnail(prop.FileFullPath, prop.Direction, 0, 0, 1, false);
 
             }
         }
@@ -5107,8 +5086,7 @@ namespace Bravenia.Model
 
             MediaFileProperty prop;
 
-            int curID;
-            int chapterNumber;
+            int pictureCount;
 
             SourceAddError error;
             IEnumerator<ProgressInfo> progressValue;
@@ -5215,9 +5193,6 @@ namespace Bravenia.Model
                 // at a time.
                 lock (m_addLock)
                 {
-                    // Get the ID currently value
-                    curID = this.curID;
-
                     // Add :1 for next add
                     prop.ID = this.curID++;
 
@@ -5240,15 +5215,15 @@ namespace Bravenia.Model
                     }
                     else
                     {
-                        chapterNumber = this.m_curPictureCount;
+                        pictureCount = this.m_curPictureCount;
 
-                        this.m_curPictureCount = ++chapterNumber;
+                        this.m_curPictureCount = ++pictureCount;
 
                         // This equals a count above PictureCountLimit: the 10000th picture is
                         // accepted, while the 10001st is rolled back to 10000, reported and skipped.
-                        if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                        if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                         {
-                            this.m_curPictureCount = --chapterNumber;
+                            this.m_curPictureCount = --pictureCount;
 
                             prop.ID = 0;
 
@@ -5278,8 +5253,7 @@ namespace Bravenia.Model
         private void HandleConvertedFile(object convertedFileList)
         {
             MediaFileProperty prop;
-            int curID;
-            int chapterNumber;
+            int pictureCount;
             SourceAddError error;
             IEnumerator<ProgressInfo> progressCollection;
             MediaFileProperty originalDVRMSFile = null;
@@ -5296,16 +5270,16 @@ namespace Bravenia.Model
                 // convertedFiles[k] must be the converted result of m_toBeConvertedFiles[k]; empty
                 // entries are skipped. Each property starts with the original as FileFullPath and
                 // the converted file as PreConvertedPath, and the batch read swaps them.
-                string tmpPath = (string)convertedFiles[k];
+                string convertedPath = (string)convertedFiles[k];
 
-                if (!string.IsNullOrEmpty(tmpPath))
+                if (!string.IsNullOrEmpty(convertedPath))
                 {
                     prop = new MediaFileProperty();
 
                     // DVR-MS（変換プロセス対処）
                     prop.FileFullPath = (string)m_toBeConvertedFiles[k];
 
-                    prop.PreConvertedPath = tmpPath;
+                    prop.PreConvertedPath = convertedPath;
 
                     draggedConvertedFiles.Add(prop);
                 }
@@ -5360,16 +5334,16 @@ namespace Bravenia.Model
                 {
                     // 如果是DVR-MS，首先检查这个文件是否在任何台上
                     // If DVR- MS, first check whether the file is on any platform
-                    MediaFileProperty temObj = this.IsExists(preConvertedPath);
+                    MediaFileProperty existing = this.IsExists(preConvertedPath);
 
                     // A picture already in the tray is reused; its PreConvertedPath and FileName
                     // are set from the original file.
-                    if (null != temObj && this.m_manager.IsPicture(preConvertedPath))
+                    if (null != existing && this.m_manager.IsPicture(preConvertedPath))
                     {
-                        temObj.PlayModel = m_model;
-                        temObj.PreConvertedPath = originalDVRMSFile.FileFullPath;
-                        temObj.FileName = tempFileName;
-                        tmpDataList.Add(temObj);
+                        existing.PlayModel = m_model;
+                        existing.PreConvertedPath = originalDVRMSFile.FileFullPath;
+                        existing.FileName = tempFileName;
+                        tmpDataList.Add(existing);
                         continue;
                     }
 
@@ -5394,9 +5368,6 @@ namespace Bravenia.Model
                         // at a time.
                         lock (m_addLock)
                         {
-                            // Get the ID currently value
-                            curID = this.curID;
-
                             // Add :1 for next add
                             prop.ID = this.curID++;
 
@@ -5418,15 +5389,15 @@ namespace Bravenia.Model
                             }
                             else
                             {
-                                chapterNumber = this.m_curPictureCount;
+                                pictureCount = this.m_curPictureCount;
 
-                                this.m_curPictureCount = ++chapterNumber;
+                                this.m_curPictureCount = ++pictureCount;
 
                                 // Same picture limit for converted files: a count of 10001 is rolled
                                 // back and reported.
-                                if (chapterNumber >= PictureCountLimit && chapterNumber != PictureCountLimit)
+                                if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                                 {
-                                    this.m_curPictureCount = --chapterNumber;
+                                    this.m_curPictureCount = --pictureCount;
 
                                     prop.ID = 0;
 
@@ -5477,17 +5448,17 @@ namespace Bravenia.Model
 
                 for (int j = 0; j < toBeConvertedFilesCount; j++)
                 {
-                    bool rtn = false;
+                    bool found = false;
 
                     string tempPath = (string)m_toBeConvertedFiles[j];
 
                     foreach (MediaFileProperty info in tmpDataList)
                     {
-                        originalDVRMSFile = (MediaFileProperty)info;
+                        originalDVRMSFile = info;
 
                         if ((tempPath.Equals(originalDVRMSFile.PreConvertedPath)))
                         {
-                            rtn = true;
+                            found = true;
 
                             tmpDataList.Remove(info);
 
@@ -5495,7 +5466,7 @@ namespace Bravenia.Model
                         }
                     }
 
-                    if (rtn)
+                    if (found)
                     {
                         convertedFiles.Add(originalDVRMSFile);
                     }
@@ -5527,11 +5498,9 @@ namespace Bravenia.Model
 
             int fileNum;
 
-            int tempCount;
+            int pictureCount;
 
             ArrayList collection;
-
-            int setID;
 
             ArrayList fileList = (ArrayList)importedData;
 
@@ -5596,9 +5565,6 @@ namespace Bravenia.Model
                         // at a time.
                         lock (m_addLock)
                         {
-                            // Get the ID currently value
-                            setID = this.curID;
-
                             // Add :1 for next add
                             tmpProp.ID = this.curID++;
                             tmpProp.GroupGuid = this.m_guid;
@@ -5621,15 +5587,15 @@ namespace Bravenia.Model
                             }
                             else
                             {
-                                tempCount = this.m_curPictureCount;
+                                pictureCount = this.m_curPictureCount;
 
-                                this.m_curPictureCount = ++tempCount;
+                                this.m_curPictureCount = ++pictureCount;
 
                                 // Same picture limit for imported files: a count of 10001 is rolled
                                 // back and reported.
-                                if (tempCount >= PictureCountLimit && tempCount != PictureCountLimit)
+                                if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                                 {
-                                    this.m_curPictureCount = --tempCount;
+                                    this.m_curPictureCount = --pictureCount;
 
                                     tmpProp.ID = 0;
 
@@ -5724,8 +5690,8 @@ namespace Bravenia.Model
                 {
                     if (null != prop)
                     {
-                        bool bisHD = FileType.movie == prop.Type;
-                        if (bisHD)
+                        bool isMovie = FileType.movie == prop.Type;
+                        if (isMovie)
                         {
                             if(prop.Height > 700)
                             {
@@ -5738,10 +5704,7 @@ namespace Bravenia.Model
                 }
             }
 
-            bool convertFileExisted;
-            Boolean result_toBeConvertedFiles;
-            result_toBeConvertedFiles = (this.m_toBeConvertedFiles.Count > 0);
-            convertFileExisted = result_toBeConvertedFiles;
+            bool convertFileExisted = (this.m_toBeConvertedFiles.Count > 0);
 
             // 如果有要转换的文件
             // 那么检查是否之间文件都加入了
@@ -6039,11 +6002,11 @@ namespace Bravenia.Model
             int k;
             int fileNumber;
 
-            IEnumerator fileInter;
-            IEnumerator test;
+            IEnumerator operationEnum;
+            IEnumerator propEnum;
 
-            int tmpStack;
-            int tmpNum;
+            int currentID;
+            int pictureCount;
 
             object val=null;
             Microsoft.Win32.RegistryKey regKey;
@@ -6069,7 +6032,7 @@ namespace Bravenia.Model
 
             int onceCnt;
 
-            onceCnt = 100;
+            onceCnt = ResourceEditor.FragmentSize;
 
             // Precondition: the registry value must parse as a positive integer. int.Parse throws
             // on other text, and 0 would divide by zero below.
@@ -6108,7 +6071,6 @@ namespace Bravenia.Model
                 }
 
                 int start;
-                int end;
 
                 start = i * onceCnt;
 
@@ -6121,19 +6083,17 @@ namespace Bravenia.Model
                     realEnd = (i + 1) * onceCnt;
                 }
 
-                end = realEnd;
-
                 bufList.Clear();
 
-                rList = this.m_manager.GetMediaFileProperty(fileList, bufList, start, end, true);
+                rList = this.m_manager.GetMediaFileProperty(fileList, bufList, start, realEnd, true);
 
                 fileNumber = rList.Count;
 
-                test = rList.GetEnumerator();
+                propEnum = rList.GetEnumerator();
 
-                while (test.MoveNext())
+                while (propEnum.MoveNext())
                 {
-                    prop = (MediaFileProperty)test.Current;
+                    prop = (MediaFileProperty)propEnum.Current;
 
                     prop.PlayModel = m_model;
 
@@ -6145,19 +6105,14 @@ namespace Bravenia.Model
                         // only raised to that ID when it is larger.
                         if (!isFromProject)
                         {
-                            // Get the ID currently value
-                            tmpStack = this.curID;
-
                             // Add :1 for next add
                             prop.ID = this.curID++;
                         }
                         else
                         {
-                            tmpStack = curID;
+                            currentID = curID;
 
-                            int tempVal = (prop.ID > tmpStack) ? prop.ID : tmpStack;
-
-                            curID = tempVal;
+                            curID = (prop.ID > currentID) ? prop.ID : currentID;
                         }
                     
                         if (FileType.movie == prop.Type)
@@ -6198,15 +6153,15 @@ namespace Bravenia.Model
                         }
                         else
                         {
-                            tmpNum = this.m_curPictureCount + 1;
+                            pictureCount = this.m_curPictureCount + 1;
 
-                            this.m_curPictureCount = tmpNum;
+                            this.m_curPictureCount = pictureCount;
 
                             // Same picture limit inside the batch read: a count of 10001 is rolled
                             // back and reported.
-                            if (tmpNum >= PictureCountLimit && tmpNum != PictureCountLimit)
+                            if (pictureCount >= PictureCountLimit && pictureCount != PictureCountLimit)
                             {
-                                this.m_curPictureCount = tmpNum - 1;
+                                this.m_curPictureCount = pictureCount - 1;
 
                                 prop.ID = 0;
 
@@ -6231,14 +6186,13 @@ namespace Bravenia.Model
 
                         prop.FileFullPath = ((MediaFileProperty)fileList[index]).PreConvertedPath;
 
-                        int i1;
+                        int slashIndex;
                        
-                        i1 = prop.PreConvertedPath.LastIndexOf("\\");
+                        slashIndex = prop.PreConvertedPath.LastIndexOf("\\");
 
-                        int i2= prop.PreConvertedPath.Length;
+                        int pathLength= prop.PreConvertedPath.Length;
 
-                       string tmpstr = prop.PreConvertedPath.Substring(i1 + 1, i2 - i1 - 1);
-                        prop.FileName = tmpstr;
+                        prop.FileName = prop.PreConvertedPath.Substring(slashIndex + 1, pathLength - slashIndex - 1);
                     }
 
                     props.Add(prop);
@@ -6246,11 +6200,11 @@ namespace Bravenia.Model
 
 
                 // Get the sub file error list from the target file error list
-                fileInter = bufList.GetEnumerator();
+                operationEnum = bufList.GetEnumerator();
 
-                while (fileInter.MoveNext())
+                while (operationEnum.MoveNext())
                 {
-                    fileOperation = (FilePropertyOperation)fileInter.Current;
+                    fileOperation = (FilePropertyOperation)operationEnum.Current;
 
                     errList = fileOperation.fileCollection;
 
@@ -6409,9 +6363,9 @@ namespace Bravenia.Model
             if (FileType.mix == type)
             {
                 // Reset the latest playlist data flag
-                foreach (MediaFileProperty temp in m_data)
+                foreach (MediaFileProperty file in m_data)
                 {
-                    temp.IsNew = false;
+                    file.IsNew = false;
                 }
             }
             else if (!isFromImporter)
@@ -6432,11 +6386,11 @@ namespace Bravenia.Model
                 }
 
                 // Reset the latest playlist data flag
-                foreach (MediaFileProperty temp in m_data)
+                foreach (MediaFileProperty file in m_data)
                 {
-                    if (temp.Type == tmpType)
+                    if (file.Type == tmpType)
                     {
-                        temp.IsNew = false;
+                        file.IsNew = false;
                     }
                 }
             }
@@ -6475,20 +6429,20 @@ namespace Bravenia.Model
                     if (isVideoExisted && isPictureExisted)
                     {
                         // Reset the latest playlist data flag
-                        foreach (MediaFileProperty temp in m_data)
+                        foreach (MediaFileProperty file in m_data)
                         {
-                            temp.IsNew = false;
+                            file.IsNew = false;
                         }
 
                         return false;
                     }
 
                     // Reset the latest playlist data flag
-                    foreach (MediaFileProperty temp in m_data)
+                    foreach (MediaFileProperty file in m_data)
                     {
-                        if (temp.Type == tmpType)
+                        if (file.Type == tmpType)
                         {
-                            temp.IsNew = false;  
+                            file.IsNew = false;  
                         }
                     }
                 }
@@ -6500,8 +6454,8 @@ namespace Bravenia.Model
         /// <summary>
         /// Handle online album online playlist 
         /// </summary>
-        /// <param name="playlist">List storing all online information</param>
-        private void HandleOnlinePlaylist(object playlist)
+        /// <param name="onlinePlaylists">List storing all online information</param>
+        private void HandleOnlinePlaylist(object onlinePlaylists)
         {
             PlaylistData instance;
 
@@ -6513,7 +6467,7 @@ namespace Bravenia.Model
 
             string tempFile;
 
-            foreach (OnlinePlaylistInfo info in (ArrayList)playlist)
+            foreach (OnlinePlaylistInfo info in (ArrayList)onlinePlaylists)
             {
                 instance = (PlaylistData)info.PlaylistDataInstance;
 
@@ -6557,7 +6511,7 @@ namespace Bravenia.Model
                 instance.IsNew = true;
             }
 
-            m_dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new AsyncAddConvertedFiles(this.AddOnlineFileToPlaylist), playlist, null);
+            m_dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new AsyncAddConvertedFiles(this.AddOnlineFileToPlaylist), onlinePlaylists, null);
         }
 
         /// <summary>
@@ -6612,9 +6566,7 @@ namespace Bravenia.Model
             foreach (Chapter chapter in chapters)
             {
                 // Assign the next ID to the chapter
-                int index = curID++;
-
-                chapter.ID = index;
+                chapter.ID = curID++;
 
                 counter++;
             }
@@ -6656,22 +6608,22 @@ namespace Bravenia.Model
         /// <param name="mediaData">Output value about all media data</param>
         /// <param name="fileType">Current file tray type</param>
         /// <returns>Number of files added to mediaData</returns>
-        private int GetAllPlaylistMediaData(Collection<MediaFileProperty> trayData, FileType fileType)
+        private int GetAllPlaylistMediaData(Collection<MediaFileProperty> mediaData, FileType fileType)
         {
             // Contents are appended in playlist order, and the result includes items mediaData
             // held before the call.
-            foreach (PlaylistData p in this.GetUIBindingData(fileType))
+            foreach (PlaylistData playlist in this.GetUIBindingData(fileType))
             {
-                if (p.ContentsData.Count > 0)
+                if (playlist.ContentsData.Count > 0)
                 {
-                    for (int j = 0; j < p.ContentsData.Count; j++)
+                    for (int j = 0; j < playlist.ContentsData.Count; j++)
                     {
-                        trayData.Add(p.ContentsData[j]);
+                        mediaData.Add(playlist.ContentsData[j]);
                     }
                 }
             }
 
-            return trayData.Count;
+            return mediaData.Count;
         }
         #endregion
 
