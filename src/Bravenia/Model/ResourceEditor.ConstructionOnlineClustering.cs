@@ -20,7 +20,7 @@ namespace Bravenia.Model
             m_icons = new ArrayList();
             m_manager = MediaFileManager.GetInstance();
             m_toBeConvertedFiles = new ArrayList();
-            m_playlist = new Collection<PlaylistData>();
+            m_clusterPlaylists = new Collection<PlaylistData>();
             m_addInfo = new Collection<MediaFileAddInfo>();
             m_progressInfo = new Collection<ProgressInfo>();
             m_sourceError = new Collection<ErrorInfo>();
@@ -138,7 +138,7 @@ namespace Bravenia.Model
                     return SourceAddError.EvcSubEventDoNothing;
                 }
 
-                this.m_playlist.Clear();
+                this.m_clusterPlaylists.Clear();
 
                 int eventIndex = 0;
                 int subEventIndex = 0;
@@ -157,7 +157,7 @@ namespace Bravenia.Model
 
             // The managers replace the clustered playlist, or all playlists of the type, with the
             // new ones; their errors stay in m_sourceError for EventClustering.
-            this.SetPlaylistData(this.m_playlist);
+            this.SetPlaylistData(this.m_clusterPlaylists);
 
             foreach (ErrorInfo info in this.m_sourceError)
             {

@@ -159,7 +159,7 @@ namespace Bravenia.Model
         private BitmapSource m_blankIcon;
 
         private int m_index;
-        private FileType type;
+        private FileType m_displayFileType;
 
         private int m_importerIndex;
 
@@ -177,7 +177,7 @@ namespace Bravenia.Model
         /// <summary>
         /// Playlist object for one event clustering/no event cluster action
         /// </summary>
-        private Collection<PlaylistData> m_playlist = null;
+        private Collection<PlaylistData> m_clusterPlaylists = null;
 
         // Index for rename
         int renameIndex = 1;
@@ -1234,8 +1234,8 @@ namespace Bravenia.Model
                         // No worker was started for these files, so errors are reported here. They
                         // are only delivered to the UI by the call that completes m_iThreadNum
                         // calls.
-                        iCount++;
-                        if (m_iThreadNum == iCount)
+                        m_finishedThreadCount++;
+                        if (m_iThreadNum == m_finishedThreadCount)
                         {
                             if (0 == this.m_errorMutiAddSource.Count)
                             {
@@ -1246,7 +1246,7 @@ namespace Bravenia.Model
                             }
 
                             m_dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new AsyncAddErrorInfoFromPMB(this.AddErrorInfoFromPMB), this.m_addInfo, this.m_errorMutiAddSource);
-                            iCount = 0;
+                            m_finishedThreadCount = 0;
                         }
                         else
                         {
@@ -2147,7 +2147,7 @@ namespace Bravenia.Model
         /// <param name="type">display file type</param>
         public virtual void SetFileType(FileType type)
         {
-            this.type = type;
+            this.m_displayFileType = type;
         }
 
         /// <summary>
@@ -2496,7 +2496,7 @@ namespace Bravenia.Model
                 if (!isEventClustering)
                 {
                     // Default names are set on each manager before its playlists are replaced.
-                    if (this.type == FileType.mix)
+                    if (this.m_displayFileType == FileType.mix)
                     {
                         m_enum.Current.SetDefaultPlaylistName(this.m_defaultPlaylistName, FileType.mix);
                     }
@@ -3719,12 +3719,12 @@ namespace Bravenia.Model
         {
             int count = 0;
 
-            int playlistCount = m_playlist.Count;
+            int playlistCount = m_clusterPlaylists.Count;
 
 
             for(int i = 0; i < playlistCount; i++)
             {
-                if(m_playlist[i].Name.StartsWith(prefix))
+                if(m_clusterPlaylists[i].Name.StartsWith(prefix))
                 {
                     count++;
                 }
@@ -4534,7 +4534,7 @@ namespace Bravenia.Model
         /// <summary>
         /// These fields are static, so their state is shared by every instance.
         /// </summary>
-        private static int iCount = 0;
+        private static int m_finishedThreadCount = 0;
         private static bool m_bFinishAddFile = false;
         private static bool m_bMutiThread = false;
         #endregion
@@ -4690,7 +4690,7 @@ namespace Bravenia.Model
                     // The name is the shared eventIndex followed by a space. Example: a root group
                     // gets "1 " and its first child group "2 ".
                     playlist = CreatePlaylist(type, playlistName, false);
-                    this.m_playlist.Add(playlist);
+                    this.m_clusterPlaylists.Add(playlist);
 
                     int preClusterIndex = 0;
 
@@ -4746,15 +4746,15 @@ namespace Bravenia.Model
         private PlaylistData GetPlaylistDataInstance(string playlistName)
         {
             // Only the playlists made by the current clustering run are searched.
-            int count = m_playlist.Count;
+            int count = m_clusterPlaylists.Count;
 
             PlaylistData instance = null;
 
             for (int i = 0; i < count; i++)
             {
-                if (m_playlist[i].Name.Equals(playlistName))
+                if (m_clusterPlaylists[i].Name.Equals(playlistName))
                 {
-                    instance = m_playlist[i];
+                    instance = m_clusterPlaylists[i];
                     return instance;
                 }
             }
@@ -5861,10 +5861,10 @@ namespace Bravenia.Model
             // shared reports errors
             if (m_bMutiThread)
             {
-                // iCount is static and shared by every instance. Only the call that brings it to
-                // m_iThreadNum reports the collected errors, and then it resets the count.
-                iCount++;
-                if (m_iThreadNum == iCount)
+                // m_finishedThreadCount is static and shared by every instance. Only the call that
+                // brings it to m_iThreadNum reports the collected errors, and then it resets the count.
+                m_finishedThreadCount++;
+                if (m_iThreadNum == m_finishedThreadCount)
                 {
                     if (0 == this.m_errorMutiAddSource.Count)
                     {
@@ -5880,7 +5880,7 @@ namespace Bravenia.Model
                         dataInfo.FinishedAddingFile();
                         dataInfo.SourceAddErrorInfo(this.m_errorMutiAddSource);
                     }
-                    iCount = 0;
+                    m_finishedThreadCount = 0;
                 }
                 else
                 {
@@ -6360,7 +6360,7 @@ namespace Bravenia.Model
 
             // IsNew is cleared only on tray files of the incoming type, or on all of them for mix
             // or mixed imports.
-            if (FileType.mix == type)
+            if (FileType.mix == m_displayFileType)
             {
                 // Reset the latest playlist data flag
                 foreach (MediaFileProperty file in m_data)
