@@ -21,16 +21,16 @@ internal struct _ClemaContent
 
 /// <summary>
 /// Node of the clustering result. An event node has a non-zero dataNum (the number of media in
-/// it) and its leaves hang from _ptr0c; a leaf's _ptr00 is the ID of its medium. _ptr18 is the
-/// next node of the same chain.
+/// it) and its leaves hang from children; a leaf's id is the ID of its medium. next is the next
+/// node of the same chain.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
 internal unsafe struct _ClemaCluster
 {
-    public void* _ptr00;
+    public void* id;
     public int dataNum;
-    public void* _ptr0c;
-    public void* _ptr18;
+    public void* children;
+    public void* next;
 }
 
 internal static unsafe class Clema
@@ -120,19 +120,19 @@ internal static unsafe class Clema
             _ClemaCluster* node = NewNode();
             node->dataNum = end - start;
 
-            _ClemaCluster** leafLink = (_ClemaCluster**)&node->_ptr0c;
+            _ClemaCluster** leafLink = (_ClemaCluster**)&node->children;
 
             for (int k = start; k < end; k++)
             {
                 _ClemaCluster* leaf = NewNode();
-                leaf->_ptr00 = (void*)contents[order[k]].id;
+                leaf->id = (void*)contents[order[k]].id;
 
                 *leafLink = leaf;
-                leafLink = (_ClemaCluster**)&leaf->_ptr18;
+                leafLink = (_ClemaCluster**)&leaf->next;
             }
 
             *eventLink = node;
-            eventLink = (_ClemaCluster**)&node->_ptr18;
+            eventLink = (_ClemaCluster**)&node->next;
             start = end;
         }
 
@@ -146,9 +146,9 @@ internal static unsafe class Clema
     {
         while (cluster != null)
         {
-            _ClemaCluster* next = (_ClemaCluster*)cluster->_ptr18;
+            _ClemaCluster* next = (_ClemaCluster*)cluster->next;
 
-            ClemaFree((_ClemaCluster*)cluster->_ptr0c);
+            ClemaFree((_ClemaCluster*)cluster->children);
             Marshal.FreeHGlobal((IntPtr)cluster);
 
             cluster = next;

@@ -133,7 +133,7 @@ namespace Bravenia.Model
             try
             {
                 // A playlist whose media make one event is left as it is.
-                if (m_evcPlaylist != null && root->_ptr18 == null)
+                if (m_evcPlaylist != null && root->next == null)
                 {
                     return SourceAddError.EvcSubEventDoNothing;
                 }
@@ -145,7 +145,7 @@ namespace Bravenia.Model
 
                 // Each event of the chain becomes a playlist, filled with the tray files of its
                 // leaves.
-                for (_ClemaCluster* cluster = root; cluster != null; cluster = (_ClemaCluster*)cluster->_ptr18)
+                for (_ClemaCluster* cluster = root; cluster != null; cluster = (_ClemaCluster*)cluster->next)
                 {
                     getClusterData(cluster, type, ref eventIndex, null, ref subEventIndex, 0, isLimitModel);
                 }

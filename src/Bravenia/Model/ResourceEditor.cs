@@ -4696,21 +4696,21 @@ namespace Bravenia.Model
 
                     _ClemaCluster* child;
 
-                    child = (_ClemaCluster*)cluster->_ptr0c;
+                    child = (_ClemaCluster*)cluster->children;
 
                     if (child != null)
                     {
                         int layer = level + 1;
 
-                        // Children are reached through _ptr0c and the rest of a chain through
-                        // _ptr18, until null.
+                        // The children are reached through children and the rest of a chain
+                        // through next, until null.
                         do
                         {
                             // Recursive handle data until get the single pointer list.
                             getClusterData(child, type, ref eventIndex, playlist, ref preClusterIndex, layer, isLimitModel);
 
                             // go to the "next pointer chain"
-                            child = (_ClemaCluster*)child->_ptr18;
+                            child = (_ClemaCluster*)child->next;
                         } while (child != null);
                     }
 
@@ -4719,9 +4719,9 @@ namespace Bravenia.Model
                 {
                     try
                     {
-                        // A leaf's _ptr00 is used as a tray ID. An unknown ID or any exception
+                        // A leaf's id is used as a tray ID. An unknown ID or any exception
                         // skips that leaf.
-                        MediaFileProperty mediaFileProperty = GetMediaFilePropertyInstance((int)(cluster->_ptr00));
+                        MediaFileProperty mediaFileProperty = GetMediaFilePropertyInstance((int)(cluster->id));
 
                         bool checkType = true;
 
