@@ -6,606 +6,603 @@ using Bravenia.Model;
 
 internal partial class Module1
 {
-	internal unsafe static Gdiplus.Status bhe(Gdiplus.Graphics* b, Gdiplus.Status status)
+	internal unsafe static Gdiplus.Status bhe(Gdiplus.Graphics* self, Gdiplus.Status status)
 	{
 		// Only failures are recorded in the object's last-status field. A success does not clear
 		// an earlier error.
 		if (status != Gdiplus.Status.Ok)
 		{
-			*(int*)((nint)b + 4) = (int)status;
+			*(int*)((nint)self + 4) = (int)status;
 			return status;
 		}
 		return Gdiplus.Status.Ok;
 	}
 
-	internal unsafe static Gdiplus.Status bhl(Gdiplus.Image* b, Gdiplus.ColorPalette* palette, int size)
+	internal unsafe static Gdiplus.Status bhl(Gdiplus.Image* self, Gdiplus.ColorPalette* palette, int size)
 	{
-		Gdiplus.Status b2;
-		Gdiplus.Status status = GdipGetImagePalette(*(int*)((nint)b + 4), palette, size);
+		Gdiplus.Status result;
+		Gdiplus.Status status = GdipGetImagePalette(*(int*)((nint)self + 4), palette, size);
 		if (status != Gdiplus.Status.Ok)
 		{
-			*(int*)((nint)b + 8) = (int)status;
-			b2 = status;
+			*(int*)((nint)self + 8) = (int)status;
+			result = status;
 		}
 		else
 		{
-			b2 = Gdiplus.Status.Ok;
+			result = Gdiplus.Status.Ok;
 		}
-		return b2;
+		return result;
 	}
 
-	internal unsafe static Gdiplus.Status bhm(Gdiplus.Image* b)
+	internal unsafe static Gdiplus.Status bhm(Gdiplus.Image* self)
 	{
 		// Reading the last status also resets it to Ok (zero), so each error is reported once.
-		int result = *(int*)((nint)b + 8);
-		*(int*)((nint)b + 8) = 0;
+		int result = *(int*)((nint)self + 8);
+		*(int*)((nint)self + 8) = 0;
 		return (Gdiplus.Status)result;
 	}
 
-	internal unsafe static void bhn(Gdiplus.Image* b, Gdiplus.GpImage* nativeImage)
+	internal unsafe static void bhn(Gdiplus.Image* self, Gdiplus.GpImage* nativeImage)
 	{
-		*(int*)((nint)b + 4) = (int)nativeImage;
+		*(int*)((nint)self + 4) = (int)nativeImage;
 	}
 
-	internal unsafe static Gdiplus.Status bhr(Gdiplus.Bitmap* b, Gdiplus.Rect* rect, uint flags, int format, Gdiplus.BitmapData* lockedBitmapData)
+	internal unsafe static Gdiplus.Status bhr(Gdiplus.Bitmap* self, Gdiplus.Rect* rect, uint flags, int format, Gdiplus.BitmapData* lockedBitmapData)
 	{
-		Gdiplus.Status b2;
-		Gdiplus.Status status = GdipBitmapLockBits(*(int*)((nint)b + 4), rect, flags, format, lockedBitmapData);
+		Gdiplus.Status result;
+		Gdiplus.Status status = GdipBitmapLockBits(*(int*)((nint)self + 4), rect, flags, format, lockedBitmapData);
 		if (status != Gdiplus.Status.Ok)
 		{
-			*(int*)((nint)b + 8) = (int)status;
-			b2 = status;
+			*(int*)((nint)self + 8) = (int)status;
+			result = status;
 		}
 		else
 		{
-			b2 = Gdiplus.Status.Ok;
+			result = Gdiplus.Status.Ok;
 		}
-		return b2;
+		return result;
 	}
 
-	internal unsafe static Gdiplus.Status bhs(Gdiplus.Bitmap* b, Gdiplus.BitmapData* lockedBitmapData)
+	internal unsafe static Gdiplus.Status bhs(Gdiplus.Bitmap* self, Gdiplus.BitmapData* lockedBitmapData)
 	{
-		Gdiplus.Status b2;
-		Gdiplus.Status status = GdipBitmapUnlockBits(*(int*)((nint)b + 4), lockedBitmapData);
+		Gdiplus.Status result;
+		Gdiplus.Status status = GdipBitmapUnlockBits(*(int*)((nint)self + 4), lockedBitmapData);
 		if (status != Gdiplus.Status.Ok)
 		{
-			*(int*)((nint)b + 8) = (int)status;
-			b2 = status;
+			*(int*)((nint)self + 8) = (int)status;
+			result = status;
 		}
 		else
 		{
-			b2 = Gdiplus.Status.Ok;
+			result = Gdiplus.Status.Ok;
 		}
-		return b2;
+		return result;
 	}
 
 	internal static int bht(int nWidth, int nBPP)
 	{
 		// Row stride in bytes: bits per row are rounded up to a whole 32-bit word, so every row
-		// starts on a 4-byte boundary. For example, width 10 at 24 bpp gives 240 bits, (240 + 31)
+		// starts on a 4-byte boundary. For example, width 10 at 24 bits per pixel gives 240 bits, (240 + 31)
 		// / 32 = 8 words, which is 32 bytes rather than 30.
 		return ((nWidth * nBPP + 31) / 32) * 4;
 	}
 
-	internal unsafe static void bhv(ATL.CImage.CInitGDIPlus* b)
+	internal unsafe static void bhv(ATL.CImage.CInitGDIPlus* self)
 	{
 		uint ulToken;
-		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)b + 4);
+		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)self + 4);
 		EnterCriticalSection(lpCriticalSection);
-		ulToken = *(uint*)(void*)b;
+		ulToken = *(uint*)self;
 		// A zero token means start-up never ran or shutdown already happened. Zeroing it
 		// afterwards makes repeated calls harmless.
 		if (ulToken != 0)
 		{
-			uint ulToken2 = ulToken;
-			GdiplusShutdown(ulToken2);
+			GdiplusShutdown(ulToken);
 		}
-		*(int*)(void*)b = 0;
+		*(int*)self = 0;
 		LeaveCriticalSection(lpCriticalSection);
 	}
 
-	internal unsafe static void bhw(ATL.CImage.CInitGDIPlus* b)
+	internal unsafe static void bhw(ATL.CImage.CInitGDIPlus* self)
 	{
-		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)b + 4);
+		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)self + 4);
 		EnterCriticalSection(lpCriticalSection);
-		*(int*)((nint)b + 28) = *(int*)((nint)b + 28) + 1;
+		*(int*)((nint)self + 28) = *(int*)((nint)self + 28) + 1;
 		LeaveCriticalSection(lpCriticalSection);
 	}
 
-	internal unsafe static void bhx(ATL.CImage.CInitGDIPlus* b)
+	internal unsafe static void bhx(ATL.CImage.CInitGDIPlus* self)
 	{
-		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)b + 4);
+		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)self + 4);
 		EnterCriticalSection(lpCriticalSection);
-		*(int*)((nint)b + 28) = *(int*)((nint)b + 28) + -1;
+		*(int*)((nint)self + 28) = *(int*)((nint)self + 28) + -1;
 		// The critical section is entered a second time by the same thread. Windows critical
 		// sections count recursive entries, so the inner Leave below only undoes this nested Enter
 		// and the outer lock is still held through the shutdown.
-		if (*(int*)((nint)b + 28) == 0)
+		if (*(int*)((nint)self + 28) == 0)
 		{
 			EnterCriticalSection(lpCriticalSection);
-			uint ulToken = *(uint*)(void*)b;
+			uint ulToken = *(uint*)self;
 			if (ulToken != 0)
 			{
-				uint ulToken2 = ulToken;
-				GdiplusShutdown(ulToken2);
+				GdiplusShutdown(ulToken);
 			}
-			*(int*)(void*)b = 0;
+			*(int*)self = 0;
 			LeaveCriticalSection(lpCriticalSection);
 		}
 		LeaveCriticalSection(lpCriticalSection);
 	}
 
-	internal unsafe static HDC__* bhy(ATL.CImage.CDCCache* b)
+	internal unsafe static HDC__* bhy(ATL.CImage.CDCCache* self)
 	{
-		int num = 0;
-		ATL.CImage.CDCCache* ptr = b;
+		int slot = 0;
+		ATL.CImage.CDCCache* entry = self;
 		do
 		{
-			HDC__* ptr2 = (HDC__*)InterlockedExchange((int*)(void*)ptr, 0);
-			if (ptr2 != null)
+			HDC__* hDC = (HDC__*)InterlockedExchange((int*)entry, 0);
+			if (hDC != null)
 			{
-				return ptr2;
+				return hDC;
 			}
-			num++;
-			ptr = (ATL.CImage.CDCCache*)((nint)ptr + 4);
+			slot++;
+			entry = (ATL.CImage.CDCCache*)((nint)entry + 4);
 		}
-		while (num < 4);
+		while (slot < 4);
 		// All slots were empty, so a fresh memory DC is created. The caller owns whatever is
 		// returned and must hand it back through the release method.
 		return CreateCompatibleDC(null);
 	}
 
-	internal unsafe static void bhz(ATL.CImage.CDCCache* b, HDC__* c)
+	internal unsafe static void bhz(ATL.CImage.CDCCache* self, HDC__* hDC)
 	{
-		ATL.CImage.CDCCache* ptr = b;
-		int num = 0;
-		HDC__* ptr2;
+		ATL.CImage.CDCCache* entry = self;
+		int slot = 0;
+		HDC__* displaced;
 		do
 		{
-			ptr2 = (HDC__*)InterlockedExchange((int*)(void*)ptr, (int)c);
-			if (ptr2 == null)
+			displaced = (HDC__*)InterlockedExchange((int*)entry, (int)hDC);
+			if (displaced == null)
 			{
 				return;
 			}
-			c = ptr2;
-			num++;
-			ptr = (ATL.CImage.CDCCache*)((nint)ptr + 4);
+			hDC = displaced;
+			slot++;
+			entry = (ATL.CImage.CDCCache*)((nint)entry + 4);
 		}
-		while (num < 4);
+		while (slot < 4);
 		// All 4 slots were full, so the DC displaced from the last slot is destroyed. This keeps
 		// the cache at no more than 4 DCs.
-		DeleteDC(ptr2);
+		DeleteDC(displaced);
 	}
 
-	internal unsafe static void bid(ATL.CImage* b, HBITMAP__* hBitmap, ATL.CImage.DIBOrientation eOrientation)
+	internal unsafe static void bid(ATL.CImage* self, HBITMAP__* hBitmap, ATL.CImage.DIBOrientation eOrientation)
 	{
-		*(int*)((nint)b + 4) = (int)hBitmap;
-		bir(b, eOrientation);
+		*(int*)((nint)self + 4) = (int)hBitmap;
+		bir(self, eOrientation);
 	}
 
-	internal unsafe static int bie(ATL.CImage* b, int nWidth, int nHeight, int nBPP, uint dwFlags)
+	internal unsafe static int bie(ATL.CImage* self, int nWidth, int nHeight, int nBPP, uint dwFlags)
 	{
-		return bif(b, nWidth, nHeight, nBPP, 0u, 0, dwFlags);
+		return bif(self, nWidth, nHeight, nBPP, 0u, 0, dwFlags);
 	}
 
-	internal unsafe static void big(ATL.CImage* b)
+	internal unsafe static void big(ATL.CImage* self)
 	{
 		// An image with no bitmap handle is left untouched, so destroying an empty image twice is
 		// a no-op.
-		uint num = (uint)(*(int*)((nint)b + 4));
-		if (num != 0)
+		uint hBitmap = (uint)(*(int*)((nint)self + 4));
+		if (hBitmap != 0)
 		{
-			uint hObject = num;
-			*(int*)((nint)b + 4) = 0;
-			*(int*)((nint)b + 8) = 0;
-			*(int*)((nint)b + 12) = 0;
-			*(int*)((nint)b + 16) = 0;
-			*(int*)((nint)b + 24) = 0;
-			*(int*)((nint)b + 20) = 0;
-			*(int*)((nint)b + 32) = -1;
-			*(sbyte*)((nint)b + 29) = 0;
-			*(sbyte*)((nint)b + 28) = 0;
+			*(int*)((nint)self + 4) = 0;
+			*(int*)((nint)self + 8) = 0;
+			*(int*)((nint)self + 12) = 0;
+			*(int*)((nint)self + 16) = 0;
+			*(int*)((nint)self + 24) = 0;
+			*(int*)((nint)self + 20) = 0;
+			*(int*)((nint)self + 32) = -1;
+			*(sbyte*)((nint)self + 29) = 0;
+			*(sbyte*)((nint)self + 28) = 0;
 			// The handle is deleted only after every field has been reset, so the object already
 			// reads as empty when the GDI object goes away.
-			DeleteObject(hObject);
+			DeleteObject(hBitmap);
 		}
 	}
 
-	internal unsafe static HBITMAP__* bih(ATL.CImage* b)
+	internal unsafe static HBITMAP__* bih(ATL.CImage* self)
 	{
 		// Detach: the handle is returned without being deleted and the object is reset to empty.
 		// From here on the caller owns the bitmap. The result is null for an empty image.
-		HBITMAP__* result = *(HBITMAP__**)((nint)b + 4);
-		*(int*)((nint)b + 4) = 0;
-		*(int*)((nint)b + 8) = 0;
-		*(int*)((nint)b + 12) = 0;
-		*(int*)((nint)b + 16) = 0;
-		*(int*)((nint)b + 24) = 0;
-		*(int*)((nint)b + 20) = 0;
-		*(int*)((nint)b + 32) = -1;
-		*(sbyte*)((nint)b + 29) = 0;
-		*(sbyte*)((nint)b + 28) = 0;
+		HBITMAP__* result = *(HBITMAP__**)((nint)self + 4);
+		*(int*)((nint)self + 4) = 0;
+		*(int*)((nint)self + 8) = 0;
+		*(int*)((nint)self + 12) = 0;
+		*(int*)((nint)self + 16) = 0;
+		*(int*)((nint)self + 24) = 0;
+		*(int*)((nint)self + 20) = 0;
+		*(int*)((nint)self + 32) = -1;
+		*(sbyte*)((nint)self + 29) = 0;
+		*(sbyte*)((nint)self + 28) = 0;
 		return result;
 	}
 
-	internal unsafe static void* bii(ATL.CImage* b)
+	internal unsafe static void* bii(ATL.CImage* self)
 	{
-		return *(void**)((nint)b + 8);
+		return *(void**)((nint)self + 8);
 	}
 
-	internal unsafe static int bik(ATL.CImage* b)
+	internal unsafe static int bik(ATL.CImage* self)
 	{
-		return *(int*)((nint)b + 16);
+		return *(int*)((nint)self + 16);
 	}
 
-	internal unsafe static int bil(ATL.CImage* b)
+	internal unsafe static int bil(ATL.CImage* self)
 	{
-		return *(int*)((nint)b + 20);
+		return *(int*)((nint)self + 20);
 	}
 
-	internal unsafe static int bim(ATL.CImage* b)
+	internal unsafe static int bim(ATL.CImage* self)
 	{
-		return *(int*)((nint)b + 12);
+		return *(int*)((nint)self + 12);
 	}
 
-	internal unsafe static FileProperty* bjd(FileProperty* b, FileProperty* c)
+	internal unsafe static FileProperty* bjd(FileProperty* self, FileProperty* source)
 	{
 		// Member-by-member copy: the string-like members go through czx and the scalar fields are
 		// copied directly. The record spans 328 bytes, which matches the element stride used by
 		// the FileProperty list below.
-		czx((dm*)b, (dm*)c);
-		*(int*)((nint)b + 28) = *(int*)((nint)c + 28);
-		*(int*)((nint)b + 32) = *(int*)((nint)c + 32);
-		czx((dm*)((nint)b + 36), (dm*)((nint)c + 36));
-		czx((dm*)((nint)b + 64), (dm*)((nint)c + 64));
-		czx((dm*)((nint)b + 92), (dm*)((nint)c + 92));
-		*(int*)((nint)b + 120) = *(int*)((nint)c + 120);
-		*(int*)((nint)b + 124) = *(int*)((nint)c + 124);
-		czx((dm*)((nint)b + 128), (dm*)((nint)c + 128));
-		czx((dm*)((nint)b + 156), (dm*)((nint)c + 156));
-		*(int*)((nint)b + 184) = *(int*)((nint)c + 184);
-		*(double*)((nint)b + 192) = *(double*)((nint)c + 192);
-		*(int*)((nint)b + 200) = *(int*)((nint)c + 200);
-		*(int*)((nint)b + 204) = *(int*)((nint)c + 204);
-		*(int*)((nint)b + 208) = *(int*)((nint)c + 208);
-		*(int*)((nint)b + 212) = *(int*)((nint)c + 212);
-		*(int*)((nint)b + 216) = *(int*)((nint)c + 216);
-		czx((dm*)((nint)b + 220), (dm*)((nint)c + 220));
-		czx((dm*)((nint)b + 248), (dm*)((nint)c + 248));
-		*(int*)((nint)b + 276) = *(int*)((nint)c + 276);
-		*(int*)((nint)b + 280) = *(int*)((nint)c + 280);
-		*(int*)((nint)b + 284) = *(int*)((nint)c + 284);
-		*(sbyte*)((nint)b + 288) = *(sbyte*)((nint)c + 288);
-		*(int*)((nint)b + 292) = *(int*)((nint)c + 292);
-		*(int*)((nint)b + 296) = *(int*)((nint)c + 296);
-		*(int*)((nint)b + 300) = *(int*)((nint)c + 300);
-		*(double*)((nint)b + 304) = *(double*)((nint)c + 304);
-		*(double*)((nint)b + 312) = *(double*)((nint)c + 312);
-		*(double*)((nint)b + 320) = *(double*)((nint)c + 320);
-		return b;
+		czx((dm*)self, (dm*)source);
+		*(int*)((nint)self + 28) = *(int*)((nint)source + 28);
+		*(int*)((nint)self + 32) = *(int*)((nint)source + 32);
+		czx((dm*)((nint)self + 36), (dm*)((nint)source + 36));
+		czx((dm*)((nint)self + 64), (dm*)((nint)source + 64));
+		czx((dm*)((nint)self + 92), (dm*)((nint)source + 92));
+		*(int*)((nint)self + 120) = *(int*)((nint)source + 120);
+		*(int*)((nint)self + 124) = *(int*)((nint)source + 124);
+		czx((dm*)((nint)self + 128), (dm*)((nint)source + 128));
+		czx((dm*)((nint)self + 156), (dm*)((nint)source + 156));
+		*(int*)((nint)self + 184) = *(int*)((nint)source + 184);
+		*(double*)((nint)self + 192) = *(double*)((nint)source + 192);
+		*(int*)((nint)self + 200) = *(int*)((nint)source + 200);
+		*(int*)((nint)self + 204) = *(int*)((nint)source + 204);
+		*(int*)((nint)self + 208) = *(int*)((nint)source + 208);
+		*(int*)((nint)self + 212) = *(int*)((nint)source + 212);
+		*(int*)((nint)self + 216) = *(int*)((nint)source + 216);
+		czx((dm*)((nint)self + 220), (dm*)((nint)source + 220));
+		czx((dm*)((nint)self + 248), (dm*)((nint)source + 248));
+		*(int*)((nint)self + 276) = *(int*)((nint)source + 276);
+		*(int*)((nint)self + 280) = *(int*)((nint)source + 280);
+		*(int*)((nint)self + 284) = *(int*)((nint)source + 284);
+		*(sbyte*)((nint)self + 288) = *(sbyte*)((nint)source + 288);
+		*(int*)((nint)self + 292) = *(int*)((nint)source + 292);
+		*(int*)((nint)self + 296) = *(int*)((nint)source + 296);
+		*(int*)((nint)self + 300) = *(int*)((nint)source + 300);
+		*(double*)((nint)self + 304) = *(double*)((nint)source + 304);
+		*(double*)((nint)self + 312) = *(double*)((nint)source + 312);
+		*(double*)((nint)self + 320) = *(double*)((nint)source + 320);
+		return self;
 	}
 
-	internal unsafe static MediaStorge* bjq(MediaStorge* b, MediaStorge* c)
+	internal unsafe static MediaStorge* bjq(MediaStorge* self, MediaStorge* source)
 	{
-		*(int*)(void*)b = *(int*)(void*)c;
-		bjw((hi*)((nint)b + 4), (hi*)((nint)c + 4));
-		bke((hh*)((nint)b + 8), (hh*)((nint)c + 8));
-		bke((hh*)((nint)b + 12), (hh*)((nint)c + 12));
-		return b;
+		*(int*)self = *(int*)source;
+		bjw((hi*)((nint)self + 4), (hi*)((nint)source + 4));
+		bke((hh*)((nint)self + 8), (hh*)((nint)source + 8));
+		bke((hh*)((nint)self + 12), (hh*)((nint)source + 12));
+		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bju(hu* b)
+	internal unsafe static bool bju(hu* self)
 	{
-		return *(int*)(void*)b == 0;
+		return *(int*)self == 0;
 	}
 
-	internal unsafe static hi* bjv(hi* b)
+	internal unsafe static hi* bjv(hi* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static ITemMediaStorage* bjy(hv* b)
+	internal unsafe static ITemMediaStorage* bjy(hv* self)
 	{
-		return *(ITemMediaStorage**)(void*)b;
+		return *(ITemMediaStorage**)self;
 	}
 
-	internal unsafe static ITemMediaStorage** bjz(hv* b)
+	internal unsafe static ITemMediaStorage** bjz(hv* self)
 	{
-		return (ITemMediaStorage**)b;
+		return (ITemMediaStorage**)self;
 	}
 
-	internal unsafe static hw* bka(hv* b)
+	internal unsafe static hw* bka(hv* self)
 	{
-		return *(hw**)(void*)b;
+		return *(hw**)self;
 	}
 
-	internal unsafe static hh* bkd(hh* b)
+	internal unsafe static hh* bkd(hh* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static ITemIpMediaList* bkg(hx* b)
+	internal unsafe static ITemIpMediaList* bkg(hx* self)
 	{
-		return *(ITemIpMediaList**)(void*)b;
+		return *(ITemIpMediaList**)self;
 	}
 
-	internal unsafe static ITemIpMediaList** bkh(hx* b)
+	internal unsafe static ITemIpMediaList** bkh(hx* self)
 	{
-		return (ITemIpMediaList**)b;
+		return (ITemIpMediaList**)self;
 	}
 
-	internal unsafe static hy* bki(hx* b)
+	internal unsafe static hy* bki(hx* self)
 	{
-		return *(hy**)(void*)b;
+		return *(hy**)self;
 	}
 
-	internal unsafe static hj* bkl(hj* b)
+	internal unsafe static hj* bkl(hj* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static IGlobalInterfaceTable** bkn(hz* b)
+	internal unsafe static IGlobalInterfaceTable** bkn(hz* self)
 	{
-		return (IGlobalInterfaceTable**)b;
+		return (IGlobalInterfaceTable**)self;
 	}
 
-	internal unsafe static ia* bko(hz* b)
+	internal unsafe static ia* bko(hz* self)
 	{
-		return *(ia**)(void*)b;
+		return *(ia**)self;
 	}
 
-	internal unsafe static uint bkr(ib* b)
+	internal unsafe static uint bkr(ib* self)
 	{
 		// Element count is the byte distance between first and last divided by the 16-byte
 		// MediaStorge size.
-		return (uint)(*(int*)((nint)b + 16) - *(int*)((nint)b + 12) >> 4);
+		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12) >> 4);
 	}
 
-	internal unsafe static MediaStorge* bks(ib* b, uint _Pos)
+	internal unsafe static MediaStorge* bks(ib* self, uint _Pos)
 	{
 		// An out-of-range index is reported through the CRT invalid-parameter handler before the
 		// address is formed.
-		if (_Pos >= (uint)(*(int*)((nint)b + 16) - *(int*)((nint)b + 12) >> 4))
+		if (_Pos >= (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12) >> 4))
 		{
 			_invalid_parameter_noinfo();
 		}
-		return (MediaStorge*)(_Pos * 16 + *(int*)((nint)b + 12));
+		return (MediaStorge*)(_Pos * 16 + *(int*)((nint)self + 12));
 	}
 
-	internal unsafe static gx.iterator* bky(gx* b, gx.iterator* c)
+	internal unsafe static gx.iterator* bky(gx* self, gx.iterator* result)
 	{
-		*(int*)((nint)c + 4) = *(int*)((nint)b + 24);
-		*(int*)(void*)c = *(int*)(void*)b;
-		return c;
+		*(int*)((nint)result + 4) = *(int*)((nint)self + 24);
+		*(int*)result = *(int*)self;
+		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ble(gx.const_iterator* b, gx.const_iterator* _Right)
+	internal unsafe static bool ble(gx.const_iterator* self, gx.const_iterator* _Right)
 	{
-		uint num = (uint)(*(int*)(void*)b);
-		int num2;
+		uint container = (uint)(*(int*)self);
+		int hasContainer;
 		// Both iterators must belong to the same container: the owner word must be non-null and
 		// equal on both sides, otherwise this is reported as an invalid parameter.
-		if ((num != 0) ? true : false)
+		if ((container != 0) ? true : false)
 		{
-			num2 = 1;
+			hasContainer = 1;
 		}
 		else
 		{
-			num2 = 0;
+			hasContainer = 0;
 		}
-		if (((sbyte)num2 == 0 || (byte)((num == *(int*)(void*)_Right) ? 1 : 0) == 0) ? true : false)
+		if (((sbyte)hasContainer == 0 || (byte)((container == *(int*)_Right) ? 1 : 0) == 0) ? true : false)
 		{
 			_invalid_parameter_noinfo();
 		}
-		return ((*(int*)((nint)b + 4) == *(int*)((nint)_Right + 4)) ? true : false)
+		return ((*(int*)((nint)self + 4) == *(int*)((nint)_Right + 4)) ? true : false)
 			? false
 			: true;
 	}
 
-	internal unsafe static hl* blf(hl* b)
+	internal unsafe static hl* blf(hl* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static ITemIpMedia* blh(ic* b)
+	internal unsafe static ITemIpMedia* blh(ic* self)
 	{
-		return *(ITemIpMedia**)(void*)b;
+		return *(ITemIpMedia**)self;
 	}
 
-	internal unsafe static ITemIpMedia** bli(ic* b)
+	internal unsafe static ITemIpMedia** bli(ic* self)
 	{
-		return (ITemIpMedia**)b;
+		return (ITemIpMedia**)self;
 	}
 
-	internal unsafe static ie* blj(ic* b)
+	internal unsafe static ie* blj(ic* self)
 	{
-		return *(ie**)(void*)b;
+		return *(ie**)self;
 	}
 
-	internal unsafe static ig* bll(ig* b)
+	internal unsafe static ig* bll(ig* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static void blm(ig* b)
+	internal unsafe static void blm(ig* self)
 	{
-		bnz(b);
+		bnz(self);
 	}
 
-	internal unsafe static uint blo(ig* b)
+	internal unsafe static uint blo(ig* self)
 	{
 		// The raw value is returned and the wrapper is cleared, so the wrapper no longer owns what
 		// it held.
-		int result = *(int*)(void*)b;
-		*(int*)(void*)b = 0;
+		int result = *(int*)self;
+		*(int*)self = 0;
 		return (uint)result;
 	}
 
-	internal unsafe static uint bls(hp* b)
+	internal unsafe static uint bls(hp* self)
 	{
-		return (uint)(*(int*)((nint)b + 16) - *(int*)((nint)b + 12)) / 28u;
+		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 28u;
 	}
 
-	internal unsafe static dm* blt(hp* b, uint _Pos)
+	internal unsafe static dm* blt(hp* self, uint _Pos)
 	{
-		if (_Pos >= (uint)((*(int*)((nint)b + 16) - *(int*)((nint)b + 12)) / 28))
+		if (_Pos >= (uint)((*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 28))
 		{
 			_invalid_parameter_noinfo();
 		}
-		return (dm*)(_Pos * 28 + *(int*)((nint)b + 12));
+		return (dm*)(_Pos * 28 + *(int*)((nint)self + 12));
 	}
 
-	internal unsafe static hn* blv(hn* b)
+	internal unsafe static hn* blv(hn* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static ITemIpBinaryProperty** blx(ih* b)
+	internal unsafe static ITemIpBinaryProperty** blx(ih* self)
 	{
-		return (ITemIpBinaryProperty**)b;
+		return (ITemIpBinaryProperty**)self;
 	}
 
-	internal unsafe static ii* bly(ih* b)
+	internal unsafe static ii* bly(ih* self)
 	{
-		return *(ii**)(void*)b;
+		return *(ii**)self;
 	}
 
-	internal unsafe static void bmc(im* b)
+	internal unsafe static void bmc(im* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmd(io* b)
+	internal unsafe static void bmd(io* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static void bme(it* b)
+	internal unsafe static void bme(it* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmf(ix* b)
+	internal unsafe static void bmf(ix* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmg(iy* b)
+	internal unsafe static void bmg(iy* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmh(iz* b)
+	internal unsafe static void bmh(iz* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmi(ja* b)
+	internal unsafe static void bmi(ja* self)
 	{
-		delete(*(void**)b);
-	}
-
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bmj(hu* b, IStream* pT)
-	{
-		return *(int*)(void*)b != (int)pT;
-	}
-
-	internal unsafe static hv* bmk(hv* b)
-	{
-		*(int*)(void*)b = 0;
-		return b;
+		delete(*(void**)self);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bml(hv* b, ITemMediaStorage* pT)
+	internal unsafe static bool bmj(hu* self, IStream* pT)
 	{
-		return *(int*)(void*)b != (int)pT;
+		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hx* bmm(hx* b)
+	internal unsafe static hv* bmk(hv* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bmn(hx* b, ITemIpMediaList* pT)
+	internal unsafe static bool bml(hv* self, ITemMediaStorage* pT)
 	{
-		return *(int*)(void*)b != (int)pT;
+		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hz* bmo(hz* b)
+	internal unsafe static hx* bmm(hx* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static uint bmp(ib* b)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool bmn(hx* self, ITemIpMediaList* pT)
 	{
-		uint num = (uint)(*(int*)((nint)b + 12));
-		int num2;
+		return *(int*)self != (int)pT;
+	}
+
+	internal unsafe static hz* bmo(hz* self)
+	{
+		*(int*)self = 0;
+		return self;
+	}
+
+	internal unsafe static uint bmp(ib* self)
+	{
+		uint first = (uint)(*(int*)((nint)self + 12));
+		int capacity;
 		// Capacity counts to the end of the allocation, not to the last element. A list that was
 		// never allocated reports 0.
-		if (num == 0)
+		if (first == 0)
 		{
-			num2 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num2 = *(int*)((nint)b + 20) - (int)num >> 4;
+			capacity = *(int*)((nint)self + 20) - (int)first >> 4;
 		}
-		return (uint)num2;
+		return (uint)capacity;
 	}
 
-	internal unsafe static jb* bmq(ib* b, jb* c)
+	internal unsafe static jb* bmq(ib* self, jb* result)
 	{
-		MediaStorge* ptr = *(MediaStorge**)((nint)b + 12);
-		*(int*)(void*)c = 0;
+		MediaStorge* first = *(MediaStorge**)((nint)self + 12);
+		*(int*)result = 0;
 		// First must not lie past last. A violation is reported, but the iterator is still built
 		// afterwards.
-		if ((uint)ptr <= (uint)(*(int*)((nint)b + 16)))
+		if ((uint)first <= (uint)(*(int*)((nint)self + 16)))
 		{
-			*(int*)(void*)c = *(int*)(void*)b;
-			*(int*)((nint)c + 4) = (int)ptr;
-			return c;
+			*(int*)result = *(int*)self;
+			*(int*)((nint)result + 4) = (int)first;
+			return result;
 		}
 		_invalid_parameter_noinfo();
-		*(int*)(void*)c = *(int*)(void*)b;
-		*(int*)((nint)c + 4) = (int)ptr;
-		return c;
+		*(int*)result = *(int*)self;
+		*(int*)((nint)result + 4) = (int)first;
+		return result;
 	}
 
-	internal unsafe static jb* bmr(ib* b, jb* c)
+	internal unsafe static jb* bmr(ib* self, jb* result)
 	{
-		MediaStorge* ptr = *(MediaStorge**)((nint)b + 16);
-		*(int*)(void*)c = 0;
-		if ((uint)(*(int*)((nint)b + 12)) <= (uint)ptr)
+		MediaStorge* last = *(MediaStorge**)((nint)self + 16);
+		*(int*)result = 0;
+		if ((uint)(*(int*)((nint)self + 12)) <= (uint)last)
 		{
-			*(int*)(void*)c = *(int*)(void*)b;
-			*(int*)((nint)c + 4) = (int)ptr;
-			return c;
+			*(int*)result = *(int*)self;
+			*(int*)((nint)result + 4) = (int)last;
+			return result;
 		}
 		_invalid_parameter_noinfo();
-		*(int*)(void*)c = *(int*)(void*)b;
-		*(int*)((nint)c + 4) = (int)ptr;
-		return c;
+		*(int*)result = *(int*)self;
+		*(int*)((nint)result + 4) = (int)last;
+		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bmu(ib* b, uint _Capacity)
+	internal unsafe static bool bmu(ib* self, uint _Capacity)
 	{
-		*(int*)((nint)b + 12) = 0;
-		*(int*)((nint)b + 16) = 0;
-		*(int*)((nint)b + 20) = 0;
+		*(int*)((nint)self + 12) = 0;
+		*(int*)((nint)self + 16) = 0;
+		*(int*)((nint)self + 20) = 0;
 		// Capacity zero leaves the list empty and allocates nothing. The three pointers are
 		// cleared first, so the list is valid either way.
 		if (_Capacity == 0)
@@ -618,50 +615,50 @@ internal partial class Module1
 		{
 			bpd();
 		}
-		MediaStorge* ptr = bpg((ij*)((nint)b + 8), (uint)_Capacity);
-		*(int*)((nint)b + 12) = (int)ptr;
-		*(int*)((nint)b + 16) = (int)ptr;
-		*(int*)((nint)b + 20) = (int)(_Capacity * 16 + (nint)ptr);
+		MediaStorge* buffer = bpg((ij*)((nint)self + 8), _Capacity);
+		*(int*)((nint)self + 12) = (int)buffer;
+		*(int*)((nint)self + 16) = (int)buffer;
+		*(int*)((nint)self + 20) = (int)(_Capacity * 16 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void bmv(ib* b)
+	internal unsafe static void bmv(ib* self)
 	{
-		uint num = (uint)(*(int*)((nint)b + 12));
-		if (num != 0)
+		uint first = (uint)(*(int*)((nint)self + 12));
+		if (first != 0)
 		{
-			MediaStorge* ptr = *(MediaStorge**)((nint)b + 16);
-			MediaStorge* ptr2 = (MediaStorge*)num;
+			MediaStorge* last = *(MediaStorge**)((nint)self + 16);
+			MediaStorge* current = (MediaStorge*)first;
 			// Each live element is destroyed in order before the buffer is freed. Afterwards all
 			// three pointers are zeroed, so a second call finds the list empty and skips the free.
-			if (ptr2 != ptr)
+			if (current != last)
 			{
 				do
 				{
-					bjg(ptr2);
-					ptr2 = (MediaStorge*)((nint)ptr2 + 16);
+					bjg(current);
+					current = (MediaStorge*)((nint)current + 16);
 				}
-				while (ptr2 != ptr);
+				while (current != last);
 			}
-			delete(*(void**)((nint)b + 12));
+			delete(*(void**)((nint)self + 12));
 		}
-		*(int*)((nint)b + 12) = 0;
-		*(int*)((nint)b + 16) = 0;
-		*(int*)((nint)b + 20) = 0;
+		*(int*)((nint)self + 12) = 0;
+		*(int*)((nint)self + 16) = 0;
+		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static im* bmx(im* b, ij* _Al)
+	internal unsafe static im* bmx(im* self, ij* _Al)
 	{
 		// A 4-byte proxy holding a back-pointer to the container is stored in the container's
 		// first word. Iterators copy this word to prove which container they came from.
-		void* ptr = @new(4u);
+		void* proxy = @new(4u);
 		_Aux_cont* result;
 		try
 		{
-			if (ptr != null)
+			if (proxy != null)
 			{
-				*(int*)ptr = (int)b;
-				result = (_Aux_cont*)ptr;
+				*(int*)proxy = (int)self;
+				result = (_Aux_cont*)proxy;
 			}
 			else
 			{
@@ -672,28 +669,28 @@ internal partial class Module1
 		{
 			// If storing the back-pointer throws, the proxy is freed before rethrowing so it does
 			// not leak.
-			delete(ptr, ptr);
+			delete(proxy, proxy);
 			throw;
 		}
-		*(int*)(void*)b = (int)result;
-		return b;
+		*(int*)self = (int)result;
+		return self;
 	}
 
-	internal unsafe static void bmy(jc* b)
+	internal unsafe static void bmy(jc* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static ij* bmz(ij* b)
+	internal unsafe static ij* bmz(ij* self)
 	{
 		// The allocator carries no data, so constructing or copying it does nothing.
-		return b;
+		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static ij* bmz(ij* b, ij* c)
+	internal unsafe static ij* bmz(ij* self, ij* source)
 	{
-		return b;
+		return self;
 	}
 
 	internal unsafe static sbyte* bna(iz._Node* _Pnode)
@@ -711,43 +708,43 @@ internal partial class Module1
 		return (iz._Node**)((nint)_Pnode + 8);
 	}
 
-	internal unsafe static uint bne(gx* b)
+	internal unsafe static uint bne(gx* self)
 	{
 		// Element count of the node-based list, kept in a field rather than computed by walking
 		// nodes.
-		return (uint)(*(int*)((nint)b + 28));
+		return (uint)(*(int*)((nint)self + 28));
 	}
 
-	internal unsafe static gx.iterator* bnf(gx* b, gx.iterator* c, dm* _Keyval)
+	internal unsafe static gx.iterator* bnf(gx* self, gx.iterator* result, dm* _Keyval)
 	{
-		iz._Node* ptr = bpp(b, _Keyval);
-		*(int*)(void*)c = 0;
-		*(int*)((nint)c + 4) = (int)ptr;
+		iz._Node* node = bpp(self, _Keyval);
+		*(int*)result = 0;
+		*(int*)((nint)result + 4) = (int)node;
 		// The owner is taken from the container's first word, so a null container is reported
 		// before it is dereferenced.
-		if (b == null)
+		if (self == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		*(int*)(void*)c = *(int*)(void*)b;
-		return c;
+		*(int*)result = *(int*)self;
+		return result;
 	}
 
-	internal unsafe static iz._Node** bni(gx* b)
+	internal unsafe static iz._Node** bni(gx* self)
 	{
 		// The head node pointer is kept at offset 24. The two accessors below read links stored in
 		// that head node.
-		return *(iz._Node***)((nint)b + 24);
+		return *(iz._Node***)((nint)self + 24);
 	}
 
-	internal unsafe static iz._Node** bnj(gx* b)
+	internal unsafe static iz._Node** bnj(gx* self)
 	{
-		return (iz._Node**)(*(int*)((nint)b + 24) + 8);
+		return (iz._Node**)(*(int*)((nint)self + 24) + 8);
 	}
 
-	internal unsafe static iz._Node** bnk(gx* b)
+	internal unsafe static iz._Node** bnk(gx* self)
 	{
-		return (iz._Node**)(*(int*)((nint)b + 24) + 4);
+		return (iz._Node**)(*(int*)((nint)self + 24) + 4);
 	}
 
 	internal unsafe static dm* bnm(hm* _Val)
@@ -755,138 +752,138 @@ internal partial class Module1
 		return (dm*)_Val;
 	}
 
-	internal unsafe static void bnn(jl* b)
+	internal unsafe static void bnn(jl* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static jd* bno(jd* b)
+	internal unsafe static jd* bno(jd* self)
 	{
-		return b;
+		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bnp(hc* b, dm* _Left, dm* _Right)
+	internal unsafe static bool bnp(hc* self, dm* _Left, dm* _Right)
 	{
 		return daa(_Left, _Right);
 	}
 
-	internal unsafe static ip* bnq(ip* b)
+	internal unsafe static ip* bnq(ip* self)
 	{
-		return b;
+		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static ip* bnq(ip* b, ip* c)
+	internal unsafe static ip* bnq(ip* self, ip* source)
 	{
-		return b;
+		return self;
 	}
 
-	internal unsafe static gx.iterator* bnr(gx.iterator* b, iz._Node* _Pnode, gx* _Plist)
+	internal unsafe static gx.iterator* bnr(gx.iterator* self, iz._Node* _Pnode, gx* _Plist)
 	{
-		*(int*)(void*)b = 0;
-		*(int*)((nint)b + 4) = (int)_Pnode;
+		*(int*)self = 0;
+		*(int*)((nint)self + 4) = (int)_Pnode;
 		if (_Plist == null)
 		{
 			_invalid_parameter_noinfo();
 		}
-		*(int*)(void*)b = *(int*)(void*)_Plist;
-		return b;
+		*(int*)self = *(int*)_Plist;
+		return self;
 	}
 
-	internal unsafe static gx.iterator* bld(gx.iterator* b)
+	internal unsafe static gx.iterator* bld(gx.iterator* self)
 	{
-		bqc((gx.const_iterator*)b);
-		return b;
+		bqc((gx.const_iterator*)self);
+		return self;
 	}
 
-	internal unsafe static gx.const_iterator* bnt(gx.const_iterator* b)
+	internal unsafe static gx.const_iterator* bnt(gx.const_iterator* self)
 	{
-		*(int*)(void*)b = 0;
-		*(int*)((nint)b + 4) = 0;
-		return b;
+		*(int*)self = 0;
+		*(int*)((nint)self + 4) = 0;
+		return self;
 	}
 
-	internal unsafe static gx.const_iterator* bnu(gx.const_iterator* b)
+	internal unsafe static gx.const_iterator* bnu(gx.const_iterator* self)
 	{
-		bqc(b);
-		return b;
+		bqc(self);
+		return self;
 	}
 
-	internal unsafe static gx.const_iterator* bnv(gx.const_iterator* b)
+	internal unsafe static gx.const_iterator* bnv(gx.const_iterator* self)
 	{
-		bqb(b);
-		return b;
+		bqb(self);
+		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bnw(gx.const_iterator* b, gx.const_iterator* _Right)
+	internal unsafe static bool bnw(gx.const_iterator* self, gx.const_iterator* _Right)
 	{
-		uint num = (uint)(*(int*)(void*)b);
-		int num2;
-		if ((num != 0) ? true : false)
+		uint container = (uint)(*(int*)self);
+		int hasContainer;
+		if ((container != 0) ? true : false)
 		{
-			num2 = 1;
+			hasContainer = 1;
 		}
 		else
 		{
-			num2 = 0;
+			hasContainer = 0;
 		}
-		if (((sbyte)num2 == 0 || (byte)((num == *(int*)(void*)_Right) ? 1 : 0) == 0) ? true : false)
+		if (((sbyte)hasContainer == 0 || (byte)((container == *(int*)_Right) ? 1 : 0) == 0) ? true : false)
 		{
 			_invalid_parameter_noinfo();
 		}
-		return (byte)((*(int*)((nint)b + 4) == *(int*)((nint)_Right + 4)) ? 1 : 0) != 0;
+		return (byte)((*(int*)((nint)self + 4) == *(int*)((nint)_Right + 4)) ? 1 : 0) != 0;
 	}
 
-	internal unsafe static iz._Node* bnx(gx.const_iterator* b)
+	internal unsafe static iz._Node* bnx(gx.const_iterator* self)
 	{
-		return *(iz._Node**)((nint)b + 4);
+		return *(iz._Node**)((nint)self + 4);
 	}
 
-	internal unsafe static ic* bny(ic* b)
+	internal unsafe static ic* bny(ic* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static uint boa(hp* b)
+	internal unsafe static uint boa(hp* self)
 	{
-		uint num = (uint)(*(int*)((nint)b + 12));
-		int num2;
-		if (num == 0)
+		uint first = (uint)(*(int*)((nint)self + 12));
+		int capacity;
+		if (first == 0)
 		{
-			num2 = 0;
+			capacity = 0;
 		}
 		else
 		{
-			num2 = (*(int*)((nint)b + 20) - (int)num) / 28;
+			capacity = (*(int*)((nint)self + 20) - (int)first) / 28;
 		}
-		return (uint)num2;
+		return (uint)capacity;
 	}
 
-	internal unsafe static jm* bob(hp* b, jm* c)
+	internal unsafe static jm* bob(hp* self, jm* result)
 	{
-		dm* value = (dm*)(*(int*)((nint)b + 16));
-		*(int*)(void*)c = 0;
-		if ((uint)(*(int*)((nint)b + 12)) <= (uint)value)
+		dm* last = (dm*)(*(int*)((nint)self + 16));
+		*(int*)result = 0;
+		if ((uint)(*(int*)((nint)self + 12)) <= (uint)last)
 		{
-			*(int*)(void*)c = *(int*)(void*)b;
-			*(int*)((nint)c + 4) = (int)value;
-			return c;
+			*(int*)result = *(int*)self;
+			*(int*)((nint)result + 4) = (int)last;
+			return result;
 		}
 		_invalid_parameter_noinfo();
-		*(int*)(void*)c = *(int*)(void*)b;
-		*(int*)((nint)c + 4) = (int)value;
-		return c;
+		*(int*)result = *(int*)self;
+		*(int*)((nint)result + 4) = (int)last;
+		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bod(hp* b, uint _Capacity)
+	internal unsafe static bool bod(hp* self, uint _Capacity)
 	{
-		*(int*)((nint)b + 12) = 0;
-		*(int*)((nint)b + 16) = 0;
-		*(int*)((nint)b + 20) = 0;
+		*(int*)((nint)self + 12) = 0;
+		*(int*)((nint)self + 16) = 0;
+		*(int*)((nint)self + 20) = 0;
 		if (_Capacity == 0)
 		{
 			return false;
@@ -897,46 +894,46 @@ internal partial class Module1
 		{
 			bqh();
 		}
-		dm* ptr = bpy((ip*)((nint)b + 8), (uint)_Capacity);
-		*(int*)((nint)b + 12) = (int)ptr;
-		*(int*)((nint)b + 16) = (int)ptr;
-		*(int*)((nint)b + 20) = (int)(_Capacity * 28 + (nint)ptr);
+		dm* buffer = bpy((ip*)((nint)self + 8), _Capacity);
+		*(int*)((nint)self + 12) = (int)buffer;
+		*(int*)((nint)self + 16) = (int)buffer;
+		*(int*)((nint)self + 20) = (int)(_Capacity * 28 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void boe(hp* b)
+	internal unsafe static void boe(hp* self)
 	{
-		uint num = (uint)(*(int*)((nint)b + 12));
-		if (num != 0)
+		uint first = (uint)(*(int*)((nint)self + 12));
+		if (first != 0)
 		{
-			dm* ptr = *(dm**)((nint)b + 16);
-			dm* ptr2 = (dm*)num;
-			if (ptr2 != ptr)
+			dm* last = *(dm**)((nint)self + 16);
+			dm* current = (dm*)first;
+			if (current != last)
 			{
 				do
 				{
-					czw(ptr2);
-					ptr2 = (dm*)((nint)ptr2 + 28);
+					czw(current);
+					current = (dm*)((nint)current + 28);
 				}
-				while (ptr2 != ptr);
+				while (current != last);
 			}
-			delete(*(void**)((nint)b + 12));
+			delete(*(void**)((nint)self + 12));
 		}
-		*(int*)((nint)b + 12) = 0;
-		*(int*)((nint)b + 16) = 0;
-		*(int*)((nint)b + 20) = 0;
+		*(int*)((nint)self + 12) = 0;
+		*(int*)((nint)self + 16) = 0;
+		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static it* bog(it* b, ip* _Al)
+	internal unsafe static it* bog(it* self, ip* _Al)
 	{
-		void* ptr = @new(4u);
+		void* proxy = @new(4u);
 		_Aux_cont* result;
 		try
 		{
-			if (ptr != null)
+			if (proxy != null)
 			{
-				*(int*)ptr = (int)b;
-				result = (_Aux_cont*)ptr;
+				*(int*)proxy = (int)self;
+				result = (_Aux_cont*)proxy;
 			}
 			else
 			{
@@ -945,99 +942,99 @@ internal partial class Module1
 		}
 		catch
 		{
-			delete(ptr, ptr);
+			delete(proxy, proxy);
 			throw;
 		}
-		*(int*)(void*)b = (int)result;
-		return b;
+		*(int*)self = (int)result;
+		return self;
 	}
 
-	internal unsafe static void boh(jn* b)
+	internal unsafe static void boh(jn* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static ih* boi(ih* b)
+	internal unsafe static ih* boi(ih* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static uint boj(ho* b)
+	internal unsafe static uint boj(ho* self)
 	{
-		uint num = (uint)(*(int*)((nint)b + 12));
-		int num2;
-		if (num == 0)
+		uint first = (uint)(*(int*)((nint)self + 12));
+		int capacity;
+		if (first == 0)
 		{
-			num2 = 0;
+			capacity = 0;
 		}
 		else
 		{
 			// Capacity in FileProperty records, which are 328 bytes each.
-			num2 = (*(int*)((nint)b + 20) - (int)num) / 328;
+			capacity = (*(int*)((nint)self + 20) - (int)first) / 328;
 		}
-		return (uint)num2;
+		return (uint)capacity;
 	}
 
-	internal unsafe static ha* bok(ho* b, ha* c)
+	internal unsafe static ha* bok(ho* self, ha* result)
 	{
-		FileProperty* ptr = *(FileProperty**)((nint)b + 12);
-		*(int*)(void*)c = 0;
-		if ((uint)ptr <= (uint)(*(int*)((nint)b + 16)))
+		FileProperty* first = *(FileProperty**)((nint)self + 12);
+		*(int*)result = 0;
+		if ((uint)first <= (uint)(*(int*)((nint)self + 16)))
 		{
-			*(int*)(void*)c = *(int*)(void*)b;
-			*(int*)((nint)c + 4) = (int)ptr;
-			return c;
+			*(int*)result = *(int*)self;
+			*(int*)((nint)result + 4) = (int)first;
+			return result;
 		}
 		_invalid_parameter_noinfo();
-		*(int*)(void*)c = *(int*)(void*)b;
-		*(int*)((nint)c + 4) = (int)ptr;
-		return c;
+		*(int*)result = *(int*)self;
+		*(int*)((nint)result + 4) = (int)first;
+		return result;
 	}
 
-	internal unsafe static jo* bol(ho* b, jo* c)
+	internal unsafe static jo* bol(ho* self, jo* result)
 	{
-		FileProperty* ptr = *(FileProperty**)((nint)b + 16);
-		*(int*)(void*)c = 0;
-		if ((uint)(*(int*)((nint)b + 12)) <= (uint)ptr)
+		FileProperty* last = *(FileProperty**)((nint)self + 16);
+		*(int*)result = 0;
+		if ((uint)(*(int*)((nint)self + 12)) <= (uint)last)
 		{
-			*(int*)(void*)c = *(int*)(void*)b;
-			*(int*)((nint)c + 4) = (int)ptr;
-			return c;
+			*(int*)result = *(int*)self;
+			*(int*)((nint)result + 4) = (int)last;
+			return result;
 		}
 		_invalid_parameter_noinfo();
-		*(int*)(void*)c = *(int*)(void*)b;
-		*(int*)((nint)c + 4) = (int)ptr;
-		return c;
+		*(int*)result = *(int*)self;
+		*(int*)((nint)result + 4) = (int)last;
+		return result;
 	}
 
-	internal unsafe static ha* bol(ho* b, ha* c)
+	internal unsafe static ha* bol(ho* self, ha* result)
 	{
-		FileProperty* ptr = *(FileProperty**)((nint)b + 16);
-		*(int*)(void*)c = 0;
-		if ((uint)(*(int*)((nint)b + 12)) <= (uint)ptr)
+		FileProperty* last = *(FileProperty**)((nint)self + 16);
+		*(int*)result = 0;
+		if ((uint)(*(int*)((nint)self + 12)) <= (uint)last)
 		{
-			*(int*)(void*)c = *(int*)(void*)b;
-			*(int*)((nint)c + 4) = (int)ptr;
-			return c;
+			*(int*)result = *(int*)self;
+			*(int*)((nint)result + 4) = (int)last;
+			return result;
 		}
 		_invalid_parameter_noinfo();
-		*(int*)(void*)c = *(int*)(void*)b;
-		*(int*)((nint)c + 4) = (int)ptr;
-		return c;
+		*(int*)result = *(int*)self;
+		*(int*)((nint)result + 4) = (int)last;
+		return result;
 	}
 
-	internal unsafe static uint bom(ho* b)
+	internal unsafe static uint bom(ho* self)
 	{
-		return (uint)(*(int*)((nint)b + 16) - *(int*)((nint)b + 12)) / 328u;
+		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 328u;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool boo(ho* b, uint _Capacity)
+	internal unsafe static bool boo(ho* self, uint _Capacity)
 	{
-		*(int*)((nint)b + 12) = 0;
-		*(int*)((nint)b + 16) = 0;
-		*(int*)((nint)b + 20) = 0;
+		*(int*)((nint)self + 12) = 0;
+		*(int*)((nint)self + 16) = 0;
+		*(int*)((nint)self + 20) = 0;
 		if (_Capacity == 0)
 		{
 			return false;
@@ -1048,48 +1045,48 @@ internal partial class Module1
 		{
 			bqm();
 		}
-		FileProperty* ptr = bqp((iu*)((nint)b + 8), (uint)_Capacity);
-		*(int*)((nint)b + 12) = (int)ptr;
-		*(int*)((nint)b + 16) = (int)ptr;
-		*(int*)((nint)b + 20) = (int)(_Capacity * 328 + (nint)ptr);
+		FileProperty* buffer = bqp((iu*)((nint)self + 8), _Capacity);
+		*(int*)((nint)self + 12) = (int)buffer;
+		*(int*)((nint)self + 16) = (int)buffer;
+		*(int*)((nint)self + 20) = (int)(_Capacity * 328 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void bop(ho* b)
+	internal unsafe static void bop(ho* self)
 	{
-		uint num = (uint)(*(int*)((nint)b + 12));
-		if (num != 0)
+		uint first = (uint)(*(int*)((nint)self + 12));
+		if (first != 0)
 		{
-			FileProperty* ptr = *(FileProperty**)((nint)b + 16);
-			FileProperty* ptr2 = (FileProperty*)num;
-			if (ptr2 != ptr)
+			FileProperty* last = *(FileProperty**)((nint)self + 16);
+			FileProperty* current = (FileProperty*)first;
+			if (current != last)
 			{
 				do
 				{
 					// Each record is destroyed before the shared buffer is freed. Freeing first
 					// would leave the destructor reading released memory.
-					bjc(ptr2);
-					ptr2 = (FileProperty*)((nint)ptr2 + 328);
+					bjc(current);
+					current = (FileProperty*)((nint)current + 328);
 				}
-				while (ptr2 != ptr);
+				while (current != last);
 			}
-			delete(*(void**)((nint)b + 12));
+			delete(*(void**)((nint)self + 12));
 		}
-		*(int*)((nint)b + 12) = 0;
-		*(int*)((nint)b + 16) = 0;
-		*(int*)((nint)b + 20) = 0;
+		*(int*)((nint)self + 12) = 0;
+		*(int*)((nint)self + 16) = 0;
+		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static ix* bor(ix* b, iu* _Al)
+	internal unsafe static ix* bor(ix* self, iu* _Al)
 	{
-		void* ptr = @new(4u);
+		void* proxy = @new(4u);
 		_Aux_cont* result;
 		try
 		{
-			if (ptr != null)
+			if (proxy != null)
 			{
-				*(int*)ptr = (int)b;
-				result = (_Aux_cont*)ptr;
+				*(int*)proxy = (int)self;
+				result = (_Aux_cont*)proxy;
 			}
 			else
 			{
@@ -1098,60 +1095,60 @@ internal partial class Module1
 		}
 		catch
 		{
-			delete(ptr, ptr);
+			delete(proxy, proxy);
 			throw;
 		}
-		*(int*)(void*)b = (int)result;
-		return b;
+		*(int*)self = (int)result;
+		return self;
 	}
 
-	internal unsafe static void bos(jp* b)
+	internal unsafe static void bos(jp* self)
 	{
-		delete(*(void**)b);
+		delete(*(void**)self);
 	}
 
-	internal unsafe static iu* bot(iu* b)
+	internal unsafe static iu* bot(iu* self)
 	{
-		return b;
+		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static iu* bot(iu* b, iu* c)
+	internal unsafe static iu* bot(iu* self, iu* source)
 	{
-		return b;
+		return self;
 	}
 
-	internal unsafe static jq* bou(jq* b)
+	internal unsafe static jq* bou(jq* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
+		*(int*)self = 0;
+		return self;
 	}
 
-	internal unsafe static jr* bov(jr* b)
+	internal unsafe static jr* bov(jr* self)
 	{
-		*(int*)(void*)b = 0;
-		return b;
-	}
-
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bow(hu* b, IStream* pT)
-	{
-		return *(int*)(void*)b == (int)pT;
+		*(int*)self = 0;
+		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool box(hv* b, ITemMediaStorage* pT)
+	internal unsafe static bool bow(hu* self, IStream* pT)
 	{
-		return *(int*)(void*)b == (int)pT;
+		return *(int*)self == (int)pT;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool boy(hx* b, ITemIpMediaList* pT)
+	internal unsafe static bool box(hv* self, ITemMediaStorage* pT)
 	{
-		return *(int*)(void*)b == (int)pT;
+		return *(int*)self == (int)pT;
 	}
 
-	internal unsafe static uint bpa(ib* b)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool boy(hx* self, ITemIpMediaList* pT)
+	{
+		return *(int*)self == (int)pT;
+	}
+
+	internal unsafe static uint bpa(ib* self)
 	{
 		// Fixed maximum element count for the MediaStorge list. It is the same limit enforced when
 		// capacity is reserved.
