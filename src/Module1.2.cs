@@ -213,7 +213,7 @@ internal partial class Module1
 		return (byte)((*(int*)((nint)self + 4) == *(int*)((nint)_Right + 4)) ? 1 : 0) != 0;
 	}
 
-	internal unsafe static dm* UninitializedCopyString(dm* _First, dm* _Last, dm* _Dest)
+	internal unsafe static dm* CopyString(dm* _First, dm* _Last, dm* _Dest)
 	{
 		// The end pointer is computed up front from the element count, so a range of 3 strings of
 		// 28 bytes yields _Dest + 84 even before any copy runs; an empty range returns _Dest.
@@ -222,7 +222,7 @@ internal partial class Module1
 		if (_First != _Last)
 		{
 			// Source and destination are walked with one cursor by keeping their byte distance
-			// fixed, so each step copy-constructs into current + offset.
+			// fixed, so each step assigns to current + offset.
 			dm* offset = (dm*)((nint)_Dest - (nint)_First);
 			do
 			{
@@ -234,7 +234,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static FileProperty* UninitializedCopyFileProperty(FileProperty* _First, FileProperty* _Last, FileProperty* _Dest)
+	internal unsafe static FileProperty* CopyFileProperty(FileProperty* _First, FileProperty* _Last, FileProperty* _Dest)
 	{
 		// Same scheme as the string copy with 328-byte elements: 2 elements give _Dest + 656.
 		FileProperty* result = (FileProperty*)(((nint)_Last - (nint)_First) / 328 * 328 + (nint)_Dest);
@@ -252,7 +252,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static dm* UninitializedCopyString(dm* _First, dm* _Last, dm* _Dest, random_access_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
+	internal unsafe static dm* CopyString(dm* _First, dm* _Last, dm* _Dest, random_access_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
 	{
 		dm* result = (dm*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
 		dm* current = _First;
@@ -269,7 +269,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static FileProperty* UninitializedCopyFileProperty(FileProperty* _First, FileProperty* _Last, FileProperty* _Dest, random_access_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
+	internal unsafe static FileProperty* CopyFileProperty(FileProperty* _First, FileProperty* _Last, FileProperty* _Dest, random_access_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
 	{
 		FileProperty* result = (FileProperty*)(((nint)_Last - (nint)_First) / 328 * 328 + (nint)_Dest);
 		FileProperty* current = _First;
@@ -296,7 +296,7 @@ internal partial class Module1
 		return default(_Nonscalar_ptr_iterator_tag);
 	}
 
-	internal unsafe static dm* UninitializedCopyString(dm* _First, dm* _Last, dm* _Dest, forward_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
+	internal unsafe static dm* CopyString(dm* _First, dm* _Last, dm* _Dest, forward_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
 	{
 		while (_First != _Last)
 		{
@@ -307,7 +307,7 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static FileProperty* UninitializedCopyFileProperty(FileProperty* _First, FileProperty* _Last, FileProperty* _Dest, forward_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
+	internal unsafe static FileProperty* CopyFileProperty(FileProperty* _First, FileProperty* _Last, FileProperty* _Dest, forward_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
 	{
 		while (_First != _Last)
 		{
