@@ -27,7 +27,7 @@ internal partial class Module1
 				constructed = true;
 				return;
 			}
-			czv(_Ptr, _Val);
+			StringCopyConstruct(_Ptr, _Val);
 			constructed = true;
 		}
 		finally
@@ -41,7 +41,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyString(dm* _Ptr)
 	{
-		czw(_Ptr);
+		StringDestroy(_Ptr);
 	}
 
 	internal unsafe static void ConstructFileProperty(FileProperty* _Ptr, FileProperty* _Val)
@@ -56,7 +56,7 @@ internal partial class Module1
 				constructed = true;
 				return;
 			}
-			bji(_Ptr, _Val);
+			FilePropertyCopyConstruct(_Ptr, _Val);
 			constructed = true;
 		}
 		finally
@@ -70,7 +70,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyFileProperty(FileProperty* _Ptr)
 	{
-		bjc(_Ptr);
+		FilePropertyDestroy(_Ptr);
 	}
 
 	/// <summary>
@@ -79,7 +79,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* DeleteMediaStorge(MediaStorge* self, uint flags)
 	{
-		bjg(self);
+		MediaStorgeDestroy(self);
 		if ((flags & 1u) != 0u)
 		{
 			delete(self);
@@ -89,7 +89,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteString(dm* self, uint flags)
 	{
-		czw(self);
+		StringDestroy(self);
 		if ((flags & 1u) != 0u)
 		{
 			delete(self);
@@ -99,7 +99,7 @@ internal partial class Module1
 
 	internal unsafe static void* DeleteFileProperty(FileProperty* self, uint flags)
 	{
-		bjc(self);
+		FilePropertyDestroy(self);
 		if ((flags & 1u) != 0u)
 		{
 			delete(self);
@@ -124,9 +124,9 @@ internal partial class Module1
 			_Last = (MediaStorge*)((nint)_Last - 16);
 			_Dest = (MediaStorge*)((nint)_Dest - 16);
 			*(int*)_Dest = *(int*)_Last;
-			bjw((hi*)((nint)_Dest + 4), (hi*)((nint)_Last + 4));
-			bke((hh*)((nint)_Dest + 8), (hh*)((nint)_Last + 8));
-			bke((hh*)((nint)_Dest + 12), (hh*)((nint)_Last + 12));
+			MediaStoragePtrAssign((hi*)((nint)_Dest + 4), (hi*)((nint)_Last + 4));
+			MediaListPtrAssign((hh*)((nint)_Dest + 8), (hh*)((nint)_Last + 8));
+			MediaListPtrAssign((hh*)((nint)_Dest + 12), (hh*)((nint)_Last + 12));
 		}
 		return _Dest;
 	}
@@ -226,7 +226,7 @@ internal partial class Module1
 			dm* offset = (dm*)((nint)_Dest - (nint)_First);
 			do
 			{
-				czx((dm*)((nint)offset + (nint)current), current);
+				StringAssign((dm*)((nint)offset + (nint)current), current);
 				current = (dm*)((nint)current + 28);
 			}
 			while (current != _Last);
@@ -244,7 +244,7 @@ internal partial class Module1
 			FileProperty* offset = (FileProperty*)((nint)_Dest - (nint)_First);
 			do
 			{
-				bjd((FileProperty*)((nint)offset + (nint)current), current);
+				FilePropertyAssign((FileProperty*)((nint)offset + (nint)current), current);
 				current = (FileProperty*)((nint)current + 328);
 			}
 			while (current != _Last);
@@ -261,7 +261,7 @@ internal partial class Module1
 			dm* offset = (dm*)((nint)_Dest - (nint)_First);
 			do
 			{
-				czx((dm*)((nint)offset + (nint)current), current);
+				StringAssign((dm*)((nint)offset + (nint)current), current);
 				current = (dm*)((nint)current + 28);
 			}
 			while (current != _Last);
@@ -278,7 +278,7 @@ internal partial class Module1
 			FileProperty* offset = (FileProperty*)((nint)_Dest - (nint)_First);
 			do
 			{
-				bjd((FileProperty*)((nint)offset + (nint)current), current);
+				FilePropertyAssign((FileProperty*)((nint)offset + (nint)current), current);
 				current = (FileProperty*)((nint)current + 328);
 			}
 			while (current != _Last);
@@ -300,7 +300,7 @@ internal partial class Module1
 	{
 		while (_First != _Last)
 		{
-			czx(_Dest, _First);
+			StringAssign(_Dest, _First);
 			_Dest = (dm*)((nint)_Dest + 28);
 			_First = (dm*)((nint)_First + 28);
 		}
@@ -311,7 +311,7 @@ internal partial class Module1
 	{
 		while (_First != _Last)
 		{
-			bjd(_Dest, _First);
+			FilePropertyAssign(_Dest, _First);
 			_Dest = (FileProperty*)((nint)_Dest + 328);
 			_First = (FileProperty*)((nint)_First + 328);
 		}
@@ -463,45 +463,45 @@ internal partial class Module1
 			{
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
 				tagAlbumInfo* field = (tagAlbumInfo*)((nint)pDwInfo + 12);
-				if (!dag((dm*)field))
+				if (!StringEmpty((dm*)field))
 				{
-					onlineAlbumProperty.Name = new string((char*)czy((dm*)field));
+					onlineAlbumProperty.Name = new string((char*)StringCStr((dm*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.Name = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 68);
-				if (!dag((dm*)field))
+				if (!StringEmpty((dm*)field))
 				{
-					onlineAlbumProperty.ThumbnailPath = new string((char*)czy((dm*)field));
+					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr((dm*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 96);
-				if (!dag((dm*)field))
+				if (!StringEmpty((dm*)field))
 				{
-					onlineAlbumProperty.LastUpdateTime = new string((char*)czy((dm*)field));
+					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr((dm*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 40);
-				if (!dag((dm*)field))
+				if (!StringEmpty((dm*)field))
 				{
-					onlineAlbumProperty.URL = new string((char*)czy((dm*)field));
+					onlineAlbumProperty.URL = new string((char*)StringCStr((dm*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.URL = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 152);
-				if (!dag((dm*)field))
+				if (!StringEmpty((dm*)field))
 				{
-					onlineAlbumProperty.HtmlURL = new string((char*)czy((dm*)field));
+					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr((dm*)field));
 				}
 				else
 				{
@@ -847,7 +847,7 @@ internal partial class Module1
 
 	internal unsafe static void SwapString(dm* _Left, dm* _Right)
 	{
-		czz(_Left, _Right);
+		StringSwap(_Left, _Right);
 	}
 
 	/// <summary>
@@ -860,7 +860,7 @@ internal partial class Module1
 		{
 			_Last = (FileProperty*)((nint)_Last - 328);
 			_Dest = (FileProperty*)((nint)_Dest - 328);
-			bjd(_Dest, _Last);
+			FilePropertyAssign(_Dest, _Last);
 		}
 		return _Dest;
 	}
@@ -872,7 +872,7 @@ internal partial class Module1
 
 	internal unsafe static void IterSwapString(dm* _Left, dm* _Right)
 	{
-		czz(_Left, _Right);
+		StringSwap(_Left, _Right);
 	}
 
 	/// <summary>

@@ -46,9 +46,9 @@ internal partial class Module1
 				// Name is at 12, URL at 40, ThumbnailPath at 68 and LastUpdateTime at 96, since 12
 				// + 28 = 40, 40 + 28 = 68 and 68 + 28 = 96. HtmlURL follows at 152.
 				std.dm* name = (std.dm*)((long)albumInfo + 12L);
-				if (!dag(name))
+				if (!StringEmpty(name))
 				{
-					onlineAlbumProperty.Name = new string((char*)czy(name));
+					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
 				}
 				else
 				{
@@ -57,27 +57,27 @@ internal partial class Module1
 					onlineAlbumProperty.Name = "";
 				}
 				std.dm* thumbnailPath = (std.dm*)((long)albumInfo + 68L);
-				if (!dag(thumbnailPath))
+				if (!StringEmpty(thumbnailPath))
 				{
-					onlineAlbumProperty.ThumbnailPath = new string((char*)czy(thumbnailPath));
+					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
 				}
 				else
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
 				std.dm* lastUpdateTime = (std.dm*)((long)albumInfo + 96L);
-				if (!dag(lastUpdateTime))
+				if (!StringEmpty(lastUpdateTime))
 				{
-					onlineAlbumProperty.LastUpdateTime = new string((char*)czy(lastUpdateTime));
+					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
 				}
 				else
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
 				std.dm* htmlUrl = (std.dm*)((long)albumInfo + 152L);
-				if (!dag(htmlUrl))
+				if (!StringEmpty(htmlUrl))
 				{
-					onlineAlbumProperty.HtmlURL = new string((char*)czy(htmlUrl));
+					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
 				}
 				else
 				{
@@ -184,45 +184,45 @@ internal partial class Module1
 				// OpenDatetime at 32, UpdateDatetime at 60, LocalFilePath at 88 and FileUrl at
 				// 116, since 4 + 28 = 32 and 88 + 28 = 116.
 				std.dm* localFilePath = (std.dm*)((long)pContentsInfo + 88L);
-				if (!dag(localFilePath))
+				if (!StringEmpty(localFilePath))
 				{
-					onlineFileProperty.LocalFilePath = new string((char*)czy(localFilePath));
+					onlineFileProperty.LocalFilePath = new string((char*)StringCStr(localFilePath));
 				}
 				else
 				{
 					onlineFileProperty.LocalFilePath = "";
 				}
 				std.dm* fileUrl = (std.dm*)((long)pContentsInfo + 116L);
-				if (!dag(fileUrl))
+				if (!StringEmpty(fileUrl))
 				{
-					onlineFileProperty.FileUrl = new string((char*)czy(fileUrl));
+					onlineFileProperty.FileUrl = new string((char*)StringCStr(fileUrl));
 				}
 				else
 				{
 					onlineFileProperty.FileUrl = "";
 				}
 				std.dm* openDatetime = (std.dm*)((long)pContentsInfo + 32L);
-				if (!dag(openDatetime))
+				if (!StringEmpty(openDatetime))
 				{
-					onlineFileProperty.OpenDatetime = new string((char*)czy(openDatetime));
+					onlineFileProperty.OpenDatetime = new string((char*)StringCStr(openDatetime));
 				}
 				else
 				{
 					onlineFileProperty.OpenDatetime = "";
 				}
 				std.dm* updateDatetime = (std.dm*)((long)pContentsInfo + 60L);
-				if (!dag(updateDatetime))
+				if (!StringEmpty(updateDatetime))
 				{
-					onlineFileProperty.UpdateDatetime = new string((char*)czy(updateDatetime));
+					onlineFileProperty.UpdateDatetime = new string((char*)StringCStr(updateDatetime));
 				}
 				else
 				{
 					onlineFileProperty.UpdateDatetime = "";
 				}
 				std.dm* fileName = (std.dm*)((long)pContentsInfo + 4L);
-				if (!dag(fileName))
+				if (!StringEmpty(fileName))
 				{
-					onlineFileProperty.FileName = new string((char*)czy(fileName));
+					onlineFileProperty.FileName = new string((char*)StringCStr(fileName));
 				}
 				else
 				{
@@ -268,27 +268,27 @@ internal partial class Module1
 			{
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
 				std.dm* name = (std.dm*)((long)pAlbumInfo + 12L);
-				if (!dag(name))
+				if (!StringEmpty(name))
 				{
-					onlineAlbumProperty.Name = new string((char*)czy(name));
+					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
 				}
 				else
 				{
 					onlineAlbumProperty.Name = "";
 				}
 				std.dm* thumbnailPath = (std.dm*)((long)pAlbumInfo + 68L);
-				if (!dag(thumbnailPath))
+				if (!StringEmpty(thumbnailPath))
 				{
-					onlineAlbumProperty.ThumbnailPath = new string((char*)czy(thumbnailPath));
+					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
 				}
 				else
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
 				std.dm* lastUpdateTime = (std.dm*)((long)pAlbumInfo + 96L);
-				if (!dag(lastUpdateTime))
+				if (!StringEmpty(lastUpdateTime))
 				{
-					onlineAlbumProperty.LastUpdateTime = new string((char*)czy(lastUpdateTime));
+					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
 				}
 				else
 				{
@@ -297,18 +297,18 @@ internal partial class Module1
 				// The start event also fills URL at offset 40, which the plain enumerate callback
 				// leaves unset.
 				std.dm* url = (std.dm*)((long)pAlbumInfo + 40L);
-				if (!dag(url))
+				if (!StringEmpty(url))
 				{
-					onlineAlbumProperty.URL = new string((char*)czy(url));
+					onlineAlbumProperty.URL = new string((char*)StringCStr(url));
 				}
 				else
 				{
 					onlineAlbumProperty.URL = "";
 				}
 				std.dm* htmlUrl = (std.dm*)((long)pAlbumInfo + 152L);
-				if (!dag(htmlUrl))
+				if (!StringEmpty(htmlUrl))
 				{
-					onlineAlbumProperty.HtmlURL = new string((char*)czy(htmlUrl));
+					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
 				}
 				else
 				{
@@ -343,45 +343,45 @@ internal partial class Module1
 			{
 				OnlineFileProperty onlineFileProperty = new OnlineFileProperty();
 				std.dm* localFilePath = (std.dm*)((long)pContentInfo + 88L);
-				if (!dag(localFilePath))
+				if (!StringEmpty(localFilePath))
 				{
-					onlineFileProperty.LocalFilePath = new string((char*)czy(localFilePath));
+					onlineFileProperty.LocalFilePath = new string((char*)StringCStr(localFilePath));
 				}
 				else
 				{
 					onlineFileProperty.LocalFilePath = "";
 				}
 				std.dm* fileUrl = (std.dm*)((long)pContentInfo + 116L);
-				if (!dag(fileUrl))
+				if (!StringEmpty(fileUrl))
 				{
-					onlineFileProperty.FileUrl = new string((char*)czy(fileUrl));
+					onlineFileProperty.FileUrl = new string((char*)StringCStr(fileUrl));
 				}
 				else
 				{
 					onlineFileProperty.FileUrl = "";
 				}
 				std.dm* openDatetime = (std.dm*)((long)pContentInfo + 32L);
-				if (!dag(openDatetime))
+				if (!StringEmpty(openDatetime))
 				{
-					onlineFileProperty.OpenDatetime = new string((char*)czy(openDatetime));
+					onlineFileProperty.OpenDatetime = new string((char*)StringCStr(openDatetime));
 				}
 				else
 				{
 					onlineFileProperty.OpenDatetime = "";
 				}
 				std.dm* updateDatetime = (std.dm*)((long)pContentInfo + 60L);
-				if (!dag(updateDatetime))
+				if (!StringEmpty(updateDatetime))
 				{
-					onlineFileProperty.UpdateDatetime = new string((char*)czy(updateDatetime));
+					onlineFileProperty.UpdateDatetime = new string((char*)StringCStr(updateDatetime));
 				}
 				else
 				{
 					onlineFileProperty.UpdateDatetime = "";
 				}
 				std.dm* fileName = (std.dm*)((long)pContentInfo + 4L);
-				if (!dag(fileName))
+				if (!StringEmpty(fileName))
 				{
-					onlineFileProperty.FileName = new string((char*)czy(fileName));
+					onlineFileProperty.FileName = new string((char*)StringCStr(fileName));
 				}
 				else
 				{
@@ -482,45 +482,45 @@ internal partial class Module1
 				// those keep the defaults of OnlineAlbumProperty.
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
 				std.dm* name = (std.dm*)((long)pAlbumInfo + 12L);
-				if (!dag(name))
+				if (!StringEmpty(name))
 				{
-					onlineAlbumProperty.Name = new string((char*)czy(name));
+					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
 				}
 				else
 				{
 					onlineAlbumProperty.Name = "";
 				}
 				std.dm* url = (std.dm*)((long)pAlbumInfo + 40L);
-				if (!dag(url))
+				if (!StringEmpty(url))
 				{
-					onlineAlbumProperty.URL = new string((char*)czy(url));
+					onlineAlbumProperty.URL = new string((char*)StringCStr(url));
 				}
 				else
 				{
 					onlineAlbumProperty.URL = "";
 				}
 				std.dm* thumbnailPath = (std.dm*)((long)pAlbumInfo + 68L);
-				if (!dag(thumbnailPath))
+				if (!StringEmpty(thumbnailPath))
 				{
-					onlineAlbumProperty.ThumbnailPath = new string((char*)czy(thumbnailPath));
+					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
 				}
 				else
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
 				std.dm* lastUpdateTime = (std.dm*)((long)pAlbumInfo + 96L);
-				if (!dag(lastUpdateTime))
+				if (!StringEmpty(lastUpdateTime))
 				{
-					onlineAlbumProperty.LastUpdateTime = new string((char*)czy(lastUpdateTime));
+					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
 				}
 				else
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
 				std.dm* htmlUrl = (std.dm*)((long)pAlbumInfo + 152L);
-				if (!dag(htmlUrl))
+				if (!StringEmpty(htmlUrl))
 				{
-					onlineAlbumProperty.HtmlURL = new string((char*)czy(htmlUrl));
+					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
 				}
 				else
 				{
@@ -610,45 +610,45 @@ internal partial class Module1
 			{
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
 				std.dm* name = (std.dm*)((long)pAlbumInfo + 12L);
-				if (!dag(name))
+				if (!StringEmpty(name))
 				{
-					onlineAlbumProperty.Name = new string((char*)czy(name));
+					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
 				}
 				else
 				{
 					onlineAlbumProperty.Name = "";
 				}
 				std.dm* thumbnailPath = (std.dm*)((long)pAlbumInfo + 68L);
-				if (!dag(thumbnailPath))
+				if (!StringEmpty(thumbnailPath))
 				{
-					onlineAlbumProperty.ThumbnailPath = new string((char*)czy(thumbnailPath));
+					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
 				}
 				else
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
 				std.dm* lastUpdateTime = (std.dm*)((long)pAlbumInfo + 96L);
-				if (!dag(lastUpdateTime))
+				if (!StringEmpty(lastUpdateTime))
 				{
-					onlineAlbumProperty.LastUpdateTime = new string((char*)czy(lastUpdateTime));
+					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
 				}
 				else
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
 				std.dm* url = (std.dm*)((long)pAlbumInfo + 40L);
-				if (!dag(url))
+				if (!StringEmpty(url))
 				{
-					onlineAlbumProperty.URL = new string((char*)czy(url));
+					onlineAlbumProperty.URL = new string((char*)StringCStr(url));
 				}
 				else
 				{
 					onlineAlbumProperty.URL = "";
 				}
 				std.dm* htmlUrl = (std.dm*)((long)pAlbumInfo + 152L);
-				if (!dag(htmlUrl))
+				if (!StringEmpty(htmlUrl))
 				{
-					onlineAlbumProperty.HtmlURL = new string((char*)czy(htmlUrl));
+					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
 				}
 				else
 				{
@@ -702,36 +702,36 @@ internal partial class Module1
 				// instead of the empty string the other file callbacks use.
 				OnlineFileProperty onlineFileProperty = new OnlineFileProperty();
 				std.dm* localFilePath = (std.dm*)((long)pContentInfo + 88L);
-				if (!dag(localFilePath))
+				if (!StringEmpty(localFilePath))
 				{
-					onlineFileProperty.LocalFilePath = new string((char*)czy(localFilePath));
+					onlineFileProperty.LocalFilePath = new string((char*)StringCStr(localFilePath));
 				}
 				else
 				{
 					onlineFileProperty.LocalFilePath = "";
 				}
 				std.dm* fileUrl = (std.dm*)((long)pContentInfo + 116L);
-				if (!dag(fileUrl))
+				if (!StringEmpty(fileUrl))
 				{
-					onlineFileProperty.FileUrl = new string((char*)czy(fileUrl));
+					onlineFileProperty.FileUrl = new string((char*)StringCStr(fileUrl));
 				}
 				else
 				{
 					onlineFileProperty.FileUrl = "";
 				}
 				std.dm* openDatetime = (std.dm*)((long)pContentInfo + 32L);
-				if (!dag(openDatetime))
+				if (!StringEmpty(openDatetime))
 				{
-					onlineFileProperty.OpenDatetime = new string((char*)czy(openDatetime));
+					onlineFileProperty.OpenDatetime = new string((char*)StringCStr(openDatetime));
 				}
 				else
 				{
 					onlineFileProperty.OpenDatetime = "";
 				}
 				std.dm* updateDatetime = (std.dm*)((long)pContentInfo + 60L);
-				if (!dag(updateDatetime))
+				if (!StringEmpty(updateDatetime))
 				{
-					onlineFileProperty.UpdateDatetime = new string((char*)czy(updateDatetime));
+					onlineFileProperty.UpdateDatetime = new string((char*)StringCStr(updateDatetime));
 				}
 				else
 				{

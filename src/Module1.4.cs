@@ -7,7 +7,7 @@ internal partial class Module1
     /// the pointer is taken from offset 12. The check guarantees first &lt;= last (offset 16)
     /// before the iterator is handed out.
     /// </summary>
-    internal static unsafe std.mv* cim(std.lu* self, std.mv* result)
+    internal static unsafe std.mv* IntVectorBegin(std.lu* self, std.mv* result)
     {
         int* first = *(int**)((byte*)self + 12);
         *(void**)result = null;
@@ -20,7 +20,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.mq* cns(std.lu* self, std.mq* result)
+    internal static unsafe std.mq* IntVectorEnd(std.lu* self, std.mq* result)
     {
         // Both overloads build an iterator positioned at the end pointer (offset 16), so the
         // result compares equal to a begin iterator when the range is empty.
@@ -35,7 +35,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.mv* cns(std.lu* self, std.mv* result)
+    internal static unsafe std.mv* IntVectorEnd(std.lu* self, std.mv* result)
     {
         int* last = *(int**)((byte*)self + 16);
         *(void**)result = null;
@@ -49,7 +49,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool cnu(std.lu* self, uint _Capacity)
+    internal static unsafe bool IntVectorBuy(std.lu* self, uint _Capacity)
     {
         *(int**)((byte*)self + 12) = null;
         *(int**)((byte*)self + 16) = null;
@@ -60,22 +60,22 @@ internal partial class Module1
         {
             return false;
         }
-        // 1073741823 is the largest count whose byte size, count * 4, still fits in 32 bits. cnz,
-        // cog, crr and crv return the same limit as the maximum size.
+        // 1073741823 is the largest count whose byte size, count * 4, still fits in 32 bits. IntVectorMaxSize,
+        // IntAllocatorMaxSize, ClemaContentListMaxSize and ClemaContentAllocatorMaxSize return the same limit as the maximum size.
         if (1073741823u < _Capacity)
         {
-            cob();
+            IntVectorXlen();
         }
         // Begin and end both start at the new block (the vector is empty), and capacity-end sits
         // _Capacity ints further on.
-        int* memory = cod((std.ms*)((byte*)self + 8), _Capacity);
+        int* memory = IntAllocatorAllocate((std.ms*)((byte*)self + 8), _Capacity);
         *(int**)((byte*)self + 12) = memory;
         *(int**)((byte*)self + 16) = memory;
         *(int**)((byte*)self + 20) = memory + _Capacity;
         return true;
     }
 
-    internal static unsafe int* cnv(std.lu* self, int* _Ptr, uint _Count, int* _Val)
+    internal static unsafe int* IntVectorUninitializedFill(std.lu* self, int* _Ptr, uint _Count, int* _Val)
     {
         int* current = _Ptr;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -93,7 +93,7 @@ internal partial class Module1
     /// the container's first word. Iterators copy this word as their owner. If allocation yields
     /// null, the proxy is null.
     /// </summary>
-    internal static unsafe std.mm* cnw(std.mm* self, std.ms* _Al)
+    internal static unsafe std.mm* ConstructContainerBaseAuxAlloc(std.mm* self, std.ms* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -124,23 +124,23 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ms* cnx(std.ms* self)
+    internal static unsafe std.ms* ConstructIntAllocator(std.ms* self)
     {
         return self;
     }
 
     [SpecialName]
-    internal static unsafe std.ms* cnx(std.ms* self, std.ms* other)
+    internal static unsafe std.ms* ConstructIntAllocator(std.ms* self, std.ms* other)
     {
         return self;
     }
 
-    internal static unsafe uint cnz(std.lu* self)
+    internal static unsafe uint IntVectorMaxSize(std.lu* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe std.mr* coc(std.mr* self, std.ms* _Al)
+    internal static unsafe std.mr* ConstructContainerBaseAuxAlloc(std.mr* self, std.ms* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -169,7 +169,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe int coe(std.lo* self, std.lo* _Right)
+    internal static unsafe int AlbumInfoFromProjectIteratorDifference(std.lo* self, std.lo* _Right)
     {
         void* container = *(void**)self;
         // Distance is only meaningful between iterators of the same container; a null owner or a
@@ -184,7 +184,7 @@ internal partial class Module1
         return (*(int*)((byte*)self + 4) - *(int*)((byte*)_Right + 4)) >> 6;
     }
 
-    internal static unsafe int cof(std.mv* self, std.mv* _Right)
+    internal static unsafe int IntIteratorDifference(std.mv* self, std.mv* _Right)
     {
         void* container = *(void**)self;
         if (container == null || container != *(void**)_Right)
@@ -196,12 +196,12 @@ internal partial class Module1
         return (*(int*)((byte*)self + 4) - *(int*)((byte*)_Right + 4)) >> 2;
     }
 
-    internal static unsafe uint cog(std.ms* self)
+    internal static unsafe uint IntAllocatorMaxSize(std.ms* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe void col(int* _First, uint _Count, int* _Val, std.ms* _Al)
+    internal static unsafe void UninitializedFillNInt(int* _First, uint _Count, int* _Val, std.ms* _Al)
     {
         int* current = _First;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -211,12 +211,12 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void con(tagAlbumInfoFromProject* _First, tagAlbumInfoFromProject* _Last, tagAlbumInfoFromProject* _Val)
+    internal static unsafe void FillAlbumInfoFromProject(tagAlbumInfoFromProject* _First, tagAlbumInfoFromProject* _Last, tagAlbumInfoFromProject* _Val)
     {
-        cpa(_First, _Last, _Val);
+        FillAlbumInfoFromProjectUnchecked(_First, _Last, _Val);
     }
 
-    internal static unsafe int* cop(std.lu* self, int* _First, int* _Last, int* _Ptr)
+    internal static unsafe int* IntVectorUninitializedCopy(std.lu* self, int* _First, int* _Last, int* _Ptr)
     {
         // The byte count is count * 4, copied forward. The return value is the destination end,
         // _Ptr + count, which is where the next element goes.
@@ -230,7 +230,7 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe void coq(int* _First, int* _Last, int* _Val)
+    internal static unsafe void FillInt(int* _First, int* _Last, int* _Val)
     {
         for (int* current = _First; current != _Last; current++)
         {
@@ -242,7 +242,7 @@ internal partial class Module1
     /// This is the backward-copy form: the block is placed so that it ends at _Dest, and the start
     /// of the block is returned. For example, 3 ints with _Dest = p yield p - 3.
     /// </summary>
-    internal static unsafe int* cor(int* _First, int* _Last, int* _Dest)
+    internal static unsafe int* CopyBackwardInt(int* _First, int* _Last, int* _Dest)
     {
         int count = (int)(_Last - _First);
         int bytes = count * 4;
@@ -256,12 +256,12 @@ internal partial class Module1
         return start;
     }
 
-    internal static unsafe std.dz* cos(std.dz* self, std.ms* allocator)
+    internal static unsafe std.dz* ConstructAuxContAllocator(std.dz* self, std.ms* allocator)
     {
         return self;
     }
 
-    internal static unsafe void coy(int* _First, uint _Count, int* _Val, std.ms* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe void UninitializedFillNInt(int* _First, uint _Count, int* _Val, std.ms* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         int* current = _First;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -271,7 +271,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void cpa(tagAlbumInfoFromProject* _First, tagAlbumInfoFromProject* _Last, tagAlbumInfoFromProject* _Val)
+    internal static unsafe void FillAlbumInfoFromProjectUnchecked(tagAlbumInfoFromProject* _First, tagAlbumInfoFromProject* _Last, tagAlbumInfoFromProject* _Val)
     {
         // Each record is 64 bytes. The string at offset 0, the two ints at offsets 28 and 32, and
         // the string at offset 36 are assigned field by field, so the strings go through their
@@ -283,22 +283,22 @@ internal partial class Module1
             std.dm* valueText36 = (std.dm*)((byte*)_Val + 36);
             do
             {
-                czx((std.dm*)_First, (std.dm*)_Val);
+                StringAssign((std.dm*)_First, (std.dm*)_Val);
                 *(int*)((byte*)_First + 28) = *valueField28;
                 *(int*)((byte*)_First + 32) = *valueField32;
-                czx((std.dm*)((byte*)_First + 36), valueText36);
+                StringAssign((std.dm*)((byte*)_First + 36), valueText36);
                 _First = (tagAlbumInfoFromProject*)((byte*)_First + 64);
             }
             while (_First != _Last);
         }
     }
 
-    internal static unsafe std._Undefined_move_tag cpb(tagAlbumInfoFromProject** iterator)
+    internal static unsafe std._Undefined_move_tag AlbumInfoFromProjectMoveCategory(tagAlbumInfoFromProject** iterator)
     {
         return default(std._Undefined_move_tag);
     }
 
-    internal static unsafe int* cpd(int* _First, int* _Last, int* _Dest, std.ms* _Al)
+    internal static unsafe int* UninitializedCopyInt(int* _First, int* _Last, int* _Dest, std.ms* _Al)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -310,12 +310,12 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe int* cpe(int** _It)
+    internal static unsafe int* CheckedIntPointer(int** _It)
     {
         return *_It;
     }
 
-    internal static unsafe void cpf(int* _First, int* _Last, int* _Val)
+    internal static unsafe void FillIntUnchecked(int* _First, int* _Last, int* _Val)
     {
         while (_First != _Last)
         {
@@ -324,17 +324,17 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.random_access_iterator_tag* cpg(std.random_access_iterator_tag* self, int** first, int** last)
+    internal static unsafe std.random_access_iterator_tag* IntIteratorRandom(std.random_access_iterator_tag* self, int** first, int** last)
     {
         return self;
     }
 
-    internal static unsafe std._Undefined_move_tag cph(int** iterator)
+    internal static unsafe std._Undefined_move_tag IntMoveCategory(int** iterator)
     {
         return default(std._Undefined_move_tag);
     }
 
-    internal static unsafe int* cpi(int* _First, int* _Last, int* _Dest, std.random_access_iterator_tag _First_dest_cat, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe int* MoveBackwardInt(int* _First, int* _Last, int* _Dest, std.random_access_iterator_tag _First_dest_cat, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
     {
         int count = (int)(_Last - _First);
         int bytes = count * 4;
@@ -346,27 +346,27 @@ internal partial class Module1
         return start;
     }
 
-    internal static unsafe tagAlbumInfoFromProject* cpj(std.lo* _It)
+    internal static unsafe tagAlbumInfoFromProject* UncheckedAlbumInfoFromProjectIterator(std.lo* _It)
     {
         return *(tagAlbumInfoFromProject**)((byte*)_It + 4);
     }
 
-    internal static unsafe std._Nonscalar_ptr_iterator_tag cpk(std.lo* iterator, tagAlbumInfoFromProject** pointer)
+    internal static unsafe std._Nonscalar_ptr_iterator_tag AlbumInfoFromProjectPointerCategory(std.lo* iterator, tagAlbumInfoFromProject** pointer)
     {
         return default(std._Nonscalar_ptr_iterator_tag);
     }
 
-    internal static unsafe int* cpn(std.mv* _It)
+    internal static unsafe int* UncheckedIntIterator(std.mv* _It)
     {
         return *(int**)((byte*)_It + 4);
     }
 
-    internal static unsafe std._Scalar_ptr_iterator_tag cpo(std.mv* iterator, int** pointer)
+    internal static unsafe std._Scalar_ptr_iterator_tag IntPointerCategory(std.mv* iterator, int** pointer)
     {
         return default(std._Scalar_ptr_iterator_tag);
     }
 
-    internal static unsafe int* cpp(int* _First, int* _Last, int* _Dest, std.ms* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe int* UninitializedCopyInt(int* _First, int* _Last, int* _Dest, std.ms* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -378,7 +378,7 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe void cpq(int* _First, uint _Count, int* _Val)
+    internal static unsafe void FillNInt(int* _First, uint _Count, int* _Val)
     {
         int* current = _First;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -388,7 +388,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int* cpt(int* _First, int* _Last, int* _Dest, std.ms* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe int* UninitializedMoveInt(int* _First, int* _Last, int* _Dest, std.ms* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -400,12 +400,12 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe int* cpe(int** _It, std._Unchanged_checked_iterator_base_type_tag baseTag)
+    internal static unsafe int* CheckedIntPointer(int** _It, std._Unchanged_checked_iterator_base_type_tag baseTag)
     {
         return *_It;
     }
 
-    internal static unsafe int* cpu(int* _First, int* _Last, int* _Dest, std.random_access_iterator_tag category, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe int* CopyBackwardInt(int* _First, int* _Last, int* _Dest, std.random_access_iterator_tag category, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         int count = (int)(_Last - _First);
         int bytes = count * 4;
@@ -417,22 +417,22 @@ internal partial class Module1
         return start;
     }
 
-    internal static unsafe tagAlbumInfoFromProject* cpv(std.lo* _It, std._Different_checked_iterator_base_type_tag baseTag)
+    internal static unsafe tagAlbumInfoFromProject* CheckedAlbumInfoFromProjectIterator(std.lo* _It, std._Different_checked_iterator_base_type_tag baseTag)
     {
         return *(tagAlbumInfoFromProject**)((byte*)_It + 4);
     }
 
-    internal static unsafe int* cpw(std.mv* _It, std._Different_checked_iterator_base_type_tag baseTag)
+    internal static unsafe int* CheckedIntIterator(std.mv* _It, std._Different_checked_iterator_base_type_tag baseTag)
     {
         return *(int**)((byte*)_It + 4);
     }
 
-    internal static unsafe std.random_access_iterator_tag* cpx(std.random_access_iterator_tag* self, int** iterator)
+    internal static unsafe std.random_access_iterator_tag* IntIteratorCategory(std.random_access_iterator_tag* self, int** iterator)
     {
         return self;
     }
 
-    internal static unsafe void cpy(int* _First, uint _Count, int* _Val, std.random_access_iterator_tag category, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe void FillNInt(int* _First, uint _Count, int* _Val, std.random_access_iterator_tag category, std._Range_checked_iterator_tag checkedTag)
     {
         int* current = _First;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -447,16 +447,16 @@ internal partial class Module1
     /// lies above the source is not overwritten before it is read. The return value is the new
     /// first destination record.
     /// </summary>
-    internal static unsafe tagAlbumInfoFromProject* cpz(tagAlbumInfoFromProject* _First, tagAlbumInfoFromProject* _Last, tagAlbumInfoFromProject* _Dest, std.forward_iterator_tag category, std._Nonscalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe tagAlbumInfoFromProject* CopyBackwardAlbumInfoFromProject(tagAlbumInfoFromProject* _First, tagAlbumInfoFromProject* _Last, tagAlbumInfoFromProject* _Dest, std.forward_iterator_tag category, std._Nonscalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         while (_Last != _First)
         {
             _Last = (tagAlbumInfoFromProject*)((byte*)_Last - 64);
             _Dest = (tagAlbumInfoFromProject*)((byte*)_Dest - 64);
-            czx((std.dm*)_Dest, (std.dm*)_Last);
+            StringAssign((std.dm*)_Dest, (std.dm*)_Last);
             *(int*)((byte*)_Dest + 28) = *(int*)((byte*)_Last + 28);
             *(int*)((byte*)_Dest + 32) = *(int*)((byte*)_Last + 32);
-            czx((std.dm*)((byte*)_Dest + 36), (std.dm*)((byte*)_Last + 36));
+            StringAssign((std.dm*)((byte*)_Dest + 36), (std.dm*)((byte*)_Last + 36));
         }
         return _Dest;
     }
@@ -473,17 +473,17 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe tagAlbumInfoFromProject* cqb(std.lo* iterator)
+    internal static unsafe tagAlbumInfoFromProject* AlbumInfoFromProjectIteratorPointer(std.lo* iterator)
     {
         return *(tagAlbumInfoFromProject**)((byte*)iterator + 4);
     }
 
-    internal static unsafe int* cqc(std.mv* iterator)
+    internal static unsafe int* IntIteratorPointer(std.mv* iterator)
     {
         return *(int**)((byte*)iterator + 4);
     }
 
-    internal static unsafe void cpy(int* _First, uint _Count, int* _Val, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe void FillNInt(int* _First, uint _Count, int* _Val, std._Range_checked_iterator_tag checkedTag)
     {
         while (_Count > 0u)
         {
@@ -505,7 +505,7 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe std.gh.nf* cqk(std.gh* self, std.gh.nf* result)
+    internal static unsafe std.gh.nf* ClemaContentListEnd(std.gh* self, std.gh.nf* result)
     {
         *(void**)((byte*)result + 4) = *(void**)((byte*)self + 20);
         *(void**)result = *(void**)self;
@@ -513,7 +513,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool cqp(std.gh.ne* self, std.gh.ne* _Right)
+    internal static unsafe bool ClemaContentListIteratorNotEqual(std.gh.ne* self, std.gh.ne* _Right)
     {
         void* container = *(void**)self;
         if (container == null || container != *(void**)_Right)
@@ -525,32 +525,32 @@ internal partial class Module1
         return *(void**)((byte*)self + 4) != *(void**)((byte*)_Right + 4);
     }
 
-    internal static unsafe void cqq(std.nl* self)
+    internal static unsafe void DestroyContainerBaseAuxAlloc(std.nl* self)
     {
         delete(*(void**)self);
     }
 
-    internal static unsafe void cqr(std.nm* self)
+    internal static unsafe void DestroyContainerBaseAuxAlloc(std.nm* self)
     {
         delete(*(void**)self);
     }
 
-    internal static unsafe void cqs(std.nn* self)
+    internal static unsafe void DestroyContainerBaseAuxAlloc(std.nn* self)
     {
         delete(*(void**)self);
     }
 
-    internal static unsafe std.nn._Node** cqt(std.nn._Node* _Pnode)
+    internal static unsafe std.nn._Node** ClemaContentListNextNode(std.nn._Node* _Pnode)
     {
         return (std.nn._Node**)_Pnode;
     }
 
-    internal static unsafe std.nn._Node** cqu(std.nn._Node* _Pnode)
+    internal static unsafe std.nn._Node** ClemaContentListPrevNode(std.nn._Node* _Pnode)
     {
         return (std.nn._Node**)((byte*)_Pnode + 4);
     }
 
-    internal static unsafe std.nl* cqy(std.nl* self, std.ng* _Al)
+    internal static unsafe std.nl* ConstructContainerBaseAuxAlloc(std.nl* self, std.ng* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -579,28 +579,28 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void cqz(std.no* self)
+    internal static unsafe void DestroyContainerBaseAuxAlloc(std.no* self)
     {
         delete(*(void**)self);
     }
 
-    internal static unsafe std.ng* cra(std.ng* self)
+    internal static unsafe std.ng* ConstructClemaContentAllocator(std.ng* self)
     {
         return self;
     }
 
     [SpecialName]
-    internal static unsafe std.ng* cra(std.ng* self, std.ng* other)
+    internal static unsafe std.ng* ConstructClemaContentAllocator(std.ng* self, std.ng* other)
     {
         return self;
     }
 
-    internal static unsafe void crb(std.np* self, std.nn._Node* _Ptr, uint count)
+    internal static unsafe void ClemaContentNodeAllocatorDeallocate(std.np* self, std.nn._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe void crc(std.np* self, std.nn._Node* _Ptr)
+    internal static unsafe void ClemaContentNodeAllocatorDestroy(std.np* self, std.nn._Node* _Ptr)
     {
     }
 
@@ -608,7 +608,7 @@ internal partial class Module1
     /// The node is stored before the list is checked, and the owner word stays null if _Plist is
     /// null and the invalid-parameter handler returns.
     /// </summary>
-    internal static unsafe std.gh.nf* crd(std.gh.nf* self, std.nn._Node* _Pnode, std.gh* _Plist)
+    internal static unsafe std.gh.nf* ConstructClemaContentListIterator(std.gh.nf* self, std.nn._Node* _Pnode, std.gh* _Plist)
     {
         *(void**)self = null;
         *(std.nn._Node**)((byte*)self + 4) = _Pnode;
@@ -621,7 +621,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool crf(std.gh.ne* self, std.gh.ne* _Right)
+    internal static unsafe bool ClemaContentListIteratorEqual(std.gh.ne* self, std.gh.ne* _Right)
     {
         void* container = *(void**)self;
         if (container == null || container != *(void**)_Right)
@@ -631,14 +631,14 @@ internal partial class Module1
         return *(void**)((byte*)self + 4) == *(void**)((byte*)_Right + 4);
     }
 
-    internal static unsafe _ClemaContent** crg(std.nn._Node* _Pnode)
+    internal static unsafe _ClemaContent** ClemaContentListNodeValue(std.nn._Node* _Pnode)
     {
         // The stored _ClemaContent pointer sits 8 bytes into the node, after the next link (offset
-        // 0, see cqt) and the previous link (offset 4, see cqu).
+        // 0, see ClemaContentListNextNode) and the previous link (offset 4, see ClemaContentListPrevNode).
         return (_ClemaContent**)((byte*)_Pnode + 8);
     }
 
-    internal static unsafe std.nm* cri(std.nm* self, std.ng* _Al)
+    internal static unsafe std.nm* ConstructContainerBaseAuxAlloc(std.nm* self, std.ng* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -670,7 +670,7 @@ internal partial class Module1
     /// <summary>
     /// Construction into a null slot is skipped silently.
     /// </summary>
-    internal static unsafe void crk(std.nq* self, std.nn._Node** _Ptr, std.nn._Node** _Val)
+    internal static unsafe void ClemaContentNodePtrAllocatorConstruct(std.nq* self, std.nn._Node** _Ptr, std.nn._Node** _Val)
     {
         if (_Ptr != null)
         {
@@ -678,11 +678,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void crl(std.nq* self, std.nn._Node** _Ptr)
+    internal static unsafe void ClemaContentNodePtrAllocatorDestroy(std.nq* self, std.nn._Node** _Ptr)
     {
     }
 
-    internal static unsafe std.gh.ne* crm(std.gh.ne* self, std.nn._Node* _Pnode, std.gh* _Plist)
+    internal static unsafe std.gh.ne* ConstructClemaContentListConstIterator(std.gh.ne* self, std.nn._Node* _Pnode, std.gh* _Plist)
     {
         *(void**)self = null;
         *(std.nn._Node**)((byte*)self + 4) = _Pnode;
@@ -694,7 +694,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.nn._Node* cro(std.gh.ne* self)
+    internal static unsafe std.nn._Node* ClemaContentListIteratorNode(std.gh.ne* self)
     {
         return *(std.nn._Node**)((byte*)self + 4);
     }
@@ -711,12 +711,12 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe uint crr(std.gh* self)
+    internal static unsafe uint ClemaContentListMaxSize(std.gh* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe std.nn* crs(std.nn* self, std.ng* _Al)
+    internal static unsafe std.nn* ConstructContainerBaseAuxAlloc(std.nn* self, std.ng* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -745,7 +745,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void crt(std.ng* self, _ClemaContent** _Ptr, _ClemaContent** _Val)
+    internal static unsafe void ClemaContentAllocatorConstruct(std.ng* self, _ClemaContent** _Ptr, _ClemaContent** _Val)
     {
         if (_Ptr != null)
         {
@@ -753,7 +753,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.no* cru(std.no* self, std.ng* _Al)
+    internal static unsafe std.no* ConstructContainerBaseAuxAlloc(std.no* self, std.ng* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -782,21 +782,21 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe uint crv(std.ng* self)
+    internal static unsafe uint ClemaContentAllocatorMaxSize(std.ng* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe void crw(std.nn._Node* _Ptr)
+    internal static unsafe void DestroyClemaContentNode(std.nn._Node* _Ptr)
     {
     }
 
-    internal static unsafe std.nq* crx(std.nq* self, std.ng* allocator)
+    internal static unsafe std.nq* ConstructClemaContentNodePtrAllocator(std.nq* self, std.ng* allocator)
     {
         return self;
     }
 
-    internal static unsafe void crz(std.nn._Node** _Ptr, std.nn._Node** _Val)
+    internal static unsafe void ConstructClemaContentNodePtr(std.nn._Node** _Ptr, std.nn._Node** _Val)
     {
         if (_Ptr != null)
         {
@@ -804,16 +804,16 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void csa(std.nn._Node** _Ptr)
+    internal static unsafe void DestroyClemaContentNodePtr(std.nn._Node** _Ptr)
     {
     }
 
-    internal static unsafe std.np* csb(std.np* self, std.ng* allocator)
+    internal static unsafe std.np* ConstructClemaContentNodeAllocator(std.np* self, std.ng* allocator)
     {
         return self;
     }
 
-    internal static unsafe void csc(_ClemaContent** _Ptr, _ClemaContent** _Val)
+    internal static unsafe void ConstructClemaContentPtr(_ClemaContent** _Ptr, _ClemaContent** _Val)
     {
         if (_Ptr != null)
         {
@@ -821,35 +821,35 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.dz* csd(std.dz* self, std.ng* allocator)
+    internal static unsafe std.dz* ConstructAuxContAllocator(std.dz* self, std.ng* allocator)
     {
         return self;
     }
 
-    internal static unsafe long cse(tm* _Tm)
+    internal static unsafe long mktime(tm* _Tm)
     {
         return _mktime64(_Tm);
     }
 
-    internal static unsafe int csg(CSlideShowNotify* self)
+    internal static unsafe int SlideShowNotifyOnBegin(CSlideShowNotify* self)
     {
         return 0;
     }
 
-    internal static unsafe int csh(CSlideShowNotify* self)
+    internal static unsafe int SlideShowNotifyOnEnd(CSlideShowNotify* self)
     {
         // The handle at offset 20 is signalled so that a thread waiting on it can resume.
         SetEvent(*(void**)((byte*)self + 20));
         return 0;
     }
 
-    internal static unsafe int csi(CSlideShowNotify* self, _GUID* riid, IUnknown* pSender)
+    internal static unsafe int SlideShowNotifyOnSender(CSlideShowNotify* self, _GUID* riid, IUnknown* pSender)
     {
-        // When the sender is reported as a playlist, it is passed to bdk together with a location
+        // When the sender is reported as a playlist, it is passed to AssignOnlinePlaylist together with a location
         // 184 bytes into the object at offset 24, before any waiter is woken.
-        if (csp(self, riid) == OnlineInterfaceType.Playlist)
+        if (SlideShowNotifyGetInterfaceType(self, riid) == OnlineInterfaceType.Playlist)
         {
-            bdk((void*)(*(byte**)((byte*)self + 24) + 184), (ITemOnlinePlaylist*)pSender);
+            AssignOnlinePlaylist((void*)(*(byte**)((byte*)self + 24) + 184), (ITemOnlinePlaylist*)pSender);
         }
         // The completion event at offset 12 may be absent, so it is signalled only when it is set.
         void* completedEvent = *(void**)((byte*)self + 12);
@@ -860,50 +860,50 @@ internal partial class Module1
         return 0;
     }
 
-    internal static unsafe int csk(CSlideShowNotify* self, int progressValue, int progressTotal)
+    internal static unsafe int SlideShowNotifyOnProgress(CSlideShowNotify* self, int progressValue, int progressTotal)
     {
         return 0;
     }
 
-    internal static unsafe uint csn(CSlideShowNotify* self)
+    internal static unsafe uint SlideShowNotifyAddRef(CSlideShowNotify* self)
     {
         // The reference count at offset 4 is changed atomically because notifications can arrive
         // on other threads. The returned value is the new count.
         return (uint)InterlockedIncrement((int*)((byte*)self + 4));
     }
 
-    internal static unsafe uint cso(CSlideShowNotify* self)
+    internal static unsafe uint SlideShowNotifyRelease(CSlideShowNotify* self)
     {
         // No object release happens here when the count reaches zero; only the new count is
         // returned.
         return (uint)InterlockedDecrement((int*)((byte*)self + 4));
     }
 
-    internal static unsafe int csq(ATL.CComCriticalSection* self)
+    internal static unsafe int CComCriticalSectionTerm(ATL.CComCriticalSection* self)
     {
         DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
         return 0;
     }
 
     [SpecialName]
-    internal static unsafe ATL.CComVariant* bwb(ATL.CComVariant* self, ATL.CComVariant* varSrc)
+    internal static unsafe ATL.CComVariant* CComVariantConstruct(ATL.CComVariant* self, ATL.CComVariant* varSrc)
     {
         *(short*)self = 0;
         int hr = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
-        // On failure the variant carries the HRESULT as an error value, and bww is then called
+        // On failure the variant carries the HRESULT as an error value, and AtlThrowImpl is then called
         // with that code.
         if (hr < 0)
         {
             // VT_ERROR
             *(short*)self = 10;
             *(int*)((byte*)self + 8) = hr;
-            bww(hr);
+            AtlThrowImpl(hr);
         }
         return self;
     }
 
     [SpecialName]
-    internal static unsafe ATL.CFileTimeSpan* cty(ATL.CFileTimeSpan* self, ATL.CFileTimeSpan* span)
+    internal static unsafe ATL.CFileTimeSpan* CFileTimeSpanConstruct(ATL.CFileTimeSpan* self, ATL.CFileTimeSpan* span)
     {
         *(long*)self = *(long*)span;
         return self;
@@ -915,20 +915,20 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe CArchive* ctz(CArchive* self, CArchive* arSrc)
+    internal static unsafe CArchive* CArchiveConstruct(CArchive* self, CArchive* arSrc)
     {
-        daj((ATL.hs*)((byte*)self + 20));
+        CStringConstruct((ATL.hs*)((byte*)self + 20));
         return self;
     }
 
     [SpecialName]
-    internal static unsafe CDumpContext* cua(CDumpContext* self, CDumpContext* dcSrc)
+    internal static unsafe CDumpContext* CDumpContextConstruct(CDumpContext* self, CDumpContext* dcSrc)
     {
         return self;
     }
 
     [SpecialName]
-    internal static unsafe ATL.CHandle* cud(ATL.CHandle* self, ATL.CHandle* h)
+    internal static unsafe ATL.CHandle* CHandleConstruct(ATL.CHandle* self, ATL.CHandle* h)
     {
         // This is an ownership move: the source handle is cleared so that only one CHandle will
         // close it. Any handle already held by self is overwritten without being closed.
@@ -938,12 +938,12 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void cue(ATL.CHandle* self, void* h)
+    internal static unsafe void CHandleAttach(ATL.CHandle* self, void* h)
     {
         *(void**)self = h;
     }
 
-    internal static unsafe void* cuf(ATL.CHandle* self)
+    internal static unsafe void* CHandleDetach(ATL.CHandle* self)
     {
         // Detach hands the handle to the caller and leaves this holder empty, so this holder will
         // not close it.
@@ -952,19 +952,19 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe ATL.CAtlReleaseManagedClassFactories* cuh(ATL.CAtlReleaseManagedClassFactories* self)
+    internal static unsafe ATL.CAtlReleaseManagedClassFactories* CAtlReleaseManagedClassFactoriesConstruct(ATL.CAtlReleaseManagedClassFactories* self)
     {
         return self;
     }
 
-    internal static unsafe void cuj()
+    internal static unsafe void CAtlReleaseManagedClassFactoriesInitialize()
     {
-        // cuk is registered to run at process or domain shutdown through the managed atexit list.
-        _atexit_m((delegate*<void>)(&cuk));
+        // CAtlReleaseManagedClassFactoriesAtExit is registered to run at process or domain shutdown through the managed atexit list.
+        _atexit_m((delegate*<void>)(&CAtlReleaseManagedClassFactoriesAtExit));
     }
 
     [SpecialName]
-    internal static unsafe ATL.CRegKey* cmr(ATL.CRegKey* self, ATL.CRegKey* key)
+    internal static unsafe ATL.CRegKey* CRegKeyConstruct(ATL.CRegKey* self, ATL.CRegKey* key)
     {
         // The key moves from key to self; the source's key and second field are cleared, so only
         // self will close the key.
@@ -976,7 +976,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe HKEY__* cul(ATL.CRegKey* self)
+    internal static unsafe HKEY__* CRegKeyDetach(ATL.CRegKey* self)
     {
         // The caller becomes responsible for closing the returned key.
         HKEY__* handle = *(HKEY__**)self;
@@ -988,30 +988,30 @@ internal partial class Module1
     /// <summary>
     /// The second field is reset each time a new key is attached.
     /// </summary>
-    internal static unsafe void cum(ATL.CRegKey* self, HKEY__* hKey)
+    internal static unsafe void CRegKeyAttach(ATL.CRegKey* self, HKEY__* hKey)
     {
         *(HKEY__**)self = hKey;
         *(void**)((byte*)self + 4) = null;
     }
 
-    internal static unsafe void cuo(ATL.CComTypeInfoHolder.stringdispid* self)
+    internal static unsafe void StringDispIdDestroy(ATL.CComTypeInfoHolder.stringdispid* self)
     {
         SysFreeString(*(char**)self);
     }
 
-    internal static unsafe DRP_CAMERA_INFO_IRIS* cuy(DRP_CAMERA_INFO_IRIS* self)
+    internal static unsafe DRP_CAMERA_INFO_IRIS* ConstructDrpCameraInfoIris(DRP_CAMERA_INFO_IRIS* self)
     {
         *(int*)self = 15;
         return self;
     }
 
-    internal static unsafe DRP_CAMERA_INFO_AGC* cuz(DRP_CAMERA_INFO_AGC* self)
+    internal static unsafe DRP_CAMERA_INFO_AGC* ConstructDrpCameraInfoAgc(DRP_CAMERA_INFO_AGC* self)
     {
         *(sbyte*)self = 0;
         return self;
     }
 
-    internal static unsafe DRP_CAMERA_INFO_SHUTTER_SPEED* cva(DRP_CAMERA_INFO_SHUTTER_SPEED* self)
+    internal static unsafe DRP_CAMERA_INFO_SHUTTER_SPEED* ConstructDrpCameraInfoShutterSpeed(DRP_CAMERA_INFO_SHUTTER_SPEED* self)
     {
         *(sbyte*)self = 0;
         return self;
@@ -1021,7 +1021,7 @@ internal partial class Module1
     /// The camera defaults are written at fixed offsets: 15 for the iris fields at offsets 0 and 4,
     /// 7 at offset 28, 31 at offset 32, and the remaining flags are set to 0.
     /// </summary>
-    internal static unsafe DRP_CAMERA_INFO* cvb(DRP_CAMERA_INFO* self)
+    internal static unsafe DRP_CAMERA_INFO* ConstructDrpCameraInfo(DRP_CAMERA_INFO* self)
     {
         byte* info = (byte*)self;
         *(int*)(info + 4) = 15;
@@ -1034,20 +1034,20 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe DRP_XVYCC_INFO* cvc(DRP_XVYCC_INFO* self)
+    internal static unsafe DRP_XVYCC_INFO* ConstructDrpXvyccInfo(DRP_XVYCC_INFO* self)
     {
         *(int*)self = 255;
         *(int*)((byte*)self + 4) = 255;
         return self;
     }
 
-    internal static unsafe DRP_LINE21DATA* cvd(DRP_LINE21DATA* self)
+    internal static unsafe DRP_LINE21DATA* ConstructDrpLine21Data(DRP_LINE21DATA* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static unsafe DRP_TIMEZONE_INFO* cve(DRP_TIMEZONE_INFO* self)
+    internal static unsafe DRP_TIMEZONE_INFO* ConstructDrpTimezoneInfo(DRP_TIMEZONE_INFO* self)
     {
         *(sbyte*)self = 0;
         return self;
@@ -1055,9 +1055,9 @@ internal partial class Module1
 
     /// <summary>
     /// The embedded camera block at offset 48 and the xvYCC block at offset 116 receive the same
-    /// defaults as cvb and cvc, written inline.
+    /// defaults as ConstructDrpCameraInfo and ConstructDrpXvyccInfo, written inline.
     /// </summary>
-    internal static unsafe DRP_AUX_INFO* cvf(DRP_AUX_INFO* self)
+    internal static unsafe DRP_AUX_INFO* ConstructDrpAuxInfo(DRP_AUX_INFO* self)
     {
         byte* info = (byte*)self;
         *(sbyte*)(info + 40) = 0;
@@ -1082,7 +1082,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe DRP_DECODE_VIDEOPARAM* cvg(DRP_DECODE_VIDEOPARAM* self)
+    internal static unsafe DRP_DECODE_VIDEOPARAM* ConstructDrpDecodeVideoParam(DRP_DECODE_VIDEOPARAM* self)
     {
         byte* param = (byte*)self;
         *(int*)param = 1;
@@ -1096,7 +1096,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe DRP_OPEN_MODE* cvh(DRP_OPEN_MODE* self)
+    internal static unsafe DRP_OPEN_MODE* ConstructDrpOpenMode(DRP_OPEN_MODE* self)
     {
         *(sbyte*)self = 0;
         *(long*)((byte*)self + 8) = 0L;
@@ -1104,7 +1104,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe DRP_XML_TIMELINE_LOAD_INFO* cvi(DRP_XML_TIMELINE_LOAD_INFO* self)
+    internal static unsafe DRP_XML_TIMELINE_LOAD_INFO* ConstructDrpXmlTimelineLoadInfo(DRP_XML_TIMELINE_LOAD_INFO* self)
     {
         byte* info = (byte*)self;
         *(int*)info = 0;
@@ -1115,17 +1115,17 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe DRP_FRAME_ADDINFO* cvj(DRP_FRAME_ADDINFO* self)
+    internal static unsafe DRP_FRAME_ADDINFO* ConstructDrpFrameAddInfo(DRP_FRAME_ADDINFO* self)
     {
         *(int*)((byte*)self + 20) = 0;
         *(int*)((byte*)self + 32) = 0;
         // The auxiliary info begins 44 bytes into the frame info and gets its full defaults from
-        // cvf.
-        cvf((DRP_AUX_INFO*)((byte*)self + 44));
+        // ConstructDrpAuxInfo.
+        ConstructDrpAuxInfo((DRP_AUX_INFO*)((byte*)self + 44));
         return self;
     }
 
-    internal static unsafe DRP_LINE21DATA_SET* cvk(DRP_LINE21DATA_SET* self)
+    internal static unsafe DRP_LINE21DATA_SET* ConstructDrpLine21DataSet(DRP_LINE21DATA_SET* self)
     {
         *(int*)self = 0;
         *(int*)((byte*)self + 12) = 0;
@@ -1137,24 +1137,24 @@ internal partial class Module1
     /// (apartment-threaded) before the handler runs, and uninitialised afterwards. The HRESULT from
     /// CoInitializeEx is not checked, and CoUninitialize runs regardless.
     /// </summary>
-    internal static unsafe uint cvu(void* lpParam)
+    internal static unsafe uint EventHandlerThreadProc(void* lpParam)
     {
         CoInitializeEx(null, 0u);
-        cvw((CEventHandler*)lpParam);
+        EventHandlerRun((CEventHandler*)lpParam);
         CoUninitialize();
         return 0u;
     }
 
     /// <summary>
-    /// Each call here must be paired with cvy on the same thread, because COM initialisation is
+    /// Each call here must be paired with EventHandlerCoUninitialize on the same thread, because COM initialisation is
     /// counted per thread.
     /// </summary>
-    internal static unsafe void cvv(CEventHandler* self)
+    internal static unsafe void EventHandlerCoInitialize(CEventHandler* self)
     {
         CoInitializeEx(null, 0u);
     }
 
-    internal static unsafe void cvy(CEventHandler* self)
+    internal static unsafe void EventHandlerCoUninitialize(CEventHandler* self)
     {
         CoUninitialize();
     }

@@ -6,7 +6,7 @@ using Bravenia.Model;
 
 internal partial class Module1
 {
-	internal unsafe static Gdiplus.Status bhe(Gdiplus.Graphics* self, Gdiplus.Status status)
+	internal unsafe static Gdiplus.Status GraphicsSetStatus(Gdiplus.Graphics* self, Gdiplus.Status status)
 	{
 		// Only failures are recorded in the object's last-status field. A success does not clear
 		// an earlier error.
@@ -18,7 +18,7 @@ internal partial class Module1
 		return Gdiplus.Status.Ok;
 	}
 
-	internal unsafe static Gdiplus.Status bhl(Gdiplus.Image* self, Gdiplus.ColorPalette* palette, int size)
+	internal unsafe static Gdiplus.Status ImageGetPalette(Gdiplus.Image* self, Gdiplus.ColorPalette* palette, int size)
 	{
 		Gdiplus.Status result;
 		Gdiplus.Status status = GdipGetImagePalette(*(int*)((nint)self + 4), palette, size);
@@ -34,7 +34,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static Gdiplus.Status bhm(Gdiplus.Image* self)
+	internal unsafe static Gdiplus.Status ImageGetLastStatus(Gdiplus.Image* self)
 	{
 		// Reading the last status also resets it to Ok (zero), so each error is reported once.
 		int result = *(int*)((nint)self + 8);
@@ -42,12 +42,12 @@ internal partial class Module1
 		return (Gdiplus.Status)result;
 	}
 
-	internal unsafe static void bhn(Gdiplus.Image* self, Gdiplus.GpImage* nativeImage)
+	internal unsafe static void ImageSetNativeImage(Gdiplus.Image* self, Gdiplus.GpImage* nativeImage)
 	{
 		*(int*)((nint)self + 4) = (int)nativeImage;
 	}
 
-	internal unsafe static Gdiplus.Status bhr(Gdiplus.Bitmap* self, Gdiplus.Rect* rect, uint flags, int format, Gdiplus.BitmapData* lockedBitmapData)
+	internal unsafe static Gdiplus.Status BitmapLockBits(Gdiplus.Bitmap* self, Gdiplus.Rect* rect, uint flags, int format, Gdiplus.BitmapData* lockedBitmapData)
 	{
 		Gdiplus.Status result;
 		Gdiplus.Status status = GdipBitmapLockBits(*(int*)((nint)self + 4), rect, flags, format, lockedBitmapData);
@@ -63,7 +63,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static Gdiplus.Status bhs(Gdiplus.Bitmap* self, Gdiplus.BitmapData* lockedBitmapData)
+	internal unsafe static Gdiplus.Status BitmapUnlockBits(Gdiplus.Bitmap* self, Gdiplus.BitmapData* lockedBitmapData)
 	{
 		Gdiplus.Status result;
 		Gdiplus.Status status = GdipBitmapUnlockBits(*(int*)((nint)self + 4), lockedBitmapData);
@@ -79,7 +79,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static int bht(int nWidth, int nBPP)
+	internal static int CImageComputePitch(int nWidth, int nBPP)
 	{
 		// Row stride in bytes: bits per row are rounded up to a whole 32-bit word, so every row
 		// starts on a 4-byte boundary. For example, width 10 at 24 bits per pixel gives 240 bits, (240 + 31)
@@ -87,7 +87,7 @@ internal partial class Module1
 		return ((nWidth * nBPP + 31) / 32) * 4;
 	}
 
-	internal unsafe static void bhv(ATL.CImage.CInitGDIPlus* self)
+	internal unsafe static void CInitGDIPlusReleaseGDIPlus(ATL.CImage.CInitGDIPlus* self)
 	{
 		uint ulToken;
 		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)self + 4);
@@ -103,7 +103,7 @@ internal partial class Module1
 		LeaveCriticalSection(lpCriticalSection);
 	}
 
-	internal unsafe static void bhw(ATL.CImage.CInitGDIPlus* self)
+	internal unsafe static void CInitGDIPlusIncreaseCImageCount(ATL.CImage.CInitGDIPlus* self)
 	{
 		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)self + 4);
 		EnterCriticalSection(lpCriticalSection);
@@ -111,7 +111,7 @@ internal partial class Module1
 		LeaveCriticalSection(lpCriticalSection);
 	}
 
-	internal unsafe static void bhx(ATL.CImage.CInitGDIPlus* self)
+	internal unsafe static void CInitGDIPlusDecreaseCImageCount(ATL.CImage.CInitGDIPlus* self)
 	{
 		_RTL_CRITICAL_SECTION* lpCriticalSection = (_RTL_CRITICAL_SECTION*)((nint)self + 4);
 		EnterCriticalSection(lpCriticalSection);
@@ -133,7 +133,7 @@ internal partial class Module1
 		LeaveCriticalSection(lpCriticalSection);
 	}
 
-	internal unsafe static HDC__* bhy(ATL.CImage.CDCCache* self)
+	internal unsafe static HDC__* CDCCacheGetDC(ATL.CImage.CDCCache* self)
 	{
 		int slot = 0;
 		ATL.CImage.CDCCache* entry = self;
@@ -153,7 +153,7 @@ internal partial class Module1
 		return CreateCompatibleDC(null);
 	}
 
-	internal unsafe static void bhz(ATL.CImage.CDCCache* self, HDC__* hDC)
+	internal unsafe static void CDCCacheReleaseDC(ATL.CImage.CDCCache* self, HDC__* hDC)
 	{
 		ATL.CImage.CDCCache* entry = self;
 		int slot = 0;
@@ -175,18 +175,18 @@ internal partial class Module1
 		DeleteDC(displaced);
 	}
 
-	internal unsafe static void bid(ATL.CImage* self, HBITMAP__* hBitmap, ATL.CImage.DIBOrientation eOrientation)
+	internal unsafe static void CImageAttach(ATL.CImage* self, HBITMAP__* hBitmap, ATL.CImage.DIBOrientation eOrientation)
 	{
 		*(int*)((nint)self + 4) = (int)hBitmap;
-		bir(self, eOrientation);
+		CImageUpdateBitmapInfo(self, eOrientation);
 	}
 
-	internal unsafe static int bie(ATL.CImage* self, int nWidth, int nHeight, int nBPP, uint dwFlags)
+	internal unsafe static int CImageCreate(ATL.CImage* self, int nWidth, int nHeight, int nBPP, uint dwFlags)
 	{
-		return bif(self, nWidth, nHeight, nBPP, 0u, 0, dwFlags);
+		return CImageCreateEx(self, nWidth, nHeight, nBPP, 0u, 0, dwFlags);
 	}
 
-	internal unsafe static void big(ATL.CImage* self)
+	internal unsafe static void CImageDestroy(ATL.CImage* self)
 	{
 		// An image with no bitmap handle is left untouched, so destroying an empty image twice is
 		// a no-op.
@@ -208,7 +208,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static HBITMAP__* bih(ATL.CImage* self)
+	internal unsafe static HBITMAP__* CImageDetach(ATL.CImage* self)
 	{
 		// Detach: the handle is returned without being deleted and the object is reset to empty.
 		// From here on the caller owns the bitmap. The result is null for an empty image.
@@ -225,41 +225,41 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void* bii(ATL.CImage* self)
+	internal unsafe static void* CImageGetBits(ATL.CImage* self)
 	{
 		return *(void**)((nint)self + 8);
 	}
 
-	internal unsafe static int bik(ATL.CImage* self)
+	internal unsafe static int CImageGetHeight(ATL.CImage* self)
 	{
 		return *(int*)((nint)self + 16);
 	}
 
-	internal unsafe static int bil(ATL.CImage* self)
+	internal unsafe static int CImageGetPitch(ATL.CImage* self)
 	{
 		return *(int*)((nint)self + 20);
 	}
 
-	internal unsafe static int bim(ATL.CImage* self)
+	internal unsafe static int CImageGetWidth(ATL.CImage* self)
 	{
 		return *(int*)((nint)self + 12);
 	}
 
-	internal unsafe static FileProperty* bjd(FileProperty* self, FileProperty* source)
+	internal unsafe static FileProperty* FilePropertyAssign(FileProperty* self, FileProperty* source)
 	{
-		// Member-by-member copy: the string-like members go through czx and the scalar fields are
+		// Member-by-member copy: the string-like members go through StringAssign and the scalar fields are
 		// copied directly. The record spans 328 bytes, which matches the element stride used by
 		// the FileProperty list below.
-		czx((dm*)self, (dm*)source);
+		StringAssign((dm*)self, (dm*)source);
 		*(int*)((nint)self + 28) = *(int*)((nint)source + 28);
 		*(int*)((nint)self + 32) = *(int*)((nint)source + 32);
-		czx((dm*)((nint)self + 36), (dm*)((nint)source + 36));
-		czx((dm*)((nint)self + 64), (dm*)((nint)source + 64));
-		czx((dm*)((nint)self + 92), (dm*)((nint)source + 92));
+		StringAssign((dm*)((nint)self + 36), (dm*)((nint)source + 36));
+		StringAssign((dm*)((nint)self + 64), (dm*)((nint)source + 64));
+		StringAssign((dm*)((nint)self + 92), (dm*)((nint)source + 92));
 		*(int*)((nint)self + 120) = *(int*)((nint)source + 120);
 		*(int*)((nint)self + 124) = *(int*)((nint)source + 124);
-		czx((dm*)((nint)self + 128), (dm*)((nint)source + 128));
-		czx((dm*)((nint)self + 156), (dm*)((nint)source + 156));
+		StringAssign((dm*)((nint)self + 128), (dm*)((nint)source + 128));
+		StringAssign((dm*)((nint)self + 156), (dm*)((nint)source + 156));
 		*(int*)((nint)self + 184) = *(int*)((nint)source + 184);
 		*(double*)((nint)self + 192) = *(double*)((nint)source + 192);
 		*(int*)((nint)self + 200) = *(int*)((nint)source + 200);
@@ -267,8 +267,8 @@ internal partial class Module1
 		*(int*)((nint)self + 208) = *(int*)((nint)source + 208);
 		*(int*)((nint)self + 212) = *(int*)((nint)source + 212);
 		*(int*)((nint)self + 216) = *(int*)((nint)source + 216);
-		czx((dm*)((nint)self + 220), (dm*)((nint)source + 220));
-		czx((dm*)((nint)self + 248), (dm*)((nint)source + 248));
+		StringAssign((dm*)((nint)self + 220), (dm*)((nint)source + 220));
+		StringAssign((dm*)((nint)self + 248), (dm*)((nint)source + 248));
 		*(int*)((nint)self + 276) = *(int*)((nint)source + 276);
 		*(int*)((nint)self + 280) = *(int*)((nint)source + 280);
 		*(int*)((nint)self + 284) = *(int*)((nint)source + 284);
@@ -282,87 +282,87 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static MediaStorge* bjq(MediaStorge* self, MediaStorge* source)
+	internal unsafe static MediaStorge* MediaStorgeAssign(MediaStorge* self, MediaStorge* source)
 	{
 		*(int*)self = *(int*)source;
-		bjw((hi*)((nint)self + 4), (hi*)((nint)source + 4));
-		bke((hh*)((nint)self + 8), (hh*)((nint)source + 8));
-		bke((hh*)((nint)self + 12), (hh*)((nint)source + 12));
+		MediaStoragePtrAssign((hi*)((nint)self + 4), (hi*)((nint)source + 4));
+		MediaListPtrAssign((hh*)((nint)self + 8), (hh*)((nint)source + 8));
+		MediaListPtrAssign((hh*)((nint)self + 12), (hh*)((nint)source + 12));
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bju(hu* self)
+	internal unsafe static bool StreamPtrIsNull(hu* self)
 	{
 		return *(int*)self == 0;
 	}
 
-	internal unsafe static hi* bjv(hi* self)
+	internal unsafe static hi* MediaStoragePtrConstruct(hi* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemMediaStorage* bjy(hv* self)
+	internal unsafe static ITemMediaStorage* MediaStoragePtrGet(hv* self)
 	{
 		return *(ITemMediaStorage**)self;
 	}
 
-	internal unsafe static ITemMediaStorage** bjz(hv* self)
+	internal unsafe static ITemMediaStorage** MediaStoragePtrAddressOf(hv* self)
 	{
 		return (ITemMediaStorage**)self;
 	}
 
-	internal unsafe static hw* bka(hv* self)
+	internal unsafe static hw* MediaStoragePtrArrow(hv* self)
 	{
 		return *(hw**)self;
 	}
 
-	internal unsafe static hh* bkd(hh* self)
+	internal unsafe static hh* MediaListPtrConstruct(hh* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemIpMediaList* bkg(hx* self)
+	internal unsafe static ITemIpMediaList* MediaListPtrGet(hx* self)
 	{
 		return *(ITemIpMediaList**)self;
 	}
 
-	internal unsafe static ITemIpMediaList** bkh(hx* self)
+	internal unsafe static ITemIpMediaList** MediaListPtrAddressOf(hx* self)
 	{
 		return (ITemIpMediaList**)self;
 	}
 
-	internal unsafe static hy* bki(hx* self)
+	internal unsafe static hy* MediaListPtrArrow(hx* self)
 	{
 		return *(hy**)self;
 	}
 
-	internal unsafe static hj* bkl(hj* self)
+	internal unsafe static hj* GlobalInterfaceTablePtrConstruct(hj* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static IGlobalInterfaceTable** bkn(hz* self)
+	internal unsafe static IGlobalInterfaceTable** GlobalInterfaceTablePtrAddressOf(hz* self)
 	{
 		return (IGlobalInterfaceTable**)self;
 	}
 
-	internal unsafe static ia* bko(hz* self)
+	internal unsafe static ia* GlobalInterfaceTablePtrArrow(hz* self)
 	{
 		return *(ia**)self;
 	}
 
-	internal unsafe static uint bkr(ib* self)
+	internal unsafe static uint MediaStorgeVectorSize(ib* self)
 	{
 		// Element count is the byte distance between first and last divided by the 16-byte
 		// MediaStorge size.
 		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12) >> 4);
 	}
 
-	internal unsafe static MediaStorge* bks(ib* self, uint _Pos)
+	internal unsafe static MediaStorge* MediaStorgeVectorAt(ib* self, uint _Pos)
 	{
 		// An out-of-range index is reported through the CRT invalid-parameter handler before the
 		// address is formed.
@@ -373,7 +373,7 @@ internal partial class Module1
 		return (MediaStorge*)(_Pos * 16 + *(int*)((nint)self + 12));
 	}
 
-	internal unsafe static gx.iterator* bky(gx* self, gx.iterator* result)
+	internal unsafe static gx.iterator* StringMapEnd(gx* self, gx.iterator* result)
 	{
 		*(int*)((nint)result + 4) = *(int*)((nint)self + 24);
 		*(int*)result = *(int*)self;
@@ -381,7 +381,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ble(gx.const_iterator* self, gx.const_iterator* _Right)
+	internal unsafe static bool StringMapConstIteratorNotEqual(gx.const_iterator* self, gx.const_iterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -404,39 +404,39 @@ internal partial class Module1
 			: true;
 	}
 
-	internal unsafe static hl* blf(hl* self)
+	internal unsafe static hl* IpMediaPtrConstruct(hl* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemIpMedia* blh(ic* self)
+	internal unsafe static ITemIpMedia* IpMediaPtrGet(ic* self)
 	{
 		return *(ITemIpMedia**)self;
 	}
 
-	internal unsafe static ITemIpMedia** bli(ic* self)
+	internal unsafe static ITemIpMedia** IpMediaPtrAddressOf(ic* self)
 	{
 		return (ITemIpMedia**)self;
 	}
 
-	internal unsafe static ie* blj(ic* self)
+	internal unsafe static ie* IpMediaPtrArrow(ic* self)
 	{
 		return *(ie**)self;
 	}
 
-	internal unsafe static ig* bll(ig* self)
+	internal unsafe static ig* CComGITPtrConstruct(ig* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static void blm(ig* self)
+	internal unsafe static void CComGITPtrDestroy(ig* self)
 	{
-		bnz(self);
+		CComGITPtrRevoke(self);
 	}
 
-	internal unsafe static uint blo(ig* self)
+	internal unsafe static uint CComGITPtrDetach(ig* self)
 	{
 		// The raw value is returned and the wrapper is cleared, so the wrapper no longer owns what
 		// it held.
@@ -445,12 +445,12 @@ internal partial class Module1
 		return (uint)result;
 	}
 
-	internal unsafe static uint bls(hp* self)
+	internal unsafe static uint StringVectorSize(hp* self)
 	{
 		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 28u;
 	}
 
-	internal unsafe static dm* blt(hp* self, uint _Pos)
+	internal unsafe static dm* StringVectorAt(hp* self, uint _Pos)
 	{
 		if (_Pos >= (uint)((*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 28))
 		{
@@ -459,94 +459,94 @@ internal partial class Module1
 		return (dm*)(_Pos * 28 + *(int*)((nint)self + 12));
 	}
 
-	internal unsafe static hn* blv(hn* self)
+	internal unsafe static hn* BinaryPropertyPtrConstruct(hn* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemIpBinaryProperty** blx(ih* self)
+	internal unsafe static ITemIpBinaryProperty** BinaryPropertyPtrAddressOf(ih* self)
 	{
 		return (ITemIpBinaryProperty**)self;
 	}
 
-	internal unsafe static ii* bly(ih* self)
+	internal unsafe static ii* BinaryPropertyPtrArrow(ih* self)
 	{
 		return *(ii**)self;
 	}
 
-	internal unsafe static void bmc(im* self)
+	internal unsafe static void DestroyContainerAuxAlloc(im* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmd(io* self)
+	internal unsafe static void DestroyContainerAuxAlloc(io* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void bme(it* self)
+	internal unsafe static void DestroyContainerAuxAlloc(it* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmf(ix* self)
+	internal unsafe static void DestroyContainerAuxAlloc(ix* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmg(iy* self)
+	internal unsafe static void DestroyContainerAuxAlloc(iy* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmh(iz* self)
+	internal unsafe static void DestroyContainerAuxAlloc(iz* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void bmi(ja* self)
+	internal unsafe static void DestroyContainerAuxAlloc(ja* self)
 	{
 		delete(*(void**)self);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bmj(hu* self, IStream* pT)
+	internal unsafe static bool StreamPtrNotEqual(hu* self, IStream* pT)
 	{
 		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hv* bmk(hv* self)
+	internal unsafe static hv* MediaStoragePtrBaseConstruct(hv* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bml(hv* self, ITemMediaStorage* pT)
+	internal unsafe static bool MediaStoragePtrNotEqual(hv* self, ITemMediaStorage* pT)
 	{
 		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hx* bmm(hx* self)
+	internal unsafe static hx* MediaListPtrBaseConstruct(hx* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bmn(hx* self, ITemIpMediaList* pT)
+	internal unsafe static bool MediaListPtrNotEqual(hx* self, ITemIpMediaList* pT)
 	{
 		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hz* bmo(hz* self)
+	internal unsafe static hz* GlobalInterfaceTablePtrBaseConstruct(hz* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static uint bmp(ib* self)
+	internal unsafe static uint MediaStorgeVectorCapacity(ib* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		int capacity;
@@ -563,7 +563,7 @@ internal partial class Module1
 		return (uint)capacity;
 	}
 
-	internal unsafe static jb* bmq(ib* self, jb* result)
+	internal unsafe static jb* MediaStorgeVectorBegin(ib* self, jb* result)
 	{
 		MediaStorge* first = *(MediaStorge**)((nint)self + 12);
 		*(int*)result = 0;
@@ -581,7 +581,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static jb* bmr(ib* self, jb* result)
+	internal unsafe static jb* MediaStorgeVectorEnd(ib* self, jb* result)
 	{
 		MediaStorge* last = *(MediaStorge**)((nint)self + 16);
 		*(int*)result = 0;
@@ -598,7 +598,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bmu(ib* self, uint _Capacity)
+	internal unsafe static bool MediaStorgeVectorBuy(ib* self, uint _Capacity)
 	{
 		*(int*)((nint)self + 12) = 0;
 		*(int*)((nint)self + 16) = 0;
@@ -613,16 +613,16 @@ internal partial class Module1
 		// * 16 = 4294967280.
 		if (268435455u < _Capacity)
 		{
-			bpd();
+			MediaStorgeVectorXlen();
 		}
-		MediaStorge* buffer = bpg((ij*)((nint)self + 8), _Capacity);
+		MediaStorge* buffer = MediaStorgeAllocate((ij*)((nint)self + 8), _Capacity);
 		*(int*)((nint)self + 12) = (int)buffer;
 		*(int*)((nint)self + 16) = (int)buffer;
 		*(int*)((nint)self + 20) = (int)(_Capacity * 16 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void bmv(ib* self)
+	internal unsafe static void MediaStorgeVectorTidy(ib* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		if (first != 0)
@@ -635,7 +635,7 @@ internal partial class Module1
 			{
 				do
 				{
-					bjg(current);
+					MediaStorgeDestroy(current);
 					current = (MediaStorge*)((nint)current + 16);
 				}
 				while (current != last);
@@ -647,7 +647,7 @@ internal partial class Module1
 		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static im* bmx(im* self, ij* _Al)
+	internal unsafe static im* ConstructContainerAuxAlloc(im* self, ij* _Al)
 	{
 		// A 4-byte proxy holding a back-pointer to the container is stored in the container's
 		// first word. Iterators copy this word to prove which container they came from.
@@ -676,48 +676,48 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void bmy(jc* self)
+	internal unsafe static void DestroyContainerAuxAlloc(jc* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static ij* bmz(ij* self)
+	internal unsafe static ij* MediaStorgeAllocatorConstruct(ij* self)
 	{
 		// The allocator carries no data, so constructing or copying it does nothing.
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static ij* bmz(ij* self, ij* source)
+	internal unsafe static ij* MediaStorgeAllocatorConstruct(ij* self, ij* source)
 	{
 		return self;
 	}
 
-	internal unsafe static sbyte* bna(iz._Node* _Pnode)
+	internal unsafe static sbyte* StringMapIsNil(iz._Node* _Pnode)
 	{
 		return (sbyte*)((nint)_Pnode + 45);
 	}
 
-	internal unsafe static dm* bnb(iz._Node* _Pnode)
+	internal unsafe static dm* StringMapKey(iz._Node* _Pnode)
 	{
 		return (dm*)((nint)_Pnode + 12);
 	}
 
-	internal unsafe static iz._Node** bnc(iz._Node* _Pnode)
+	internal unsafe static iz._Node** StringMapRight(iz._Node* _Pnode)
 	{
 		return (iz._Node**)((nint)_Pnode + 8);
 	}
 
-	internal unsafe static uint bne(gx* self)
+	internal unsafe static uint StringMapSize(gx* self)
 	{
 		// Element count of the node-based list, kept in a field rather than computed by walking
 		// nodes.
 		return (uint)(*(int*)((nint)self + 28));
 	}
 
-	internal unsafe static gx.iterator* bnf(gx* self, gx.iterator* result, dm* _Keyval)
+	internal unsafe static gx.iterator* StringMapLowerBound(gx* self, gx.iterator* result, dm* _Keyval)
 	{
-		iz._Node* node = bpp(self, _Keyval);
+		iz._Node* node = StringMapLowerBoundNode(self, _Keyval);
 		*(int*)result = 0;
 		*(int*)((nint)result + 4) = (int)node;
 		// The owner is taken from the container's first word, so a null container is reported
@@ -730,29 +730,29 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static iz._Node** bni(gx* self)
+	internal unsafe static iz._Node** StringMapLmost(gx* self)
 	{
 		// The head node pointer is kept at offset 24. The two accessors below read links stored in
 		// that head node.
 		return *(iz._Node***)((nint)self + 24);
 	}
 
-	internal unsafe static iz._Node** bnj(gx* self)
+	internal unsafe static iz._Node** StringMapRmost(gx* self)
 	{
 		return (iz._Node**)(*(int*)((nint)self + 24) + 8);
 	}
 
-	internal unsafe static iz._Node** bnk(gx* self)
+	internal unsafe static iz._Node** StringMapRoot(gx* self)
 	{
 		return (iz._Node**)(*(int*)((nint)self + 24) + 4);
 	}
 
-	internal unsafe static dm* bnm(hm* _Val)
+	internal unsafe static dm* StringMapKeyOf(hm* _Val)
 	{
 		return (dm*)_Val;
 	}
 
-	internal unsafe static void bnn(jl* self)
+	internal unsafe static void DestroyContainerAuxAlloc(jl* self)
 	{
 		delete(*(void**)self);
 	}
@@ -763,23 +763,23 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bnp(hc* self, dm* _Left, dm* _Right)
+	internal unsafe static bool StringLess(hc* self, dm* _Left, dm* _Right)
 	{
-		return daa(_Left, _Right);
+		return StringLessThan(_Left, _Right);
 	}
 
-	internal unsafe static ip* bnq(ip* self)
+	internal unsafe static ip* StringAllocatorConstruct(ip* self)
 	{
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static ip* bnq(ip* self, ip* source)
+	internal unsafe static ip* StringAllocatorConstruct(ip* self, ip* source)
 	{
 		return self;
 	}
 
-	internal unsafe static gx.iterator* bnr(gx.iterator* self, iz._Node* _Pnode, gx* _Plist)
+	internal unsafe static gx.iterator* StringMapIteratorConstruct(gx.iterator* self, iz._Node* _Pnode, gx* _Plist)
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = (int)_Pnode;
@@ -791,33 +791,33 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static gx.iterator* bld(gx.iterator* self)
+	internal unsafe static gx.iterator* StringMapIteratorPreIncrement(gx.iterator* self)
 	{
-		bqc((gx.const_iterator*)self);
+		StringMapConstIteratorInc((gx.const_iterator*)self);
 		return self;
 	}
 
-	internal unsafe static gx.const_iterator* bnt(gx.const_iterator* self)
+	internal unsafe static gx.const_iterator* StringMapConstIteratorConstruct(gx.const_iterator* self)
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = 0;
 		return self;
 	}
 
-	internal unsafe static gx.const_iterator* bnu(gx.const_iterator* self)
+	internal unsafe static gx.const_iterator* StringMapConstIteratorPreIncrement(gx.const_iterator* self)
 	{
-		bqc(self);
+		StringMapConstIteratorInc(self);
 		return self;
 	}
 
-	internal unsafe static gx.const_iterator* bnv(gx.const_iterator* self)
+	internal unsafe static gx.const_iterator* StringMapConstIteratorPreDecrement(gx.const_iterator* self)
 	{
-		bqb(self);
+		StringMapConstIteratorDec(self);
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bnw(gx.const_iterator* self, gx.const_iterator* _Right)
+	internal unsafe static bool StringMapConstIteratorEqual(gx.const_iterator* self, gx.const_iterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -836,18 +836,18 @@ internal partial class Module1
 		return (byte)((*(int*)((nint)self + 4) == *(int*)((nint)_Right + 4)) ? 1 : 0) != 0;
 	}
 
-	internal unsafe static iz._Node* bnx(gx.const_iterator* self)
+	internal unsafe static iz._Node* StringMapConstIteratorNode(gx.const_iterator* self)
 	{
 		return *(iz._Node**)((nint)self + 4);
 	}
 
-	internal unsafe static ic* bny(ic* self)
+	internal unsafe static ic* IpMediaPtrBaseConstruct(ic* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static uint boa(hp* self)
+	internal unsafe static uint StringVectorCapacity(hp* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		int capacity;
@@ -862,7 +862,7 @@ internal partial class Module1
 		return (uint)capacity;
 	}
 
-	internal unsafe static jm* bob(hp* self, jm* result)
+	internal unsafe static jm* StringVectorEnd(hp* self, jm* result)
 	{
 		dm* last = (dm*)(*(int*)((nint)self + 16));
 		*(int*)result = 0;
@@ -879,7 +879,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bod(hp* self, uint _Capacity)
+	internal unsafe static bool StringVectorBuy(hp* self, uint _Capacity)
 	{
 		*(int*)((nint)self + 12) = 0;
 		*(int*)((nint)self + 16) = 0;
@@ -892,16 +892,16 @@ internal partial class Module1
 		// 32 bits.
 		if (153391689u < _Capacity)
 		{
-			bqh();
+			StringVectorXlen();
 		}
-		dm* buffer = bpy((ip*)((nint)self + 8), _Capacity);
+		dm* buffer = StringAllocate((ip*)((nint)self + 8), _Capacity);
 		*(int*)((nint)self + 12) = (int)buffer;
 		*(int*)((nint)self + 16) = (int)buffer;
 		*(int*)((nint)self + 20) = (int)(_Capacity * 28 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void boe(hp* self)
+	internal unsafe static void StringVectorTidy(hp* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		if (first != 0)
@@ -912,7 +912,7 @@ internal partial class Module1
 			{
 				do
 				{
-					czw(current);
+					StringDestroy(current);
 					current = (dm*)((nint)current + 28);
 				}
 				while (current != last);
@@ -924,7 +924,7 @@ internal partial class Module1
 		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static it* bog(it* self, ip* _Al)
+	internal unsafe static it* ConstructContainerAuxAlloc(it* self, ip* _Al)
 	{
 		void* proxy = @new(4u);
 		_Aux_cont* result;
@@ -949,18 +949,18 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void boh(jn* self)
+	internal unsafe static void DestroyContainerAuxAlloc(jn* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static ih* boi(ih* self)
+	internal unsafe static ih* BinaryPropertyPtrBaseConstruct(ih* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static uint boj(ho* self)
+	internal unsafe static uint FilePropertyVectorCapacity(ho* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		int capacity;
@@ -976,7 +976,7 @@ internal partial class Module1
 		return (uint)capacity;
 	}
 
-	internal unsafe static ha* bok(ho* self, ha* result)
+	internal unsafe static ha* FilePropertyVectorBegin(ho* self, ha* result)
 	{
 		FileProperty* first = *(FileProperty**)((nint)self + 12);
 		*(int*)result = 0;
@@ -992,7 +992,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static jo* bol(ho* self, jo* result)
+	internal unsafe static jo* FilePropertyVectorEnd(ho* self, jo* result)
 	{
 		FileProperty* last = *(FileProperty**)((nint)self + 16);
 		*(int*)result = 0;
@@ -1008,7 +1008,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ha* bol(ho* self, ha* result)
+	internal unsafe static ha* FilePropertyVectorEnd(ho* self, ha* result)
 	{
 		FileProperty* last = *(FileProperty**)((nint)self + 16);
 		*(int*)result = 0;
@@ -1024,13 +1024,13 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static uint bom(ho* self)
+	internal unsafe static uint FilePropertyVectorSize(ho* self)
 	{
 		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 328u;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool boo(ho* self, uint _Capacity)
+	internal unsafe static bool FilePropertyVectorBuy(ho* self, uint _Capacity)
 	{
 		*(int*)((nint)self + 12) = 0;
 		*(int*)((nint)self + 16) = 0;
@@ -1043,16 +1043,16 @@ internal partial class Module1
 		// bits.
 		if (13094412u < _Capacity)
 		{
-			bqm();
+			FilePropertyVectorXlen();
 		}
-		FileProperty* buffer = bqp((iu*)((nint)self + 8), _Capacity);
+		FileProperty* buffer = FilePropertyAllocate((iu*)((nint)self + 8), _Capacity);
 		*(int*)((nint)self + 12) = (int)buffer;
 		*(int*)((nint)self + 16) = (int)buffer;
 		*(int*)((nint)self + 20) = (int)(_Capacity * 328 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void bop(ho* self)
+	internal unsafe static void FilePropertyVectorTidy(ho* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		if (first != 0)
@@ -1065,7 +1065,7 @@ internal partial class Module1
 				{
 					// Each record is destroyed before the shared buffer is freed. Freeing first
 					// would leave the destructor reading released memory.
-					bjc(current);
+					FilePropertyDestroy(current);
 					current = (FileProperty*)((nint)current + 328);
 				}
 				while (current != last);
@@ -1077,7 +1077,7 @@ internal partial class Module1
 		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static ix* bor(ix* self, iu* _Al)
+	internal unsafe static ix* ConstructContainerAuxAlloc(ix* self, iu* _Al)
 	{
 		void* proxy = @new(4u);
 		_Aux_cont* result;
@@ -1102,18 +1102,18 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void bos(jp* self)
+	internal unsafe static void DestroyContainerAuxAlloc(jp* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static iu* bot(iu* self)
+	internal unsafe static iu* FilePropertyAllocatorConstruct(iu* self)
 	{
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static iu* bot(iu* self, iu* source)
+	internal unsafe static iu* FilePropertyAllocatorConstruct(iu* self, iu* source)
 	{
 		return self;
 	}
@@ -1131,24 +1131,24 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool bow(hu* self, IStream* pT)
+	internal unsafe static bool StreamPtrEqual(hu* self, IStream* pT)
 	{
 		return *(int*)self == (int)pT;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool box(hv* self, ITemMediaStorage* pT)
+	internal unsafe static bool MediaStoragePtrEqual(hv* self, ITemMediaStorage* pT)
 	{
 		return *(int*)self == (int)pT;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool boy(hx* self, ITemIpMediaList* pT)
+	internal unsafe static bool MediaListPtrEqual(hx* self, ITemIpMediaList* pT)
 	{
 		return *(int*)self == (int)pT;
 	}
 
-	internal unsafe static uint bpa(ib* self)
+	internal unsafe static uint MediaStorgeVectorMaxSize(ib* self)
 	{
 		// Fixed maximum element count for the MediaStorge list. It is the same limit enforced when
 		// capacity is reserved.
