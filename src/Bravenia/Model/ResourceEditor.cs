@@ -551,9 +551,9 @@ namespace Bravenia.Model
                 Collection<ErrorInfo> errorInfo = m_enum.Current.AddMediaFile(mediaFileList, playListName, false, isCopyModel);
                 if (errorInfo.Count > 0)
                 {
-                    foreach (ErrorInfo temp in errorInfo)
+                    foreach (ErrorInfo error in errorInfo)
                     {
-                        ErrorHandle(temp.Error, temp.RelateFiles);
+                        ErrorHandle(error.Error, error.RelateFiles);
                     }
                     
                     m_enum.Current.SetLatestPlaylistFlag();
@@ -841,22 +841,22 @@ namespace Bravenia.Model
             this.m_manager.EmptyCache();
 
             // Get all pictures which possibly need to be refreshed
-            foreach (MediaFileProperty temp in pictureList)
+            foreach (MediaFileProperty file in pictureList)
             {
                 // Movies in the list are ignored.
-                if (temp.Type == FileType.movie)
+                if (file.Type == FileType.movie)
                 {
                     continue;
                 }
 
                 // Add all pictures to refresh
-                if (null != this.IsExists(temp.FileFullPath))
+                if (null != this.IsExists(file.FileFullPath))
                 {
                     // In multi-thread mode IsExists returns null, so tray entries are then only
                     // reached through the playlists.
-                    if (!relatedPictureList.Contains(temp))
+                    if (!relatedPictureList.Contains(file))
                     {
-                        relatedPictureList.Add(temp);
+                        relatedPictureList.Add(file);
                     }
                 }
             }
@@ -870,7 +870,7 @@ namespace Bravenia.Model
 
                 // Every copy in a picture playlist with the same path is rotated too, and each
                 // copy is handled only once.
-                foreach (MediaFileProperty temp in pictureList)
+                foreach (MediaFileProperty file in pictureList)
                 {
                     // Check in all playlist to find if there are related pictures need to refresh.
                     // Cases like the pictures which may exist in multiple playlists, need to be
@@ -878,7 +878,7 @@ namespace Bravenia.Model
                     // will be handled
                     foreach (MediaFileProperty fileTemp in playlist.ContentsData)
                     {
-                        if (fileTemp.FileFullPath.Equals(temp.FileFullPath))
+                        if (fileTemp.FileFullPath.Equals(file.FileFullPath))
                         {
                             if (!relatedPictureList.Contains(fileTemp))
                             {
@@ -976,9 +976,9 @@ namespace Bravenia.Model
             // Reset the latest playlist data flag
             if (null != playlist)
             {
-                foreach (MediaFileProperty temp in playlist.ContentsData)
+                foreach (MediaFileProperty file in playlist.ContentsData)
                 {
-                    temp.IsNew = false;
+                    file.IsNew = false;
                 }
             }
 
@@ -1217,14 +1217,14 @@ namespace Bravenia.Model
                     Collection<ErrorInfo> errorList = new Collection<ErrorInfo>();
 
                     // This is for removing duplicated error info (cases like adding two same files).
-                    foreach (ErrorInfo temp in this.m_sourceError)
+                    foreach (ErrorInfo errorInfo in this.m_sourceError)
                     {
-                        if (temp.Error == SourceAddError.SourceTrayChapterLimitNumberExceeded)
+                        if (errorInfo.Error == SourceAddError.SourceTrayChapterLimitNumberExceeded)
                         {
-                            temp.RelateFiles.Insert(0, 1);
+                            errorInfo.RelateFiles.Insert(0, 1);
                         }
 
-                        errorList.Add(temp);
+                        errorList.Add(errorInfo);
                     }
 
                     // When files are added by several threads at the same time, the error
@@ -1239,9 +1239,9 @@ namespace Bravenia.Model
                         {
                             if (0 == this.m_errorMutiAddSource.Count)
                             {
-                                foreach (ErrorInfo temp in errorList)
+                                foreach (ErrorInfo errorInfo in errorList)
                                 {
-                                    this.m_errorMutiAddSource.Add(temp);
+                                    this.m_errorMutiAddSource.Add(errorInfo);
                                 }
                             }
 
@@ -1252,19 +1252,19 @@ namespace Bravenia.Model
                         {
                             if (0 == this.m_errorMutiAddSource.Count)
                             {
-                                foreach (ErrorInfo temp in errorList)
+                                foreach (ErrorInfo errorInfo in errorList)
                                 {
-                                    this.m_errorMutiAddSource.Add(temp);
+                                    this.m_errorMutiAddSource.Add(errorInfo);
                                 }
                             }
                             else
                             {
-                                foreach (ErrorInfo temp in errorList)
+                                foreach (ErrorInfo errorInfo in errorList)
                                 {
                                     bool isPush = false;
                                     foreach (ErrorInfo tempError in this.m_errorMutiAddSource)
                                     {
-                                        if (temp.Error == tempError.Error)
+                                        if (errorInfo.Error == tempError.Error)
                                         {
                                             isPush = true;
                                             break;
@@ -1273,7 +1273,7 @@ namespace Bravenia.Model
 
                                     if (!isPush)
                                     {
-                                        this.m_errorMutiAddSource.Add(temp);
+                                        this.m_errorMutiAddSource.Add(errorInfo);
                                     }
                                 }
                             }
@@ -1342,10 +1342,10 @@ namespace Bravenia.Model
             }
 
             // Reset the latest playlist data flag
-            foreach (MediaFileProperty temp in this.m_data)
+            foreach (MediaFileProperty file in this.m_data)
             {
                 // IsNew is cleared on the whole tray so only the files added now show as new.
-                temp.IsNew = false;
+                file.IsNew = false;
             }
 
             // fileList must be index-aligned with m_toBeConvertedFiles, because
@@ -1384,9 +1384,9 @@ namespace Bravenia.Model
             if (null != playlist && !playlist.GetType().ToString().EndsWith("String"))
             {
                 // Reset the latest playlist data flag
-                foreach (MediaFileProperty temp in (playlist as PlaylistData).ContentsData)
+                foreach (MediaFileProperty file in (playlist as PlaylistData).ContentsData)
                 {
-                    temp.IsNew = false;
+                    file.IsNew = false;
                 }
             }
 
@@ -1474,9 +1474,9 @@ namespace Bravenia.Model
                     // Handle the errors of the added items
                     if (errorInfo.Count > 0)
                     {
-                        foreach (ErrorInfo temp in errorInfo)
+                        foreach (ErrorInfo itemError in errorInfo)
                         {
-                            ErrorHandle(temp.Error, temp.RelateFiles);
+                            ErrorHandle(itemError.Error, itemError.RelateFiles);
                         }
 
                         m_enum.Current.SetLatestPlaylistFlag();
@@ -1500,9 +1500,9 @@ namespace Bravenia.Model
                 Collection<ErrorInfo> errorList = new Collection<ErrorInfo>();
 
                 // This is for removing duplicated error info (cases like adding two same files).
-                foreach (ErrorInfo temp in this.m_sourceError)
+                foreach (ErrorInfo errorInfo in this.m_sourceError)
                 {
-                    errorList.Add(temp);
+                    errorList.Add(errorInfo);
                 }
 
                 foreach (MediaFileAddInfo dataInfo in m_addInfo)
@@ -1623,9 +1623,9 @@ namespace Bravenia.Model
             
             this.m_manager.EmptyCache();
 
-            foreach (MediaFileProperty temp in this.m_data)
+            foreach (MediaFileProperty file in this.m_data)
             {
-                IDisposable disposable = temp as IDisposable;
+                IDisposable disposable = file as IDisposable;
 
                 if (disposable != null)
                 {
@@ -1846,9 +1846,9 @@ namespace Bravenia.Model
 
                 Collection<ErrorInfo> error = new Collection<ErrorInfo>();
 
-                foreach (ErrorInfo temp in this.m_sourceError)
+                foreach (ErrorInfo errorInfo in this.m_sourceError)
                 {
-                    error.Add(temp);
+                    error.Add(errorInfo);
                 }
 
                 foreach (MediaFileAddInfo dataInfo in m_addInfo)
@@ -2072,13 +2072,13 @@ namespace Bravenia.Model
             {
                 MediaFileProperty info = (MediaFileProperty)videoList[i];
 
-                foreach (MediaFileProperty temp in this.m_data)
+                foreach (MediaFileProperty file in this.m_data)
                 {
                     // TakenTime is copied to the other tray entries with the same path. The result
                     // is false when any entry was updated and true when none was.
-                    if (temp != info && temp.FileFullPath.Equals(info.FileFullPath))
+                    if (file != info && file.FileFullPath.Equals(info.FileFullPath))
                     {
-                        temp.TakenTime = info.TakenTime;
+                        file.TakenTime = info.TakenTime;
                         result = false;
                     }
                 }
@@ -2243,9 +2243,9 @@ namespace Bravenia.Model
 
                 m_evcPlaylist = playlist;
 
-                foreach(MediaFileProperty temp2 in playlist.ContentsData)
+                foreach(MediaFileProperty file in playlist.ContentsData)
                 {
-                    mediaList.Add(temp2);
+                    mediaList.Add(file);
                 }
 
                 if (m_enum.MoveNext())
@@ -2370,9 +2370,9 @@ namespace Bravenia.Model
                     newError.Error = error;
 
                     // 如果这个故障不存在的话就增加
-                    foreach (ErrorInfo temp2 in this.m_mutiErrorEventCluster)
+                    foreach (ErrorInfo errorInfo in this.m_mutiErrorEventCluster)
                     {
-                        if (temp2.Error == error)
+                        if (errorInfo.Error == error)
                         {
                             isIntemFind = true;
 
@@ -2442,18 +2442,18 @@ namespace Bravenia.Model
 
                 if (playlist != null)
                 {
-                    foreach (MediaFileProperty temp in playlist.ContentsData)
+                    foreach (MediaFileProperty file in playlist.ContentsData)
                     {
-                        temp.DeletePlaylistIcon(m_evcPlaylist.Name);
+                        file.DeletePlaylistIcon(m_evcPlaylist.Name);
                     }
                 }
                 else
                 {
                     foreach (PlaylistData data in playlistData)
                     {
-                        foreach (MediaFileProperty temp in data.ContentsData)
+                        foreach (MediaFileProperty file in data.ContentsData)
                         {
-                            temp.PlayListIcons.Clear();
+                            file.PlayListIcons.Clear();
                         }    
                     }
                 }
@@ -2472,11 +2472,11 @@ namespace Bravenia.Model
 
                         GetResourceTrayData(trayData);
 
-                        foreach (MediaFileProperty temp in trayData)
+                        foreach (MediaFileProperty file in trayData)
                         {
-                            if (temp.Type == type || type == FileType.mix)
+                            if (file.Type == type || type == FileType.mix)
                             {
-                                temp.PlayListIcons.Clear();
+                                file.PlayListIcons.Clear();
                             }
                         }
                     }
@@ -2511,9 +2511,9 @@ namespace Bravenia.Model
                 hasPlaylistLimitError = false;
                 if (errorInfo.Count > 0)
                 {
-                    foreach (ErrorInfo temp in errorInfo)
+                    foreach (ErrorInfo error in errorInfo)
                     {
-                        if (temp.Error == SourceAddError.PlaylistLimitNumberReached)
+                        if (error.Error == SourceAddError.PlaylistLimitNumberReached)
                         {
                             // From the second PlaylistLimitNumberReached error of one manager on,
                             // only string entries of RelateFiles are kept.
@@ -2521,7 +2521,7 @@ namespace Bravenia.Model
                             {
                                 ArrayList relateFileNames = new ArrayList();
 
-                                foreach (object obj in temp.RelateFiles)
+                                foreach (object obj in error.RelateFiles)
                                 {
                                     if (obj.GetType().ToString().EndsWith("String"))
                                     {
@@ -2529,19 +2529,19 @@ namespace Bravenia.Model
                                     }
                                 }
 
-                                temp.RelateFiles = relateFileNames;
+                                error.RelateFiles = relateFileNames;
 
-                                ErrorHandle(temp.Error, temp.RelateFiles);
+                                ErrorHandle(error.Error, error.RelateFiles);
                             }
                             else
                             {
-                                ErrorHandle(temp.Error, temp.RelateFiles);
+                                ErrorHandle(error.Error, error.RelateFiles);
                                 hasPlaylistLimitError = true;
                             }
                         }
                         else
                         {
-                            ErrorHandle(temp.Error, temp.RelateFiles);
+                            ErrorHandle(error.Error, error.RelateFiles);
                         }
                     }
 
@@ -2555,9 +2555,9 @@ namespace Bravenia.Model
             {
                 Collection<ErrorInfo> errorList = new Collection<ErrorInfo>();
 
-                foreach (ErrorInfo temp3 in this.m_sourceError)
+                foreach (ErrorInfo error in this.m_sourceError)
                 {
-                    errorList.Add(temp3);
+                    errorList.Add(error);
                 }
 
                 foreach (MediaFileAddInfo info in m_addInfo)
@@ -2871,13 +2871,13 @@ namespace Bravenia.Model
 
             // Tray and playlist copies are matched by both path and ID, so another entry of the
             // same file with a different ID keeps its own state and duration.
-            foreach (MediaFileProperty temp in this.m_data)
+            foreach (MediaFileProperty file in this.m_data)
             {
 
-                if (temp.FileFullPath.Equals(prop.FileFullPath) && temp.ID == prop.ID)
+                if (file.FileFullPath.Equals(prop.FileFullPath) && file.ID == prop.ID)
                 {
-                    temp.State = prop.State;
-                    temp.Duration = prop.Duration;
+                    file.State = prop.State;
+                    file.Duration = prop.Duration;
                 }
             }
 
@@ -2885,12 +2885,12 @@ namespace Bravenia.Model
             {
                 if (FileType.picture != playlist.Type)
                 {
-                    foreach (MediaFileProperty temp3 in playlist.ContentsData)
+                    foreach (MediaFileProperty file in playlist.ContentsData)
                     {
-                        if (temp3.FileFullPath.Equals(prop.FileFullPath) && temp3.ID == prop.ID)
+                        if (file.FileFullPath.Equals(prop.FileFullPath) && file.ID == prop.ID)
                         {
-                            temp3.State = prop.State;
-                            temp3.Duration = prop.Duration;
+                            file.State = prop.State;
+                            file.Duration = prop.Duration;
                         }
                     }
                 }
@@ -3079,9 +3079,9 @@ namespace Bravenia.Model
             {
                 Collection<ErrorInfo> error = new Collection<ErrorInfo>();
 
-                foreach (ErrorInfo temp2 in this.m_sourceError)
+                foreach (ErrorInfo errorInfo in this.m_sourceError)
                 {
-                    error.Add(temp2);
+                    error.Add(errorInfo);
                 }
 
                 foreach (MediaFileAddInfo dataInfo in m_addInfo)
@@ -3455,9 +3455,9 @@ namespace Bravenia.Model
 
                             if (errorListDisplayError.Count > 0)
                             {
-                                foreach (ErrorInfo temp in errorListDisplayError)
+                                foreach (ErrorInfo errorInfo in errorListDisplayError)
                                 {
-                                    ErrorHandle(temp.Error, temp.RelateFiles);
+                                    ErrorHandle(errorInfo.Error, errorInfo.RelateFiles);
                                 }
                             }
 
@@ -3466,9 +3466,9 @@ namespace Bravenia.Model
 
                         errorListDisplayError.Clear();
 
-                        foreach (ErrorInfo temp in this.m_sourceError)
+                        foreach (ErrorInfo errorInfo in this.m_sourceError)
                         {
-                            errorListDisplayError.Add(temp);
+                            errorListDisplayError.Add(errorInfo);
                         }
 
                         foreach (MediaFileAddInfo dataInfo in m_addInfo)
@@ -5828,9 +5828,9 @@ namespace Bravenia.Model
 
                         if (erorr.Count > 0)
                         {
-                            foreach (ErrorInfo temp in erorr)
+                            foreach (ErrorInfo errorInfo in erorr)
                             {
-                                ErrorHandle(temp.Error, temp.RelateFiles);
+                                ErrorHandle(errorInfo.Error, errorInfo.RelateFiles);
                             }
                         }
 
@@ -5868,9 +5868,9 @@ namespace Bravenia.Model
                 {
                     if (0 == this.m_errorMutiAddSource.Count)
                     {
-                        foreach (ErrorInfo temp in erorr)
+                        foreach (ErrorInfo errorInfo in erorr)
                         {
-                            this.m_errorMutiAddSource.Add(temp);
+                            this.m_errorMutiAddSource.Add(errorInfo);
                         }
                     }
 
@@ -5889,19 +5889,19 @@ namespace Bravenia.Model
                     // already collected.
                     if (0 == this.m_errorMutiAddSource.Count)
                     {
-                        foreach (ErrorInfo temp in erorr)
+                        foreach (ErrorInfo errorInfo in erorr)
                         {
-                            this.m_errorMutiAddSource.Add(temp);
+                            this.m_errorMutiAddSource.Add(errorInfo);
                         }
                     }
                     else
                     {
-                        foreach (ErrorInfo temp in erorr)
+                        foreach (ErrorInfo errorInfo in erorr)
                         {
                             bool isPush = false;
                             foreach (ErrorInfo tempError in this.m_errorMutiAddSource)
                             {
-                                if (temp.Error == tempError.Error)
+                                if (errorInfo.Error == tempError.Error)
                                 {
                                     isPush = true;
                                     break;
@@ -5910,7 +5910,7 @@ namespace Bravenia.Model
 
                             if (!isPush)
                             {
-                                this.m_errorMutiAddSource.Add(temp);
+                                this.m_errorMutiAddSource.Add(errorInfo);
                             }
                         }
                     }
