@@ -1010,7 +1010,7 @@ namespace Bravenia.Model
                 else if (!isFromProject)
                 {
                     int i;
-                    string temp;
+                    string filePath;
 
                     // Get media files list
                     for (i = 0; i < handledFilesNum; i++)
@@ -1022,21 +1022,21 @@ namespace Bravenia.Model
                         // straight on to the playlist.
                         if(fileList[i].GetType().ToString().EndsWith("String"))
                         {
-                            temp = (string)fileList[i];
+                            filePath = (string)fileList[i];
 
                             // Check if the item is legal file(not folder) or not
-                            if (!m_manager.IsLeaglefile(temp))
+                            if (!m_manager.IsLeaglefile(filePath))
                             {
-                                ErrorHandle(SourceAddError.IllegalFile, temp);
+                                ErrorHandle(SourceAddError.IllegalFile, filePath);
 
                                 // 机能要求不能删除掉非法文件，要保留，但是灰显
                                 continue;
                             }
 
-                            tempProp = IsExists(temp);
+                            tempProp = IsExists(filePath);
 
                             // An existing picture is not added again.
-                            bool isExisted = ((null != tempProp) && m_manager.IsPicture(temp));
+                            bool isExisted = ((null != tempProp) && m_manager.IsPicture(filePath));
                             // A picture already in the tray is reused instead of being read again.
                             if (isExisted)
                             {
@@ -1047,18 +1047,18 @@ namespace Bravenia.Model
 
                             // isToBeConvertedFile records the path in m_toBeConvertedFiles as a
                             // side effect.
-                            if (isToBeConvertedFile(temp))
+                            if (isToBeConvertedFile(filePath))
                             {
                                 continue;
                             }
 
                             prop = new MediaFileProperty();
 
-                            prop.FileFullPath = temp;
+                            prop.FileFullPath = filePath;
 
                             prop.PlayModel = this.m_model;
 
-                            prop.Type = m_manager.IsPicture(temp) ? FileType.picture : FileType.movie;
+                            prop.Type = m_manager.IsPicture(filePath) ? FileType.picture : FileType.movie;
 
                             toAddNewFiles.Add(prop);
                         }
@@ -1354,9 +1354,9 @@ namespace Bravenia.Model
             this.m_convertedFilesThreads.Add(new Thread(new ParameterizedThreadStart(this.HandleConvertedFile)));
 
             // Will handle the converted files
-            foreach (Thread temp in this.m_convertedFilesThreads)
+            foreach (Thread thread in this.m_convertedFilesThreads)
             {
-                temp.Start(fileList);
+                thread.Start(fileList);
             }
              
             return SourceAddError.Succeed;
@@ -2350,10 +2350,10 @@ namespace Bravenia.Model
                 {
                     Collection<ErrorInfo> errorList = new Collection<ErrorInfo>();
 
-                    ErrorInfo temp = new ErrorInfo();
-                    temp.Error = error;
+                    ErrorInfo newError = new ErrorInfo();
+                    newError.Error = error;
 
-                    errorList.Add(temp);
+                    errorList.Add(newError);
 
                     foreach (MediaFileAddInfo dataInfo in m_addInfo)
                     {
@@ -3008,7 +3008,7 @@ namespace Bravenia.Model
                 return 0;
             }
 
-            MediaFileProperty temp;
+            MediaFileProperty file;
             int Index;
 
             // Existing pictures which are added to the playlist
@@ -3022,40 +3022,40 @@ namespace Bravenia.Model
                 {
                     string filePathFullPath = ((MediaFileProperty)files[Index]).FileFullPath;
 
-                    temp = this.IsExists(filePathFullPath);
+                    file = this.IsExists(filePathFullPath);
 
                     // An existing picture is not added again.
-                    bool isExisted = ((null != temp) && this.m_manager.IsPicture(filePathFullPath));
+                    bool isExisted = ((null != file) && this.m_manager.IsPicture(filePathFullPath));
                     // A picture already in the tray is reused and only added to the playlist.
                     if (isExisted)
                     {
-                        toBeAdded.Add(temp);
+                        toBeAdded.Add(file);
                         ++Index;
                         continue;
                     }
 
-                    temp = (MediaFileProperty)files[Index];
+                    file = (MediaFileProperty)files[Index];
 
                     // Files whose properties cannot be read are skipped without an error.
-                    if (this.m_manager.GetMediaFileProperty(filePathFullPath, temp, true) != SourceAddError.Succeed)
+                    if (this.m_manager.GetMediaFileProperty(filePathFullPath, file, true) != SourceAddError.Succeed)
                     {
 
                         ++Index;
                         continue;
                     }
 
-                    temp.PlayModel = m_model;
+                    file.PlayModel = m_model;
 
                     // Each newly read file gets the next tray ID.
-                    temp.ID = this.curID++;
+                    file.ID = this.curID++;
 
-                    if (FileType.movie == temp.Type)
+                    if (FileType.movie == file.Type)
                     {
-                        temp.VideoIcon = this.m_videoIcon;
-                        temp.VideoIconIsVisible = Visibility.Visible;
+                        file.VideoIcon = this.m_videoIcon;
+                        file.VideoIconIsVisible = Visibility.Visible;
                     }
 
-                    m_data.Add(temp);
+                    m_data.Add(file);
 
                     ++Index;
                 }
