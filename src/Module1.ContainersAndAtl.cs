@@ -7,7 +7,7 @@ internal partial class Module1
     /// the pointer is taken from offset 12. The check guarantees first &lt;= last (offset 16)
     /// before the iterator is handed out.
     /// </summary>
-    internal static unsafe std.mv* IntVectorBegin(std.lu* self, std.mv* result)
+    internal static unsafe std.IntVectorIterator* IntVectorBegin(std.IntVector* self, std.IntVectorIterator* result)
     {
         int* first = *(int**)((byte*)self + 12);
         *(void**)result = null;
@@ -20,7 +20,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.mq* IntVectorEnd(std.lu* self, std.mq* result)
+    internal static unsafe std.mq* IntVectorEnd(std.IntVector* self, std.mq* result)
     {
         // Both overloads build an iterator positioned at the end pointer (offset 16), so the
         // result compares equal to a begin iterator when the range is empty.
@@ -35,7 +35,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.mv* IntVectorEnd(std.lu* self, std.mv* result)
+    internal static unsafe std.IntVectorIterator* IntVectorEnd(std.IntVector* self, std.IntVectorIterator* result)
     {
         int* last = *(int**)((byte*)self + 16);
         *(void**)result = null;
@@ -49,7 +49,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IntVectorBuy(std.lu* self, uint _Capacity)
+    internal static unsafe bool IntVectorBuy(std.IntVector* self, uint _Capacity)
     {
         *(int**)((byte*)self + 12) = null;
         *(int**)((byte*)self + 16) = null;
@@ -68,14 +68,14 @@ internal partial class Module1
         }
         // Begin and end both start at the new block (the vector is empty), and capacity-end sits
         // _Capacity ints further on.
-        int* memory = IntAllocatorAllocate((std.ms*)((byte*)self + 8), _Capacity);
+        int* memory = IntAllocatorAllocate((std.IntAllocator*)((byte*)self + 8), _Capacity);
         *(int**)((byte*)self + 12) = memory;
         *(int**)((byte*)self + 16) = memory;
         *(int**)((byte*)self + 20) = memory + _Capacity;
         return true;
     }
 
-    internal static unsafe int* IntVectorUninitializedFill(std.lu* self, int* _Ptr, uint _Count, int* _Val)
+    internal static unsafe int* IntVectorUninitializedFill(std.IntVector* self, int* _Ptr, uint _Count, int* _Val)
     {
         int* current = _Ptr;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -93,7 +93,7 @@ internal partial class Module1
     /// the container's first word. Iterators copy this word as their owner. If allocation yields
     /// null, the proxy is null.
     /// </summary>
-    internal static unsafe std.mm* ConstructContainerBaseAuxAlloc(std.mm* self, std.ms* _Al)
+    internal static unsafe std.mm* ConstructContainerBaseAuxAlloc(std.mm* self, std.IntAllocator* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -124,23 +124,23 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ms* ConstructIntAllocator(std.ms* self)
+    internal static unsafe std.IntAllocator* ConstructIntAllocator(std.IntAllocator* self)
     {
         return self;
     }
 
     [SpecialName]
-    internal static unsafe std.ms* ConstructIntAllocator(std.ms* self, std.ms* other)
+    internal static unsafe std.IntAllocator* ConstructIntAllocator(std.IntAllocator* self, std.IntAllocator* other)
     {
         return self;
     }
 
-    internal static unsafe uint IntVectorMaxSize(std.lu* self)
+    internal static unsafe uint IntVectorMaxSize(std.IntVector* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe std.mr* ConstructContainerBaseAuxAlloc(std.mr* self, std.ms* _Al)
+    internal static unsafe std.mr* ConstructContainerBaseAuxAlloc(std.mr* self, std.IntAllocator* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -169,7 +169,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe int AlbumInfoFromProjectIteratorDifference(std.lo* self, std.lo* _Right)
+    internal static unsafe int AlbumInfoFromProjectIteratorDifference(std.AlbumInfoFromProjectIterator* self, std.AlbumInfoFromProjectIterator* _Right)
     {
         void* container = *(void**)self;
         // Distance is only meaningful between iterators of the same container; a null owner or a
@@ -184,7 +184,7 @@ internal partial class Module1
         return (*(int*)((byte*)self + 4) - *(int*)((byte*)_Right + 4)) >> 6;
     }
 
-    internal static unsafe int IntIteratorDifference(std.mv* self, std.mv* _Right)
+    internal static unsafe int IntIteratorDifference(std.IntVectorIterator* self, std.IntVectorIterator* _Right)
     {
         void* container = *(void**)self;
         if (container == null || container != *(void**)_Right)
@@ -196,12 +196,12 @@ internal partial class Module1
         return (*(int*)((byte*)self + 4) - *(int*)((byte*)_Right + 4)) >> 2;
     }
 
-    internal static unsafe uint IntAllocatorMaxSize(std.ms* self)
+    internal static unsafe uint IntAllocatorMaxSize(std.IntAllocator* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe void UninitializedFillNInt(int* _First, uint _Count, int* _Val, std.ms* _Al)
+    internal static unsafe void UninitializedFillNInt(int* _First, uint _Count, int* _Val, std.IntAllocator* _Al)
     {
         int* current = _First;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -216,7 +216,7 @@ internal partial class Module1
         FillAlbumInfoFromProjectUnchecked(_First, _Last, _Val);
     }
 
-    internal static unsafe int* IntVectorUninitializedCopy(std.lu* self, int* _First, int* _Last, int* _Ptr)
+    internal static unsafe int* IntVectorUninitializedCopy(std.IntVector* self, int* _First, int* _Last, int* _Ptr)
     {
         // The byte count is count * 4, copied forward. The return value is the destination end,
         // _Ptr + count, which is where the next element goes.
@@ -256,12 +256,12 @@ internal partial class Module1
         return start;
     }
 
-    internal static unsafe std.dz* ConstructAuxContAllocator(std.dz* self, std.ms* allocator)
+    internal static unsafe std.AuxContAllocator* ConstructAuxContAllocator(std.AuxContAllocator* self, std.IntAllocator* allocator)
     {
         return self;
     }
 
-    internal static unsafe void UninitializedFillNInt(int* _First, uint _Count, int* _Val, std.ms* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe void UninitializedFillNInt(int* _First, uint _Count, int* _Val, std.IntAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         int* current = _First;
         for (uint remaining = _Count; remaining > 0u; remaining--)
@@ -280,13 +280,13 @@ internal partial class Module1
         {
             int* valueField28 = (int*)((byte*)_Val + 28);
             int* valueField32 = (int*)((byte*)_Val + 32);
-            std.dm* valueText36 = (std.dm*)((byte*)_Val + 36);
+            std.wstring* valueText36 = (std.wstring*)((byte*)_Val + 36);
             do
             {
-                StringAssign((std.dm*)_First, (std.dm*)_Val);
+                StringAssign((std.wstring*)_First, (std.wstring*)_Val);
                 *(int*)((byte*)_First + 28) = *valueField28;
                 *(int*)((byte*)_First + 32) = *valueField32;
-                StringAssign((std.dm*)((byte*)_First + 36), valueText36);
+                StringAssign((std.wstring*)((byte*)_First + 36), valueText36);
                 _First = (tagAlbumInfoFromProject*)((byte*)_First + 64);
             }
             while (_First != _Last);
@@ -298,7 +298,7 @@ internal partial class Module1
         return default(std._Undefined_move_tag);
     }
 
-    internal static unsafe int* UninitializedCopyInt(int* _First, int* _Last, int* _Dest, std.ms* _Al)
+    internal static unsafe int* UninitializedCopyInt(int* _First, int* _Last, int* _Dest, std.IntAllocator* _Al)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -346,27 +346,27 @@ internal partial class Module1
         return start;
     }
 
-    internal static unsafe tagAlbumInfoFromProject* UncheckedAlbumInfoFromProjectIterator(std.lo* _It)
+    internal static unsafe tagAlbumInfoFromProject* UncheckedAlbumInfoFromProjectIterator(std.AlbumInfoFromProjectIterator* _It)
     {
         return *(tagAlbumInfoFromProject**)((byte*)_It + 4);
     }
 
-    internal static unsafe std._Nonscalar_ptr_iterator_tag AlbumInfoFromProjectPointerCategory(std.lo* iterator, tagAlbumInfoFromProject** pointer)
+    internal static unsafe std._Nonscalar_ptr_iterator_tag AlbumInfoFromProjectPointerCategory(std.AlbumInfoFromProjectIterator* iterator, tagAlbumInfoFromProject** pointer)
     {
         return default(std._Nonscalar_ptr_iterator_tag);
     }
 
-    internal static unsafe int* UncheckedIntIterator(std.mv* _It)
+    internal static unsafe int* UncheckedIntIterator(std.IntVectorIterator* _It)
     {
         return *(int**)((byte*)_It + 4);
     }
 
-    internal static unsafe std._Scalar_ptr_iterator_tag IntPointerCategory(std.mv* iterator, int** pointer)
+    internal static unsafe std._Scalar_ptr_iterator_tag IntPointerCategory(std.IntVectorIterator* iterator, int** pointer)
     {
         return default(std._Scalar_ptr_iterator_tag);
     }
 
-    internal static unsafe int* UninitializedCopyInt(int* _First, int* _Last, int* _Dest, std.ms* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe int* UninitializedCopyInt(int* _First, int* _Last, int* _Dest, std.IntAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -388,7 +388,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int* UninitializedMoveInt(int* _First, int* _Last, int* _Dest, std.ms* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe int* UninitializedMoveInt(int* _First, int* _Last, int* _Dest, std.IntAllocator* _Al, std._Undefined_move_tag moveTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -417,12 +417,12 @@ internal partial class Module1
         return start;
     }
 
-    internal static unsafe tagAlbumInfoFromProject* CheckedAlbumInfoFromProjectIterator(std.lo* _It, std._Different_checked_iterator_base_type_tag baseTag)
+    internal static unsafe tagAlbumInfoFromProject* CheckedAlbumInfoFromProjectIterator(std.AlbumInfoFromProjectIterator* _It, std._Different_checked_iterator_base_type_tag baseTag)
     {
         return *(tagAlbumInfoFromProject**)((byte*)_It + 4);
     }
 
-    internal static unsafe int* CheckedIntIterator(std.mv* _It, std._Different_checked_iterator_base_type_tag baseTag)
+    internal static unsafe int* CheckedIntIterator(std.IntVectorIterator* _It, std._Different_checked_iterator_base_type_tag baseTag)
     {
         return *(int**)((byte*)_It + 4);
     }
@@ -453,15 +453,15 @@ internal partial class Module1
         {
             _Last = (tagAlbumInfoFromProject*)((byte*)_Last - 64);
             _Dest = (tagAlbumInfoFromProject*)((byte*)_Dest - 64);
-            StringAssign((std.dm*)_Dest, (std.dm*)_Last);
+            StringAssign((std.wstring*)_Dest, (std.wstring*)_Last);
             *(int*)((byte*)_Dest + 28) = *(int*)((byte*)_Last + 28);
             *(int*)((byte*)_Dest + 32) = *(int*)((byte*)_Last + 32);
-            StringAssign((std.dm*)((byte*)_Dest + 36), (std.dm*)((byte*)_Last + 36));
+            StringAssign((std.wstring*)((byte*)_Dest + 36), (std.wstring*)((byte*)_Last + 36));
         }
         return _Dest;
     }
 
-    internal static unsafe int* cqa(int* _First, int* _Last, int* _Dest, std.ms* _Al)
+    internal static unsafe int* cqa(int* _First, int* _Last, int* _Dest, std.IntAllocator* _Al)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -473,12 +473,12 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe tagAlbumInfoFromProject* AlbumInfoFromProjectIteratorPointer(std.lo* iterator)
+    internal static unsafe tagAlbumInfoFromProject* AlbumInfoFromProjectIteratorPointer(std.AlbumInfoFromProjectIterator* iterator)
     {
         return *(tagAlbumInfoFromProject**)((byte*)iterator + 4);
     }
 
-    internal static unsafe int* IntIteratorPointer(std.mv* iterator)
+    internal static unsafe int* IntIteratorPointer(std.IntVectorIterator* iterator)
     {
         return *(int**)((byte*)iterator + 4);
     }
@@ -493,7 +493,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int* cqd(int* _First, int* _Last, int* _Dest, std.ms* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
+    internal static unsafe int* cqd(int* _First, int* _Last, int* _Dest, std.IntAllocator* allocator, std._Scalar_ptr_iterator_tag pointerTag, std._Range_checked_iterator_tag checkedTag)
     {
         uint count = (uint)(_Last - _First);
         uint bytes = count * 4u;
@@ -505,7 +505,7 @@ internal partial class Module1
         return end;
     }
 
-    internal static unsafe std.gh.nf* ClemaContentListEnd(std.gh* self, std.gh.nf* result)
+    internal static unsafe std.ClemaContentList.iterator* ClemaContentListEnd(std.ClemaContentList* self, std.ClemaContentList.iterator* result)
     {
         *(void**)((byte*)result + 4) = *(void**)((byte*)self + 20);
         *(void**)result = *(void**)self;
@@ -513,7 +513,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ClemaContentListIteratorNotEqual(std.gh.ne* self, std.gh.ne* _Right)
+    internal static unsafe bool ClemaContentListIteratorNotEqual(std.ClemaContentList.const_iterator* self, std.ClemaContentList.const_iterator* _Right)
     {
         void* container = *(void**)self;
         if (container == null || container != *(void**)_Right)
@@ -535,22 +535,22 @@ internal partial class Module1
         delete(*(void**)self);
     }
 
-    internal static unsafe void DestroyContainerBaseAuxAlloc(std.nn* self)
+    internal static unsafe void DestroyContainerBaseAuxAlloc(std.ClemaContentListNodeBase* self)
     {
         delete(*(void**)self);
     }
 
-    internal static unsafe std.nn._Node** ClemaContentListNextNode(std.nn._Node* _Pnode)
+    internal static unsafe std.ClemaContentListNodeBase._Node** ClemaContentListNextNode(std.ClemaContentListNodeBase._Node* _Pnode)
     {
-        return (std.nn._Node**)_Pnode;
+        return (std.ClemaContentListNodeBase._Node**)_Pnode;
     }
 
-    internal static unsafe std.nn._Node** ClemaContentListPrevNode(std.nn._Node* _Pnode)
+    internal static unsafe std.ClemaContentListNodeBase._Node** ClemaContentListPrevNode(std.ClemaContentListNodeBase._Node* _Pnode)
     {
-        return (std.nn._Node**)((byte*)_Pnode + 4);
+        return (std.ClemaContentListNodeBase._Node**)((byte*)_Pnode + 4);
     }
 
-    internal static unsafe std.nl* ConstructContainerBaseAuxAlloc(std.nl* self, std.ng* _Al)
+    internal static unsafe std.nl* ConstructContainerBaseAuxAlloc(std.nl* self, std.ClemaContentAllocator* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -584,23 +584,23 @@ internal partial class Module1
         delete(*(void**)self);
     }
 
-    internal static unsafe std.ng* ConstructClemaContentAllocator(std.ng* self)
+    internal static unsafe std.ClemaContentAllocator* ConstructClemaContentAllocator(std.ClemaContentAllocator* self)
     {
         return self;
     }
 
     [SpecialName]
-    internal static unsafe std.ng* ConstructClemaContentAllocator(std.ng* self, std.ng* other)
+    internal static unsafe std.ClemaContentAllocator* ConstructClemaContentAllocator(std.ClemaContentAllocator* self, std.ClemaContentAllocator* other)
     {
         return self;
     }
 
-    internal static unsafe void ClemaContentNodeAllocatorDeallocate(std.np* self, std.nn._Node* _Ptr, uint count)
+    internal static unsafe void ClemaContentNodeAllocatorDeallocate(std.ClemaContentNodeAllocator* self, std.ClemaContentListNodeBase._Node* _Ptr, uint count)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe void ClemaContentNodeAllocatorDestroy(std.np* self, std.nn._Node* _Ptr)
+    internal static unsafe void ClemaContentNodeAllocatorDestroy(std.ClemaContentNodeAllocator* self, std.ClemaContentListNodeBase._Node* _Ptr)
     {
     }
 
@@ -608,10 +608,10 @@ internal partial class Module1
     /// The node is stored before the list is checked, and the owner word stays null if _Plist is
     /// null and the invalid-parameter handler returns.
     /// </summary>
-    internal static unsafe std.gh.nf* ConstructClemaContentListIterator(std.gh.nf* self, std.nn._Node* _Pnode, std.gh* _Plist)
+    internal static unsafe std.ClemaContentList.iterator* ConstructClemaContentListIterator(std.ClemaContentList.iterator* self, std.ClemaContentListNodeBase._Node* _Pnode, std.ClemaContentList* _Plist)
     {
         *(void**)self = null;
-        *(std.nn._Node**)((byte*)self + 4) = _Pnode;
+        *(std.ClemaContentListNodeBase._Node**)((byte*)self + 4) = _Pnode;
         if (_Plist == null)
         {
             _invalid_parameter_noinfo();
@@ -621,7 +621,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ClemaContentListIteratorEqual(std.gh.ne* self, std.gh.ne* _Right)
+    internal static unsafe bool ClemaContentListIteratorEqual(std.ClemaContentList.const_iterator* self, std.ClemaContentList.const_iterator* _Right)
     {
         void* container = *(void**)self;
         if (container == null || container != *(void**)_Right)
@@ -631,14 +631,14 @@ internal partial class Module1
         return *(void**)((byte*)self + 4) == *(void**)((byte*)_Right + 4);
     }
 
-    internal static unsafe _ClemaContent** ClemaContentListNodeValue(std.nn._Node* _Pnode)
+    internal static unsafe _ClemaContent** ClemaContentListNodeValue(std.ClemaContentListNodeBase._Node* _Pnode)
     {
         // The stored _ClemaContent pointer sits 8 bytes into the node, after the next link (offset
         // 0, see ClemaContentListNextNode) and the previous link (offset 4, see ClemaContentListPrevNode).
         return (_ClemaContent**)((byte*)_Pnode + 8);
     }
 
-    internal static unsafe std.nm* ConstructContainerBaseAuxAlloc(std.nm* self, std.ng* _Al)
+    internal static unsafe std.nm* ConstructContainerBaseAuxAlloc(std.nm* self, std.ClemaContentAllocator* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -670,7 +670,7 @@ internal partial class Module1
     /// <summary>
     /// Construction into a null slot is skipped silently.
     /// </summary>
-    internal static unsafe void ClemaContentNodePtrAllocatorConstruct(std.nq* self, std.nn._Node** _Ptr, std.nn._Node** _Val)
+    internal static unsafe void ClemaContentNodePtrAllocatorConstruct(std.ClemaContentNodePtrAllocator* self, std.ClemaContentListNodeBase._Node** _Ptr, std.ClemaContentListNodeBase._Node** _Val)
     {
         if (_Ptr != null)
         {
@@ -678,14 +678,14 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ClemaContentNodePtrAllocatorDestroy(std.nq* self, std.nn._Node** _Ptr)
+    internal static unsafe void ClemaContentNodePtrAllocatorDestroy(std.ClemaContentNodePtrAllocator* self, std.ClemaContentListNodeBase._Node** _Ptr)
     {
     }
 
-    internal static unsafe std.gh.ne* ConstructClemaContentListConstIterator(std.gh.ne* self, std.nn._Node* _Pnode, std.gh* _Plist)
+    internal static unsafe std.ClemaContentList.const_iterator* ConstructClemaContentListConstIterator(std.ClemaContentList.const_iterator* self, std.ClemaContentListNodeBase._Node* _Pnode, std.ClemaContentList* _Plist)
     {
         *(void**)self = null;
-        *(std.nn._Node**)((byte*)self + 4) = _Pnode;
+        *(std.ClemaContentListNodeBase._Node**)((byte*)self + 4) = _Pnode;
         if (_Plist == null)
         {
             _invalid_parameter_noinfo();
@@ -694,9 +694,9 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.nn._Node* ClemaContentListIteratorNode(std.gh.ne* self)
+    internal static unsafe std.ClemaContentListNodeBase._Node* ClemaContentListIteratorNode(std.ClemaContentList.const_iterator* self)
     {
-        return *(std.nn._Node**)((byte*)self + 4);
+        return *(std.ClemaContentListNodeBase._Node**)((byte*)self + 4);
     }
 
     internal static unsafe std.nr* crp(std.nr* self)
@@ -711,12 +711,12 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe uint ClemaContentListMaxSize(std.gh* self)
+    internal static unsafe uint ClemaContentListMaxSize(std.ClemaContentList* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe std.nn* ConstructContainerBaseAuxAlloc(std.nn* self, std.ng* _Al)
+    internal static unsafe std.ClemaContentListNodeBase* ConstructContainerBaseAuxAlloc(std.ClemaContentListNodeBase* self, std.ClemaContentAllocator* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -745,7 +745,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void ClemaContentAllocatorConstruct(std.ng* self, _ClemaContent** _Ptr, _ClemaContent** _Val)
+    internal static unsafe void ClemaContentAllocatorConstruct(std.ClemaContentAllocator* self, _ClemaContent** _Ptr, _ClemaContent** _Val)
     {
         if (_Ptr != null)
         {
@@ -753,7 +753,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.no* ConstructContainerBaseAuxAlloc(std.no* self, std.ng* _Al)
+    internal static unsafe std.no* ConstructContainerBaseAuxAlloc(std.no* self, std.ClemaContentAllocator* _Al)
     {
         void* memory = @new(4u);
         std._Aux_cont* proxy;
@@ -782,21 +782,21 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe uint ClemaContentAllocatorMaxSize(std.ng* self)
+    internal static unsafe uint ClemaContentAllocatorMaxSize(std.ClemaContentAllocator* self)
     {
         return 1073741823u;
     }
 
-    internal static unsafe void DestroyClemaContentNode(std.nn._Node* _Ptr)
+    internal static unsafe void DestroyClemaContentNode(std.ClemaContentListNodeBase._Node* _Ptr)
     {
     }
 
-    internal static unsafe std.nq* ConstructClemaContentNodePtrAllocator(std.nq* self, std.ng* allocator)
+    internal static unsafe std.ClemaContentNodePtrAllocator* ConstructClemaContentNodePtrAllocator(std.ClemaContentNodePtrAllocator* self, std.ClemaContentAllocator* allocator)
     {
         return self;
     }
 
-    internal static unsafe void ConstructClemaContentNodePtr(std.nn._Node** _Ptr, std.nn._Node** _Val)
+    internal static unsafe void ConstructClemaContentNodePtr(std.ClemaContentListNodeBase._Node** _Ptr, std.ClemaContentListNodeBase._Node** _Val)
     {
         if (_Ptr != null)
         {
@@ -804,11 +804,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroyClemaContentNodePtr(std.nn._Node** _Ptr)
+    internal static unsafe void DestroyClemaContentNodePtr(std.ClemaContentListNodeBase._Node** _Ptr)
     {
     }
 
-    internal static unsafe std.np* ConstructClemaContentNodeAllocator(std.np* self, std.ng* allocator)
+    internal static unsafe std.ClemaContentNodeAllocator* ConstructClemaContentNodeAllocator(std.ClemaContentNodeAllocator* self, std.ClemaContentAllocator* allocator)
     {
         return self;
     }
@@ -821,7 +821,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.dz* ConstructAuxContAllocator(std.dz* self, std.ng* allocator)
+    internal static unsafe std.AuxContAllocator* ConstructAuxContAllocator(std.AuxContAllocator* self, std.ClemaContentAllocator* allocator)
     {
         return self;
     }
@@ -917,7 +917,7 @@ internal partial class Module1
     [SpecialName]
     internal static unsafe CArchive* CArchiveConstruct(CArchive* self, CArchive* arSrc)
     {
-        CStringConstruct((ATL.hs*)((byte*)self + 20));
+        CStringConstruct((ATL.CString*)((byte*)self + 20));
         return self;
     }
 

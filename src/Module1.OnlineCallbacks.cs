@@ -45,7 +45,7 @@ internal partial class Module1
 				// String members of the album record are laid out 28 bytes apart. For example,
 				// Name is at 12, URL at 40, ThumbnailPath at 68 and LastUpdateTime at 96, since 12
 				// + 28 = 40, 40 + 28 = 68 and 68 + 28 = 96. HtmlURL follows at 152.
-				std.dm* name = (std.dm*)((long)albumInfo + 12L);
+				std.wstring* name = (std.wstring*)((long)albumInfo + 12L);
 				if (!StringEmpty(name))
 				{
 					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
@@ -56,7 +56,7 @@ internal partial class Module1
 					// can read every string property without a null check.
 					onlineAlbumProperty.Name = "";
 				}
-				std.dm* thumbnailPath = (std.dm*)((long)albumInfo + 68L);
+				std.wstring* thumbnailPath = (std.wstring*)((long)albumInfo + 68L);
 				if (!StringEmpty(thumbnailPath))
 				{
 					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
@@ -65,7 +65,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
-				std.dm* lastUpdateTime = (std.dm*)((long)albumInfo + 96L);
+				std.wstring* lastUpdateTime = (std.wstring*)((long)albumInfo + 96L);
 				if (!StringEmpty(lastUpdateTime))
 				{
 					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
@@ -74,7 +74,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
-				std.dm* htmlUrl = (std.dm*)((long)albumInfo + 152L);
+				std.wstring* htmlUrl = (std.wstring*)((long)albumInfo + 152L);
 				if (!StringEmpty(htmlUrl))
 				{
 					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
@@ -183,7 +183,7 @@ internal partial class Module1
 				// String members of the file record are also 28 bytes apart. FileName is at 4,
 				// OpenDatetime at 32, UpdateDatetime at 60, LocalFilePath at 88 and FileUrl at
 				// 116, since 4 + 28 = 32 and 88 + 28 = 116.
-				std.dm* localFilePath = (std.dm*)((long)pContentsInfo + 88L);
+				std.wstring* localFilePath = (std.wstring*)((long)pContentsInfo + 88L);
 				if (!StringEmpty(localFilePath))
 				{
 					onlineFileProperty.LocalFilePath = new string((char*)StringCStr(localFilePath));
@@ -192,7 +192,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.LocalFilePath = "";
 				}
-				std.dm* fileUrl = (std.dm*)((long)pContentsInfo + 116L);
+				std.wstring* fileUrl = (std.wstring*)((long)pContentsInfo + 116L);
 				if (!StringEmpty(fileUrl))
 				{
 					onlineFileProperty.FileUrl = new string((char*)StringCStr(fileUrl));
@@ -201,7 +201,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.FileUrl = "";
 				}
-				std.dm* openDatetime = (std.dm*)((long)pContentsInfo + 32L);
+				std.wstring* openDatetime = (std.wstring*)((long)pContentsInfo + 32L);
 				if (!StringEmpty(openDatetime))
 				{
 					onlineFileProperty.OpenDatetime = new string((char*)StringCStr(openDatetime));
@@ -210,7 +210,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.OpenDatetime = "";
 				}
-				std.dm* updateDatetime = (std.dm*)((long)pContentsInfo + 60L);
+				std.wstring* updateDatetime = (std.wstring*)((long)pContentsInfo + 60L);
 				if (!StringEmpty(updateDatetime))
 				{
 					onlineFileProperty.UpdateDatetime = new string((char*)StringCStr(updateDatetime));
@@ -219,7 +219,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.UpdateDatetime = "";
 				}
-				std.dm* fileName = (std.dm*)((long)pContentsInfo + 4L);
+				std.wstring* fileName = (std.wstring*)((long)pContentsInfo + 4L);
 				if (!StringEmpty(fileName))
 				{
 					onlineFileProperty.FileName = new string((char*)StringCStr(fileName));
@@ -267,7 +267,7 @@ internal partial class Module1
 			if (handle.Target != null)
 			{
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
-				std.dm* name = (std.dm*)((long)pAlbumInfo + 12L);
+				std.wstring* name = (std.wstring*)((long)pAlbumInfo + 12L);
 				if (!StringEmpty(name))
 				{
 					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
@@ -276,7 +276,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.Name = "";
 				}
-				std.dm* thumbnailPath = (std.dm*)((long)pAlbumInfo + 68L);
+				std.wstring* thumbnailPath = (std.wstring*)((long)pAlbumInfo + 68L);
 				if (!StringEmpty(thumbnailPath))
 				{
 					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
@@ -285,7 +285,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
-				std.dm* lastUpdateTime = (std.dm*)((long)pAlbumInfo + 96L);
+				std.wstring* lastUpdateTime = (std.wstring*)((long)pAlbumInfo + 96L);
 				if (!StringEmpty(lastUpdateTime))
 				{
 					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
@@ -296,7 +296,7 @@ internal partial class Module1
 				}
 				// The start event also fills URL at offset 40, which the plain enumerate callback
 				// leaves unset.
-				std.dm* url = (std.dm*)((long)pAlbumInfo + 40L);
+				std.wstring* url = (std.wstring*)((long)pAlbumInfo + 40L);
 				if (!StringEmpty(url))
 				{
 					onlineAlbumProperty.URL = new string((char*)StringCStr(url));
@@ -305,7 +305,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.URL = "";
 				}
-				std.dm* htmlUrl = (std.dm*)((long)pAlbumInfo + 152L);
+				std.wstring* htmlUrl = (std.wstring*)((long)pAlbumInfo + 152L);
 				if (!StringEmpty(htmlUrl))
 				{
 					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
@@ -342,7 +342,7 @@ internal partial class Module1
 			if (handle.Target != null)
 			{
 				OnlineFileProperty onlineFileProperty = new OnlineFileProperty();
-				std.dm* localFilePath = (std.dm*)((long)pContentInfo + 88L);
+				std.wstring* localFilePath = (std.wstring*)((long)pContentInfo + 88L);
 				if (!StringEmpty(localFilePath))
 				{
 					onlineFileProperty.LocalFilePath = new string((char*)StringCStr(localFilePath));
@@ -351,7 +351,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.LocalFilePath = "";
 				}
-				std.dm* fileUrl = (std.dm*)((long)pContentInfo + 116L);
+				std.wstring* fileUrl = (std.wstring*)((long)pContentInfo + 116L);
 				if (!StringEmpty(fileUrl))
 				{
 					onlineFileProperty.FileUrl = new string((char*)StringCStr(fileUrl));
@@ -360,7 +360,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.FileUrl = "";
 				}
-				std.dm* openDatetime = (std.dm*)((long)pContentInfo + 32L);
+				std.wstring* openDatetime = (std.wstring*)((long)pContentInfo + 32L);
 				if (!StringEmpty(openDatetime))
 				{
 					onlineFileProperty.OpenDatetime = new string((char*)StringCStr(openDatetime));
@@ -369,7 +369,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.OpenDatetime = "";
 				}
-				std.dm* updateDatetime = (std.dm*)((long)pContentInfo + 60L);
+				std.wstring* updateDatetime = (std.wstring*)((long)pContentInfo + 60L);
 				if (!StringEmpty(updateDatetime))
 				{
 					onlineFileProperty.UpdateDatetime = new string((char*)StringCStr(updateDatetime));
@@ -378,7 +378,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.UpdateDatetime = "";
 				}
-				std.dm* fileName = (std.dm*)((long)pContentInfo + 4L);
+				std.wstring* fileName = (std.wstring*)((long)pContentInfo + 4L);
 				if (!StringEmpty(fileName))
 				{
 					onlineFileProperty.FileName = new string((char*)StringCStr(fileName));
@@ -481,7 +481,7 @@ internal partial class Module1
 				// The album listing callback does not read ThumbnailDownloaded or CurrentIndex, so
 				// those keep the defaults of OnlineAlbumProperty.
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
-				std.dm* name = (std.dm*)((long)pAlbumInfo + 12L);
+				std.wstring* name = (std.wstring*)((long)pAlbumInfo + 12L);
 				if (!StringEmpty(name))
 				{
 					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
@@ -490,7 +490,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.Name = "";
 				}
-				std.dm* url = (std.dm*)((long)pAlbumInfo + 40L);
+				std.wstring* url = (std.wstring*)((long)pAlbumInfo + 40L);
 				if (!StringEmpty(url))
 				{
 					onlineAlbumProperty.URL = new string((char*)StringCStr(url));
@@ -499,7 +499,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.URL = "";
 				}
-				std.dm* thumbnailPath = (std.dm*)((long)pAlbumInfo + 68L);
+				std.wstring* thumbnailPath = (std.wstring*)((long)pAlbumInfo + 68L);
 				if (!StringEmpty(thumbnailPath))
 				{
 					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
@@ -508,7 +508,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
-				std.dm* lastUpdateTime = (std.dm*)((long)pAlbumInfo + 96L);
+				std.wstring* lastUpdateTime = (std.wstring*)((long)pAlbumInfo + 96L);
 				if (!StringEmpty(lastUpdateTime))
 				{
 					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
@@ -517,7 +517,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
-				std.dm* htmlUrl = (std.dm*)((long)pAlbumInfo + 152L);
+				std.wstring* htmlUrl = (std.wstring*)((long)pAlbumInfo + 152L);
 				if (!StringEmpty(htmlUrl))
 				{
 					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
@@ -609,7 +609,7 @@ internal partial class Module1
 			if (handle.Target != null)
 			{
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
-				std.dm* name = (std.dm*)((long)pAlbumInfo + 12L);
+				std.wstring* name = (std.wstring*)((long)pAlbumInfo + 12L);
 				if (!StringEmpty(name))
 				{
 					onlineAlbumProperty.Name = new string((char*)StringCStr(name));
@@ -618,7 +618,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.Name = "";
 				}
-				std.dm* thumbnailPath = (std.dm*)((long)pAlbumInfo + 68L);
+				std.wstring* thumbnailPath = (std.wstring*)((long)pAlbumInfo + 68L);
 				if (!StringEmpty(thumbnailPath))
 				{
 					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr(thumbnailPath));
@@ -627,7 +627,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
-				std.dm* lastUpdateTime = (std.dm*)((long)pAlbumInfo + 96L);
+				std.wstring* lastUpdateTime = (std.wstring*)((long)pAlbumInfo + 96L);
 				if (!StringEmpty(lastUpdateTime))
 				{
 					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr(lastUpdateTime));
@@ -636,7 +636,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
-				std.dm* url = (std.dm*)((long)pAlbumInfo + 40L);
+				std.wstring* url = (std.wstring*)((long)pAlbumInfo + 40L);
 				if (!StringEmpty(url))
 				{
 					onlineAlbumProperty.URL = new string((char*)StringCStr(url));
@@ -645,7 +645,7 @@ internal partial class Module1
 				{
 					onlineAlbumProperty.URL = "";
 				}
-				std.dm* htmlUrl = (std.dm*)((long)pAlbumInfo + 152L);
+				std.wstring* htmlUrl = (std.wstring*)((long)pAlbumInfo + 152L);
 				if (!StringEmpty(htmlUrl))
 				{
 					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr(htmlUrl));
@@ -701,7 +701,7 @@ internal partial class Module1
 				// This callback fills no FileName, so that property keeps its default value
 				// instead of the empty string the other file callbacks use.
 				OnlineFileProperty onlineFileProperty = new OnlineFileProperty();
-				std.dm* localFilePath = (std.dm*)((long)pContentInfo + 88L);
+				std.wstring* localFilePath = (std.wstring*)((long)pContentInfo + 88L);
 				if (!StringEmpty(localFilePath))
 				{
 					onlineFileProperty.LocalFilePath = new string((char*)StringCStr(localFilePath));
@@ -710,7 +710,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.LocalFilePath = "";
 				}
-				std.dm* fileUrl = (std.dm*)((long)pContentInfo + 116L);
+				std.wstring* fileUrl = (std.wstring*)((long)pContentInfo + 116L);
 				if (!StringEmpty(fileUrl))
 				{
 					onlineFileProperty.FileUrl = new string((char*)StringCStr(fileUrl));
@@ -719,7 +719,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.FileUrl = "";
 				}
-				std.dm* openDatetime = (std.dm*)((long)pContentInfo + 32L);
+				std.wstring* openDatetime = (std.wstring*)((long)pContentInfo + 32L);
 				if (!StringEmpty(openDatetime))
 				{
 					onlineFileProperty.OpenDatetime = new string((char*)StringCStr(openDatetime));
@@ -728,7 +728,7 @@ internal partial class Module1
 				{
 					onlineFileProperty.OpenDatetime = "";
 				}
-				std.dm* updateDatetime = (std.dm*)((long)pContentInfo + 60L);
+				std.wstring* updateDatetime = (std.wstring*)((long)pContentInfo + 60L);
 				if (!StringEmpty(updateDatetime))
 				{
 					onlineFileProperty.UpdateDatetime = new string((char*)StringCStr(updateDatetime));
@@ -812,7 +812,7 @@ internal partial class Module1
 	/// <param name="self"></param>
 	/// <param name="t"></param>
 	/// <returns>self</returns>
-	internal unsafe static kz* COnlineAlbumCallbackImpl_tor(kz* self, IOnlineServiceNotify t)
+	internal unsafe static ServiceNotifyGcRoot* COnlineAlbumCallbackImpl_tor(ServiceNotifyGcRoot* self, IOnlineServiceNotify t)
 	{
 		// A normal (not pinned) GCHandle keeps the listener alive while native code holds only the
 		// int. It must be released by the matching destructor, or the listener is never collected.
@@ -827,7 +827,7 @@ internal partial class Module1
 	/// Assignment copies the listener into this object's own handle instead of sharing the source
 	/// handle. Each wrapper therefore frees only its own handle.
 	/// </summary>
-	internal unsafe static kz* COnlineAlbumCallbackImpl__op_ref(kz* pThis, kz* r)
+	internal unsafe static ServiceNotifyGcRoot* COnlineAlbumCallbackImpl__op_ref(ServiceNotifyGcRoot* pThis, ServiceNotifyGcRoot* r)
 	{
 		// Both handles must already be allocated. Reading an unset slot of zero gives an invalid
 		// handle.
@@ -843,7 +843,7 @@ internal partial class Module1
 	/// </summary>
 	/// <param name="self"></param>
 	/// <returns>IOnlineServiceNotify指针</returns>
-	internal unsafe static IOnlineServiceNotify COnlineAlbumCallbackImpl_Get(kz* self)
+	internal unsafe static IOnlineServiceNotify COnlineAlbumCallbackImpl_Get(ServiceNotifyGcRoot* self)
 	{
 		// This returns null when no listener has been set on the handle.
 		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
@@ -855,7 +855,7 @@ internal partial class Module1
 	/// </summary>
 	/// <param name="self"></param>
 	/// <returns>IOnlineServiceNotify指针</returns>
-	internal unsafe static IOnlineServiceNotify COnlineAlbumDownloadCallbackImpl_Get(kz* self)
+	internal unsafe static IOnlineServiceNotify COnlineAlbumDownloadCallbackImpl_Get(ServiceNotifyGcRoot* self)
 	{
 		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
 		return (IOnlineServiceNotify)gchandle.Target;
@@ -867,7 +867,7 @@ internal partial class Module1
 	/// <param name="self"></param>
 	/// <param name="t"></param>
 	/// <returns>self</returns>
-	internal unsafe static lc* COnlineServiceCallbackImpl_tor(lc* self, IOnlineServiceNotifySS t)
+	internal unsafe static ServiceNotifySSGcRoot* COnlineServiceCallbackImpl_tor(ServiceNotifySSGcRoot* self, IOnlineServiceNotifySS t)
 	{
 		// As with the album wrapper, each constructed wrapper owns exactly one allocated handle
 		// until its destructor runs.
@@ -877,7 +877,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void COnlineServiceCallbackImpl__dtor(lc* pThis)
+	internal unsafe static void COnlineServiceCallbackImpl__dtor(ServiceNotifySSGcRoot* pThis)
 	{
 		// The handle is freed before the slot is cleared. Zeroing the slot then marks the wrapper
 		// as holding no handle.
@@ -893,7 +893,7 @@ internal partial class Module1
 	/// <param name="t"></param>
 	/// <returns>pThis</returns>
 	[DebuggerStepThrough]
-	internal unsafe static lc* COnlineServiceCallbackImpl__op_ref(lc* pThis, IOnlineServiceNotifySS t)
+	internal unsafe static ServiceNotifySSGcRoot* COnlineServiceCallbackImpl__op_ref(ServiceNotifySSGcRoot* pThis, IOnlineServiceNotifySS t)
 	{
 		// Only the target changes. The handle allocated at construction stays owned by this
 		// wrapper and is freed by its destructor.

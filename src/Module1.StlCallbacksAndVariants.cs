@@ -15,9 +15,9 @@ internal partial class Module1
 	/// When the placement target is null nothing is built and the flag is set so the finally block
 	/// does not release it; the release runs only if the copy constructor throws.
 	/// </summary>
-	internal unsafe static void ConstructString(dm* _Ptr, dm* _Val)
+	internal unsafe static void ConstructString(wstring* _Ptr, wstring* _Val)
 	{
-		dm* target = _Ptr;
+		wstring* target = _Ptr;
 		void* place = _Ptr;
 		bool constructed = false;
 		try
@@ -39,7 +39,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void DestroyString(dm* _Ptr)
+	internal unsafe static void DestroyString(wstring* _Ptr)
 	{
 		StringDestroy(_Ptr);
 	}
@@ -87,7 +87,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static void* DeleteString(dm* self, uint flags)
+	internal unsafe static void* DeleteString(wstring* self, uint flags)
 	{
 		StringDestroy(self);
 		if ((flags & 1u) != 0u)
@@ -107,7 +107,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static FileProperty* CheckedFilePropertyIterator(ha* _It, _Different_checked_iterator_base_type_tag __unnamed001)
+	internal unsafe static FileProperty* CheckedFilePropertyIterator(FilePropertyVectorIterator* _It, _Different_checked_iterator_base_type_tag __unnamed001)
 	{
 		return *(FileProperty**)((nint)_It + 4);
 	}
@@ -124,15 +124,15 @@ internal partial class Module1
 			_Last = (MediaStorge*)((nint)_Last - 16);
 			_Dest = (MediaStorge*)((nint)_Dest - 16);
 			*(int*)_Dest = *(int*)_Last;
-			MediaStoragePtrAssign((hi*)((nint)_Dest + 4), (hi*)((nint)_Last + 4));
-			MediaListPtrAssign((hh*)((nint)_Dest + 8), (hh*)((nint)_Last + 8));
-			MediaListPtrAssign((hh*)((nint)_Dest + 12), (hh*)((nint)_Last + 12));
+			MediaStoragePtrAssign((MediaStoragePtr*)((nint)_Dest + 4), (MediaStoragePtr*)((nint)_Last + 4));
+			MediaListPtrAssign((MediaListPtr*)((nint)_Dest + 8), (MediaListPtr*)((nint)_Last + 8));
+			MediaListPtrAssign((MediaListPtr*)((nint)_Dest + 12), (MediaListPtr*)((nint)_Last + 12));
 		}
 		return _Dest;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringIteratorNotEqual(gz* self, gz* _Right)
+	internal unsafe static bool StringIteratorNotEqual(StringVectorIterator* self, StringVectorIterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -154,7 +154,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool FilePropertyIteratorNotEqual(ha* self, ha* _Right)
+	internal unsafe static bool FilePropertyIteratorNotEqual(FilePropertyVectorIterator* self, FilePropertyVectorIterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -174,7 +174,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringIteratorEqual(gz* self, gz* _Right)
+	internal unsafe static bool StringIteratorEqual(StringVectorIterator* self, StringVectorIterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -194,7 +194,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool FilePropertyIteratorEqual(ha* self, ha* _Right)
+	internal unsafe static bool FilePropertyIteratorEqual(FilePropertyVectorIterator* self, FilePropertyVectorIterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -213,21 +213,21 @@ internal partial class Module1
 		return (byte)((*(int*)((nint)self + 4) == *(int*)((nint)_Right + 4)) ? 1 : 0) != 0;
 	}
 
-	internal unsafe static dm* CopyString(dm* _First, dm* _Last, dm* _Dest)
+	internal unsafe static wstring* CopyString(wstring* _First, wstring* _Last, wstring* _Dest)
 	{
 		// The end pointer is computed up front from the element count, so a range of 3 strings of
 		// 28 bytes yields _Dest + 84 even before any copy runs; an empty range returns _Dest.
-		dm* result = (dm*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
-		dm* current = _First;
+		wstring* result = (wstring*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
+		wstring* current = _First;
 		if (_First != _Last)
 		{
 			// Source and destination are walked with one cursor by keeping their byte distance
 			// fixed, so each step assigns to current + offset.
-			dm* offset = (dm*)((nint)_Dest - (nint)_First);
+			wstring* offset = (wstring*)((nint)_Dest - (nint)_First);
 			do
 			{
-				StringAssign((dm*)((nint)offset + (nint)current), current);
-				current = (dm*)((nint)current + 28);
+				StringAssign((wstring*)((nint)offset + (nint)current), current);
+				current = (wstring*)((nint)current + 28);
 			}
 			while (current != _Last);
 		}
@@ -252,17 +252,17 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static dm* CopyString(dm* _First, dm* _Last, dm* _Dest, random_access_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
+	internal unsafe static wstring* CopyString(wstring* _First, wstring* _Last, wstring* _Dest, random_access_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
 	{
-		dm* result = (dm*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
-		dm* current = _First;
+		wstring* result = (wstring*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
+		wstring* current = _First;
 		if (_First != _Last)
 		{
-			dm* offset = (dm*)((nint)_Dest - (nint)_First);
+			wstring* offset = (wstring*)((nint)_Dest - (nint)_First);
 			do
 			{
-				StringAssign((dm*)((nint)offset + (nint)current), current);
-				current = (dm*)((nint)current + 28);
+				StringAssign((wstring*)((nint)offset + (nint)current), current);
+				current = (wstring*)((nint)current + 28);
 			}
 			while (current != _Last);
 		}
@@ -286,23 +286,23 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static dm* UncheckedStringIterator(gz* _It)
+	internal unsafe static wstring* UncheckedStringIterator(StringVectorIterator* _It)
 	{
-		return *(dm**)((nint)_It + 4);
+		return *(wstring**)((nint)_It + 4);
 	}
 
-	internal unsafe static _Nonscalar_ptr_iterator_tag StringPointerCategory(gz* self, dm** pointer)
+	internal unsafe static _Nonscalar_ptr_iterator_tag StringPointerCategory(StringVectorIterator* self, wstring** pointer)
 	{
 		return default(_Nonscalar_ptr_iterator_tag);
 	}
 
-	internal unsafe static dm* CopyString(dm* _First, dm* _Last, dm* _Dest, forward_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
+	internal unsafe static wstring* CopyString(wstring* _First, wstring* _Last, wstring* _Dest, forward_iterator_tag __unnamed003, _Nonscalar_ptr_iterator_tag __unnamed004, _Range_checked_iterator_tag __unnamed005)
 	{
 		while (_First != _Last)
 		{
 			StringAssign(_Dest, _First);
-			_Dest = (dm*)((nint)_Dest + 28);
-			_First = (dm*)((nint)_First + 28);
+			_Dest = (wstring*)((nint)_Dest + 28);
+			_First = (wstring*)((nint)_First + 28);
 		}
 		return _Dest;
 	}
@@ -318,14 +318,14 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static dm* CheckedStringIterator(gz* _It, _Different_checked_iterator_base_type_tag __unnamed001)
+	internal unsafe static wstring* CheckedStringIterator(StringVectorIterator* _It, _Different_checked_iterator_base_type_tag __unnamed001)
 	{
-		return *(dm**)((nint)_It + 4);
+		return *(wstring**)((nint)_It + 4);
 	}
 
-	internal unsafe static dm* StringIteratorPointer(gz* self)
+	internal unsafe static wstring* StringIteratorPointer(StringVectorIterator* self)
 	{
-		return *(dm**)((nint)self + 4);
+		return *(wstring**)((nint)self + 4);
 	}
 
 	internal unsafe static IAtlStringMgr* GetStringManager()
@@ -368,7 +368,7 @@ internal partial class Module1
 	/// without reallocating; the handle value is stored in the first slot.
 	/// </summary>
 	[DebuggerStepThrough]
-	internal unsafe static kz* GcRootConstruct(kz* self)
+	internal unsafe static ServiceNotifyGcRoot* GcRootConstruct(ServiceNotifyGcRoot* self)
 	{
 		GCHandle gCHandle = GCHandle.Alloc(null);
 		*(void**)self = GCHandle.ToIntPtr(gCHandle).ToPointer();
@@ -376,7 +376,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void GcRootDestroy(kz* self)
+	internal unsafe static void GcRootDestroy(ServiceNotifyGcRoot* self)
 	{
 		GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)self);
 		gCHandle.Free();
@@ -384,7 +384,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static kz* GcRootAssign(kz* self, IOnlineServiceNotify t)
+	internal unsafe static ServiceNotifyGcRoot* GcRootAssign(ServiceNotifyGcRoot* self, IOnlineServiceNotify t)
 	{
 		GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)self);
 		gCHandle.Target = t;
@@ -463,45 +463,45 @@ internal partial class Module1
 			{
 				OnlineAlbumProperty onlineAlbumProperty = new OnlineAlbumProperty();
 				tagAlbumInfo* field = (tagAlbumInfo*)((nint)pDwInfo + 12);
-				if (!StringEmpty((dm*)field))
+				if (!StringEmpty((wstring*)field))
 				{
-					onlineAlbumProperty.Name = new string((char*)StringCStr((dm*)field));
+					onlineAlbumProperty.Name = new string((char*)StringCStr((wstring*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.Name = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 68);
-				if (!StringEmpty((dm*)field))
+				if (!StringEmpty((wstring*)field))
 				{
-					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr((dm*)field));
+					onlineAlbumProperty.ThumbnailPath = new string((char*)StringCStr((wstring*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.ThumbnailPath = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 96);
-				if (!StringEmpty((dm*)field))
+				if (!StringEmpty((wstring*)field))
 				{
-					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr((dm*)field));
+					onlineAlbumProperty.LastUpdateTime = new string((char*)StringCStr((wstring*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.LastUpdateTime = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 40);
-				if (!StringEmpty((dm*)field))
+				if (!StringEmpty((wstring*)field))
 				{
-					onlineAlbumProperty.URL = new string((char*)StringCStr((dm*)field));
+					onlineAlbumProperty.URL = new string((char*)StringCStr((wstring*)field));
 				}
 				else
 				{
 					onlineAlbumProperty.URL = "";
 				}
 				field = (tagAlbumInfo*)((nint)pDwInfo + 152);
-				if (!StringEmpty((dm*)field))
+				if (!StringEmpty((wstring*)field))
 				{
-					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr((dm*)field));
+					onlineAlbumProperty.HtmlURL = new string((char*)StringCStr((wstring*)field));
 				}
 				else
 				{
@@ -557,7 +557,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static hu* StreamPtrConstruct(hu* self)
+	internal unsafe static StreamPtr* StreamPtrConstruct(StreamPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
@@ -587,7 +587,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static IStream* StreamPtrGet(hu* self)
+	internal unsafe static IStream* StreamPtrGet(StreamPtr* self)
 	{
 		return *(IStream**)self;
 	}
@@ -757,7 +757,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void* GetBufferNodeData(_ATL_SAFE_ALLOCA_IMPL.kp.CAtlSafeAllocBufferNode* self)
+	internal unsafe static void* GetBufferNodeData(_ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* self)
 	{
 		return (void*)((nint)self + 8);
 	}
@@ -767,7 +767,7 @@ internal partial class Module1
 	/// request is grown by 8 with an overflow check and the returned pointer skips the header. A
 	/// request of 100 bytes allocates 108 and returns node + 8.
 	/// </summary>
-	internal unsafe static void* SafeAllocate(_ATL_SAFE_ALLOCA_IMPL.kp* self, uint nRequestedSize)
+	internal unsafe static void* SafeAllocate(_ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* self, uint nRequestedSize)
 	{
 		uint size = 0u;
 		if (uint.MaxValue - nRequestedSize >= 8u)
@@ -778,7 +778,7 @@ internal partial class Module1
 		{
 			AtlThrow(-2147024809);
 		}
-		_ATL_SAFE_ALLOCA_IMPL.kp.CAtlSafeAllocBufferNode* node = (_ATL_SAFE_ALLOCA_IMPL.kp.CAtlSafeAllocBufferNode*)((void*)malloc(size));
+		_ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* node = (_ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode*)((void*)malloc(size));
 		// A failed malloc returns null without touching the list, so the caller must check the
 		// result.
 		if (node == null)
@@ -795,7 +795,7 @@ internal partial class Module1
 		free(p);
 	}
 
-	internal unsafe static _ATL_SAFE_ALLOCA_IMPL.kp* ConstructSafeAllocManager(_ATL_SAFE_ALLOCA_IMPL.kp* self)
+	internal unsafe static _ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* ConstructSafeAllocManager(_ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* self)
 	{
 		*(int*)self = 0;
 		return self;
@@ -845,7 +845,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static void SwapString(dm* _Left, dm* _Right)
+	internal unsafe static void SwapString(wstring* _Left, wstring* _Right)
 	{
 		StringSwap(_Left, _Right);
 	}
@@ -865,12 +865,12 @@ internal partial class Module1
 		return _Dest;
 	}
 
-	internal unsafe static FileProperty* FilePropertyIteratorPointer(ha* self)
+	internal unsafe static FileProperty* FilePropertyIteratorPointer(FilePropertyVectorIterator* self)
 	{
 		return *(FileProperty**)((nint)self + 4);
 	}
 
-	internal unsafe static void IterSwapString(dm* _Left, dm* _Right)
+	internal unsafe static void IterSwapString(wstring* _Left, wstring* _Right)
 	{
 		StringSwap(_Left, _Right);
 	}
@@ -879,7 +879,7 @@ internal partial class Module1
 	/// The element count is (end - begin) / 328, and any index at or past it is reported as an
 	/// invalid parameter before the address is formed.
 	/// </summary>
-	internal unsafe static FileProperty* FilePropertyAt(ho* self, uint _Pos)
+	internal unsafe static FileProperty* FilePropertyAt(FilePropertyVector* self, uint _Pos)
 	{
 		if (_Pos >= (uint)((*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 328))
 		{
@@ -892,29 +892,29 @@ internal partial class Module1
 	/// The result iterator records the owning container at offset 0 and the position at offset 4; a
 	/// begin pointer past the end is reported as invalid.
 	/// </summary>
-	internal unsafe static gz* StringVectorBegin(hp* self, gz* result)
+	internal unsafe static StringVectorIterator* StringVectorBegin(StringVector* self, StringVectorIterator* result)
 	{
-		dm* first = *(dm**)((nint)self + 12);
+		wstring* first = *(wstring**)((nint)self + 12);
 		*(int*)result = 0;
 		if ((uint)first > (uint)(*(int*)((nint)self + 16)))
 		{
 			_invalid_parameter_noinfo();
 		}
 		*(int*)result = *(int*)self;
-		*(dm**)((nint)result + 4) = first;
+		*(wstring**)((nint)result + 4) = first;
 		return result;
 	}
 
-	internal unsafe static gz* StringVectorEnd(hp* self, gz* result)
+	internal unsafe static StringVectorIterator* StringVectorEnd(StringVector* self, StringVectorIterator* result)
 	{
-		dm* last = *(dm**)((nint)self + 16);
+		wstring* last = *(wstring**)((nint)self + 16);
 		*(int*)result = 0;
 		if ((uint)(*(int*)((nint)self + 12)) > (uint)last)
 		{
 			_invalid_parameter_noinfo();
 		}
 		*(int*)result = *(int*)self;
-		*(dm**)((nint)result + 4) = last;
+		*(wstring**)((nint)result + 4) = last;
 		return result;
 	}
 }

@@ -250,16 +250,16 @@ internal partial class Module1
 		// Member-by-member copy: the string-like members go through StringAssign and the scalar fields are
 		// copied directly. The record spans 328 bytes, which matches the element stride used by
 		// the FileProperty list below.
-		StringAssign((dm*)self, (dm*)source);
+		StringAssign((wstring*)self, (wstring*)source);
 		*(int*)((nint)self + 28) = *(int*)((nint)source + 28);
 		*(int*)((nint)self + 32) = *(int*)((nint)source + 32);
-		StringAssign((dm*)((nint)self + 36), (dm*)((nint)source + 36));
-		StringAssign((dm*)((nint)self + 64), (dm*)((nint)source + 64));
-		StringAssign((dm*)((nint)self + 92), (dm*)((nint)source + 92));
+		StringAssign((wstring*)((nint)self + 36), (wstring*)((nint)source + 36));
+		StringAssign((wstring*)((nint)self + 64), (wstring*)((nint)source + 64));
+		StringAssign((wstring*)((nint)self + 92), (wstring*)((nint)source + 92));
 		*(int*)((nint)self + 120) = *(int*)((nint)source + 120);
 		*(int*)((nint)self + 124) = *(int*)((nint)source + 124);
-		StringAssign((dm*)((nint)self + 128), (dm*)((nint)source + 128));
-		StringAssign((dm*)((nint)self + 156), (dm*)((nint)source + 156));
+		StringAssign((wstring*)((nint)self + 128), (wstring*)((nint)source + 128));
+		StringAssign((wstring*)((nint)self + 156), (wstring*)((nint)source + 156));
 		*(int*)((nint)self + 184) = *(int*)((nint)source + 184);
 		*(double*)((nint)self + 192) = *(double*)((nint)source + 192);
 		*(int*)((nint)self + 200) = *(int*)((nint)source + 200);
@@ -267,8 +267,8 @@ internal partial class Module1
 		*(int*)((nint)self + 208) = *(int*)((nint)source + 208);
 		*(int*)((nint)self + 212) = *(int*)((nint)source + 212);
 		*(int*)((nint)self + 216) = *(int*)((nint)source + 216);
-		StringAssign((dm*)((nint)self + 220), (dm*)((nint)source + 220));
-		StringAssign((dm*)((nint)self + 248), (dm*)((nint)source + 248));
+		StringAssign((wstring*)((nint)self + 220), (wstring*)((nint)source + 220));
+		StringAssign((wstring*)((nint)self + 248), (wstring*)((nint)source + 248));
 		*(int*)((nint)self + 276) = *(int*)((nint)source + 276);
 		*(int*)((nint)self + 280) = *(int*)((nint)source + 280);
 		*(int*)((nint)self + 284) = *(int*)((nint)source + 284);
@@ -285,84 +285,84 @@ internal partial class Module1
 	internal unsafe static MediaStorge* MediaStorgeAssign(MediaStorge* self, MediaStorge* source)
 	{
 		*(int*)self = *(int*)source;
-		MediaStoragePtrAssign((hi*)((nint)self + 4), (hi*)((nint)source + 4));
-		MediaListPtrAssign((hh*)((nint)self + 8), (hh*)((nint)source + 8));
-		MediaListPtrAssign((hh*)((nint)self + 12), (hh*)((nint)source + 12));
+		MediaStoragePtrAssign((MediaStoragePtr*)((nint)self + 4), (MediaStoragePtr*)((nint)source + 4));
+		MediaListPtrAssign((MediaListPtr*)((nint)self + 8), (MediaListPtr*)((nint)source + 8));
+		MediaListPtrAssign((MediaListPtr*)((nint)self + 12), (MediaListPtr*)((nint)source + 12));
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StreamPtrIsNull(hu* self)
+	internal unsafe static bool StreamPtrIsNull(StreamPtr* self)
 	{
 		return *(int*)self == 0;
 	}
 
-	internal unsafe static hi* MediaStoragePtrConstruct(hi* self)
+	internal unsafe static MediaStoragePtr* MediaStoragePtrConstruct(MediaStoragePtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemMediaStorage* MediaStoragePtrGet(hv* self)
+	internal unsafe static ITemMediaStorage* MediaStoragePtrGet(MediaStoragePtrBase* self)
 	{
 		return *(ITemMediaStorage**)self;
 	}
 
-	internal unsafe static ITemMediaStorage** MediaStoragePtrAddressOf(hv* self)
+	internal unsafe static ITemMediaStorage** MediaStoragePtrAddressOf(MediaStoragePtrBase* self)
 	{
 		return (ITemMediaStorage**)self;
 	}
 
-	internal unsafe static hw* MediaStoragePtrArrow(hv* self)
+	internal unsafe static MediaStorageNoAddRefRelease* MediaStoragePtrArrow(MediaStoragePtrBase* self)
 	{
-		return *(hw**)self;
+		return *(MediaStorageNoAddRefRelease**)self;
 	}
 
-	internal unsafe static hh* MediaListPtrConstruct(hh* self)
+	internal unsafe static MediaListPtr* MediaListPtrConstruct(MediaListPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemIpMediaList* MediaListPtrGet(hx* self)
+	internal unsafe static ITemIpMediaList* MediaListPtrGet(MediaListPtrBase* self)
 	{
 		return *(ITemIpMediaList**)self;
 	}
 
-	internal unsafe static ITemIpMediaList** MediaListPtrAddressOf(hx* self)
+	internal unsafe static ITemIpMediaList** MediaListPtrAddressOf(MediaListPtrBase* self)
 	{
 		return (ITemIpMediaList**)self;
 	}
 
-	internal unsafe static hy* MediaListPtrArrow(hx* self)
+	internal unsafe static MediaListNoAddRefRelease* MediaListPtrArrow(MediaListPtrBase* self)
 	{
-		return *(hy**)self;
+		return *(MediaListNoAddRefRelease**)self;
 	}
 
-	internal unsafe static hj* GlobalInterfaceTablePtrConstruct(hj* self)
+	internal unsafe static GlobalInterfaceTablePtr* GlobalInterfaceTablePtrConstruct(GlobalInterfaceTablePtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static IGlobalInterfaceTable** GlobalInterfaceTablePtrAddressOf(hz* self)
+	internal unsafe static IGlobalInterfaceTable** GlobalInterfaceTablePtrAddressOf(GlobalInterfaceTablePtrBase* self)
 	{
 		return (IGlobalInterfaceTable**)self;
 	}
 
-	internal unsafe static ia* GlobalInterfaceTablePtrArrow(hz* self)
+	internal unsafe static GlobalInterfaceTableNoAddRefRelease* GlobalInterfaceTablePtrArrow(GlobalInterfaceTablePtrBase* self)
 	{
-		return *(ia**)self;
+		return *(GlobalInterfaceTableNoAddRefRelease**)self;
 	}
 
-	internal unsafe static uint MediaStorgeVectorSize(ib* self)
+	internal unsafe static uint MediaStorgeVectorSize(MediaStorgeVector* self)
 	{
 		// Element count is the byte distance between first and last divided by the 16-byte
 		// MediaStorge size.
 		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12) >> 4);
 	}
 
-	internal unsafe static MediaStorge* MediaStorgeVectorAt(ib* self, uint _Pos)
+	internal unsafe static MediaStorge* MediaStorgeVectorAt(MediaStorgeVector* self, uint _Pos)
 	{
 		// An out-of-range index is reported through the CRT invalid-parameter handler before the
 		// address is formed.
@@ -373,7 +373,7 @@ internal partial class Module1
 		return (MediaStorge*)(_Pos * 16 + *(int*)((nint)self + 12));
 	}
 
-	internal unsafe static gx.iterator* StringMapEnd(gx* self, gx.iterator* result)
+	internal unsafe static StringMap.iterator* StringMapEnd(StringMap* self, StringMap.iterator* result)
 	{
 		*(int*)((nint)result + 4) = *(int*)((nint)self + 24);
 		*(int*)result = *(int*)self;
@@ -381,7 +381,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringMapConstIteratorNotEqual(gx.const_iterator* self, gx.const_iterator* _Right)
+	internal unsafe static bool StringMapConstIteratorNotEqual(StringMap.const_iterator* self, StringMap.const_iterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -404,39 +404,39 @@ internal partial class Module1
 			: true;
 	}
 
-	internal unsafe static hl* IpMediaPtrConstruct(hl* self)
+	internal unsafe static IpMediaPtr* IpMediaPtrConstruct(IpMediaPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemIpMedia* IpMediaPtrGet(ic* self)
+	internal unsafe static ITemIpMedia* IpMediaPtrGet(IpMediaPtrBase* self)
 	{
 		return *(ITemIpMedia**)self;
 	}
 
-	internal unsafe static ITemIpMedia** IpMediaPtrAddressOf(ic* self)
+	internal unsafe static ITemIpMedia** IpMediaPtrAddressOf(IpMediaPtrBase* self)
 	{
 		return (ITemIpMedia**)self;
 	}
 
-	internal unsafe static ie* IpMediaPtrArrow(ic* self)
+	internal unsafe static IpMediaNoAddRefRelease* IpMediaPtrArrow(IpMediaPtrBase* self)
 	{
-		return *(ie**)self;
+		return *(IpMediaNoAddRefRelease**)self;
 	}
 
-	internal unsafe static ig* CComGITPtrConstruct(ig* self)
+	internal unsafe static CComGITPtr* CComGITPtrConstruct(CComGITPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static void CComGITPtrDestroy(ig* self)
+	internal unsafe static void CComGITPtrDestroy(CComGITPtr* self)
 	{
 		CComGITPtrRevoke(self);
 	}
 
-	internal unsafe static uint CComGITPtrDetach(ig* self)
+	internal unsafe static uint CComGITPtrDetach(CComGITPtr* self)
 	{
 		// The raw value is returned and the wrapper is cleared, so the wrapper no longer owns what
 		// it held.
@@ -445,37 +445,37 @@ internal partial class Module1
 		return (uint)result;
 	}
 
-	internal unsafe static uint StringVectorSize(hp* self)
+	internal unsafe static uint StringVectorSize(StringVector* self)
 	{
 		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 28u;
 	}
 
-	internal unsafe static dm* StringVectorAt(hp* self, uint _Pos)
+	internal unsafe static wstring* StringVectorAt(StringVector* self, uint _Pos)
 	{
 		if (_Pos >= (uint)((*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 28))
 		{
 			_invalid_parameter_noinfo();
 		}
-		return (dm*)(_Pos * 28 + *(int*)((nint)self + 12));
+		return (wstring*)(_Pos * 28 + *(int*)((nint)self + 12));
 	}
 
-	internal unsafe static hn* BinaryPropertyPtrConstruct(hn* self)
+	internal unsafe static BinaryPropertyPtr* BinaryPropertyPtrConstruct(BinaryPropertyPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static ITemIpBinaryProperty** BinaryPropertyPtrAddressOf(ih* self)
+	internal unsafe static ITemIpBinaryProperty** BinaryPropertyPtrAddressOf(BinaryPropertyPtrBase* self)
 	{
 		return (ITemIpBinaryProperty**)self;
 	}
 
-	internal unsafe static ii* BinaryPropertyPtrArrow(ih* self)
+	internal unsafe static BinaryPropertyNoAddRefRelease* BinaryPropertyPtrArrow(BinaryPropertyPtrBase* self)
 	{
-		return *(ii**)self;
+		return *(BinaryPropertyNoAddRefRelease**)self;
 	}
 
-	internal unsafe static void DestroyContainerAuxAlloc(im* self)
+	internal unsafe static void DestroyContainerAuxAlloc(MediaStorgeContainerAuxAlloc* self)
 	{
 		delete(*(void**)self);
 	}
@@ -485,12 +485,12 @@ internal partial class Module1
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void DestroyContainerAuxAlloc(it* self)
+	internal unsafe static void DestroyContainerAuxAlloc(StringContainerAuxAlloc* self)
 	{
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void DestroyContainerAuxAlloc(ix* self)
+	internal unsafe static void DestroyContainerAuxAlloc(FilePropertyContainerAuxAlloc* self)
 	{
 		delete(*(void**)self);
 	}
@@ -500,7 +500,7 @@ internal partial class Module1
 		delete(*(void**)self);
 	}
 
-	internal unsafe static void DestroyContainerAuxAlloc(iz* self)
+	internal unsafe static void DestroyContainerAuxAlloc(StringMapNodeBase* self)
 	{
 		delete(*(void**)self);
 	}
@@ -511,42 +511,42 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StreamPtrNotEqual(hu* self, IStream* pT)
+	internal unsafe static bool StreamPtrNotEqual(StreamPtr* self, IStream* pT)
 	{
 		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hv* MediaStoragePtrBaseConstruct(hv* self)
+	internal unsafe static MediaStoragePtrBase* MediaStoragePtrBaseConstruct(MediaStoragePtrBase* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool MediaStoragePtrNotEqual(hv* self, ITemMediaStorage* pT)
+	internal unsafe static bool MediaStoragePtrNotEqual(MediaStoragePtrBase* self, ITemMediaStorage* pT)
 	{
 		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hx* MediaListPtrBaseConstruct(hx* self)
+	internal unsafe static MediaListPtrBase* MediaListPtrBaseConstruct(MediaListPtrBase* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool MediaListPtrNotEqual(hx* self, ITemIpMediaList* pT)
+	internal unsafe static bool MediaListPtrNotEqual(MediaListPtrBase* self, ITemIpMediaList* pT)
 	{
 		return *(int*)self != (int)pT;
 	}
 
-	internal unsafe static hz* GlobalInterfaceTablePtrBaseConstruct(hz* self)
+	internal unsafe static GlobalInterfaceTablePtrBase* GlobalInterfaceTablePtrBaseConstruct(GlobalInterfaceTablePtrBase* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static uint MediaStorgeVectorCapacity(ib* self)
+	internal unsafe static uint MediaStorgeVectorCapacity(MediaStorgeVector* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		int capacity;
@@ -563,7 +563,7 @@ internal partial class Module1
 		return (uint)capacity;
 	}
 
-	internal unsafe static jb* MediaStorgeVectorBegin(ib* self, jb* result)
+	internal unsafe static MediaStorgeVectorIterator* MediaStorgeVectorBegin(MediaStorgeVector* self, MediaStorgeVectorIterator* result)
 	{
 		MediaStorge* first = *(MediaStorge**)((nint)self + 12);
 		*(int*)result = 0;
@@ -581,7 +581,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static jb* MediaStorgeVectorEnd(ib* self, jb* result)
+	internal unsafe static MediaStorgeVectorIterator* MediaStorgeVectorEnd(MediaStorgeVector* self, MediaStorgeVectorIterator* result)
 	{
 		MediaStorge* last = *(MediaStorge**)((nint)self + 16);
 		*(int*)result = 0;
@@ -598,7 +598,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool MediaStorgeVectorBuy(ib* self, uint _Capacity)
+	internal unsafe static bool MediaStorgeVectorBuy(MediaStorgeVector* self, uint _Capacity)
 	{
 		*(int*)((nint)self + 12) = 0;
 		*(int*)((nint)self + 16) = 0;
@@ -615,14 +615,14 @@ internal partial class Module1
 		{
 			MediaStorgeVectorXlen();
 		}
-		MediaStorge* buffer = MediaStorgeAllocate((ij*)((nint)self + 8), _Capacity);
+		MediaStorge* buffer = MediaStorgeAllocate((MediaStorgeAllocator*)((nint)self + 8), _Capacity);
 		*(int*)((nint)self + 12) = (int)buffer;
 		*(int*)((nint)self + 16) = (int)buffer;
 		*(int*)((nint)self + 20) = (int)(_Capacity * 16 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void MediaStorgeVectorTidy(ib* self)
+	internal unsafe static void MediaStorgeVectorTidy(MediaStorgeVector* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		if (first != 0)
@@ -647,7 +647,7 @@ internal partial class Module1
 		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static im* ConstructContainerAuxAlloc(im* self, ij* _Al)
+	internal unsafe static MediaStorgeContainerAuxAlloc* ConstructContainerAuxAlloc(MediaStorgeContainerAuxAlloc* self, MediaStorgeAllocator* _Al)
 	{
 		// A 4-byte proxy holding a back-pointer to the container is stored in the container's
 		// first word. Iterators copy this word to prove which container they came from.
@@ -681,43 +681,43 @@ internal partial class Module1
 		delete(*(void**)self);
 	}
 
-	internal unsafe static ij* MediaStorgeAllocatorConstruct(ij* self)
+	internal unsafe static MediaStorgeAllocator* MediaStorgeAllocatorConstruct(MediaStorgeAllocator* self)
 	{
 		// The allocator carries no data, so constructing or copying it does nothing.
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static ij* MediaStorgeAllocatorConstruct(ij* self, ij* source)
+	internal unsafe static MediaStorgeAllocator* MediaStorgeAllocatorConstruct(MediaStorgeAllocator* self, MediaStorgeAllocator* source)
 	{
 		return self;
 	}
 
-	internal unsafe static sbyte* StringMapIsNil(iz._Node* _Pnode)
+	internal unsafe static sbyte* StringMapIsNil(StringMapNodeBase._Node* _Pnode)
 	{
 		return (sbyte*)((nint)_Pnode + 45);
 	}
 
-	internal unsafe static dm* StringMapKey(iz._Node* _Pnode)
+	internal unsafe static wstring* StringMapKey(StringMapNodeBase._Node* _Pnode)
 	{
-		return (dm*)((nint)_Pnode + 12);
+		return (wstring*)((nint)_Pnode + 12);
 	}
 
-	internal unsafe static iz._Node** StringMapRight(iz._Node* _Pnode)
+	internal unsafe static StringMapNodeBase._Node** StringMapRight(StringMapNodeBase._Node* _Pnode)
 	{
-		return (iz._Node**)((nint)_Pnode + 8);
+		return (StringMapNodeBase._Node**)((nint)_Pnode + 8);
 	}
 
-	internal unsafe static uint StringMapSize(gx* self)
+	internal unsafe static uint StringMapSize(StringMap* self)
 	{
 		// Element count of the node-based list, kept in a field rather than computed by walking
 		// nodes.
 		return (uint)(*(int*)((nint)self + 28));
 	}
 
-	internal unsafe static gx.iterator* StringMapLowerBound(gx* self, gx.iterator* result, dm* _Keyval)
+	internal unsafe static StringMap.iterator* StringMapLowerBound(StringMap* self, StringMap.iterator* result, wstring* _Keyval)
 	{
-		iz._Node* node = StringMapLowerBoundNode(self, _Keyval);
+		StringMapNodeBase._Node* node = StringMapLowerBoundNode(self, _Keyval);
 		*(int*)result = 0;
 		*(int*)((nint)result + 4) = (int)node;
 		// The owner is taken from the container's first word, so a null container is reported
@@ -730,26 +730,26 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static iz._Node** StringMapLmost(gx* self)
+	internal unsafe static StringMapNodeBase._Node** StringMapLmost(StringMap* self)
 	{
 		// The head node pointer is kept at offset 24. The two accessors below read links stored in
 		// that head node.
-		return *(iz._Node***)((nint)self + 24);
+		return *(StringMapNodeBase._Node***)((nint)self + 24);
 	}
 
-	internal unsafe static iz._Node** StringMapRmost(gx* self)
+	internal unsafe static StringMapNodeBase._Node** StringMapRmost(StringMap* self)
 	{
-		return (iz._Node**)(*(int*)((nint)self + 24) + 8);
+		return (StringMapNodeBase._Node**)(*(int*)((nint)self + 24) + 8);
 	}
 
-	internal unsafe static iz._Node** StringMapRoot(gx* self)
+	internal unsafe static StringMapNodeBase._Node** StringMapRoot(StringMap* self)
 	{
-		return (iz._Node**)(*(int*)((nint)self + 24) + 4);
+		return (StringMapNodeBase._Node**)(*(int*)((nint)self + 24) + 4);
 	}
 
-	internal unsafe static dm* StringMapKeyOf(hm* _Val)
+	internal unsafe static wstring* StringMapKeyOf(StringMapPair* _Val)
 	{
-		return (dm*)_Val;
+		return (wstring*)_Val;
 	}
 
 	internal unsafe static void DestroyContainerAuxAlloc(jl* self)
@@ -763,23 +763,23 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringLess(hc* self, dm* _Left, dm* _Right)
+	internal unsafe static bool StringLess(StringLessComparer* self, wstring* _Left, wstring* _Right)
 	{
 		return StringLessThan(_Left, _Right);
 	}
 
-	internal unsafe static ip* StringAllocatorConstruct(ip* self)
+	internal unsafe static StringAllocator* StringAllocatorConstruct(StringAllocator* self)
 	{
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static ip* StringAllocatorConstruct(ip* self, ip* source)
+	internal unsafe static StringAllocator* StringAllocatorConstruct(StringAllocator* self, StringAllocator* source)
 	{
 		return self;
 	}
 
-	internal unsafe static gx.iterator* StringMapIteratorConstruct(gx.iterator* self, iz._Node* _Pnode, gx* _Plist)
+	internal unsafe static StringMap.iterator* StringMapIteratorConstruct(StringMap.iterator* self, StringMapNodeBase._Node* _Pnode, StringMap* _Plist)
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = (int)_Pnode;
@@ -791,33 +791,33 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static gx.iterator* StringMapIteratorPreIncrement(gx.iterator* self)
+	internal unsafe static StringMap.iterator* StringMapIteratorPreIncrement(StringMap.iterator* self)
 	{
-		StringMapConstIteratorInc((gx.const_iterator*)self);
+		StringMapConstIteratorInc((StringMap.const_iterator*)self);
 		return self;
 	}
 
-	internal unsafe static gx.const_iterator* StringMapConstIteratorConstruct(gx.const_iterator* self)
+	internal unsafe static StringMap.const_iterator* StringMapConstIteratorConstruct(StringMap.const_iterator* self)
 	{
 		*(int*)self = 0;
 		*(int*)((nint)self + 4) = 0;
 		return self;
 	}
 
-	internal unsafe static gx.const_iterator* StringMapConstIteratorPreIncrement(gx.const_iterator* self)
+	internal unsafe static StringMap.const_iterator* StringMapConstIteratorPreIncrement(StringMap.const_iterator* self)
 	{
 		StringMapConstIteratorInc(self);
 		return self;
 	}
 
-	internal unsafe static gx.const_iterator* StringMapConstIteratorPreDecrement(gx.const_iterator* self)
+	internal unsafe static StringMap.const_iterator* StringMapConstIteratorPreDecrement(StringMap.const_iterator* self)
 	{
 		StringMapConstIteratorDec(self);
 		return self;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringMapConstIteratorEqual(gx.const_iterator* self, gx.const_iterator* _Right)
+	internal unsafe static bool StringMapConstIteratorEqual(StringMap.const_iterator* self, StringMap.const_iterator* _Right)
 	{
 		uint container = (uint)(*(int*)self);
 		int hasContainer;
@@ -836,18 +836,18 @@ internal partial class Module1
 		return (byte)((*(int*)((nint)self + 4) == *(int*)((nint)_Right + 4)) ? 1 : 0) != 0;
 	}
 
-	internal unsafe static iz._Node* StringMapConstIteratorNode(gx.const_iterator* self)
+	internal unsafe static StringMapNodeBase._Node* StringMapConstIteratorNode(StringMap.const_iterator* self)
 	{
-		return *(iz._Node**)((nint)self + 4);
+		return *(StringMapNodeBase._Node**)((nint)self + 4);
 	}
 
-	internal unsafe static ic* IpMediaPtrBaseConstruct(ic* self)
+	internal unsafe static IpMediaPtrBase* IpMediaPtrBaseConstruct(IpMediaPtrBase* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static uint StringVectorCapacity(hp* self)
+	internal unsafe static uint StringVectorCapacity(StringVector* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		int capacity;
@@ -862,9 +862,9 @@ internal partial class Module1
 		return (uint)capacity;
 	}
 
-	internal unsafe static jm* StringVectorEnd(hp* self, jm* result)
+	internal unsafe static jm* StringVectorEnd(StringVector* self, jm* result)
 	{
-		dm* last = (dm*)(*(int*)((nint)self + 16));
+		wstring* last = (wstring*)(*(int*)((nint)self + 16));
 		*(int*)result = 0;
 		if ((uint)(*(int*)((nint)self + 12)) <= (uint)last)
 		{
@@ -879,7 +879,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringVectorBuy(hp* self, uint _Capacity)
+	internal unsafe static bool StringVectorBuy(StringVector* self, uint _Capacity)
 	{
 		*(int*)((nint)self + 12) = 0;
 		*(int*)((nint)self + 16) = 0;
@@ -894,26 +894,26 @@ internal partial class Module1
 		{
 			StringVectorXlen();
 		}
-		dm* buffer = StringAllocate((ip*)((nint)self + 8), _Capacity);
+		wstring* buffer = StringAllocate((StringAllocator*)((nint)self + 8), _Capacity);
 		*(int*)((nint)self + 12) = (int)buffer;
 		*(int*)((nint)self + 16) = (int)buffer;
 		*(int*)((nint)self + 20) = (int)(_Capacity * 28 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void StringVectorTidy(hp* self)
+	internal unsafe static void StringVectorTidy(StringVector* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		if (first != 0)
 		{
-			dm* last = *(dm**)((nint)self + 16);
-			dm* current = (dm*)first;
+			wstring* last = *(wstring**)((nint)self + 16);
+			wstring* current = (wstring*)first;
 			if (current != last)
 			{
 				do
 				{
 					StringDestroy(current);
-					current = (dm*)((nint)current + 28);
+					current = (wstring*)((nint)current + 28);
 				}
 				while (current != last);
 			}
@@ -924,7 +924,7 @@ internal partial class Module1
 		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static it* ConstructContainerAuxAlloc(it* self, ip* _Al)
+	internal unsafe static StringContainerAuxAlloc* ConstructContainerAuxAlloc(StringContainerAuxAlloc* self, StringAllocator* _Al)
 	{
 		void* proxy = @new(4u);
 		_Aux_cont* result;
@@ -954,13 +954,13 @@ internal partial class Module1
 		delete(*(void**)self);
 	}
 
-	internal unsafe static ih* BinaryPropertyPtrBaseConstruct(ih* self)
+	internal unsafe static BinaryPropertyPtrBase* BinaryPropertyPtrBaseConstruct(BinaryPropertyPtrBase* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static uint FilePropertyVectorCapacity(ho* self)
+	internal unsafe static uint FilePropertyVectorCapacity(FilePropertyVector* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		int capacity;
@@ -976,7 +976,7 @@ internal partial class Module1
 		return (uint)capacity;
 	}
 
-	internal unsafe static ha* FilePropertyVectorBegin(ho* self, ha* result)
+	internal unsafe static FilePropertyVectorIterator* FilePropertyVectorBegin(FilePropertyVector* self, FilePropertyVectorIterator* result)
 	{
 		FileProperty* first = *(FileProperty**)((nint)self + 12);
 		*(int*)result = 0;
@@ -992,7 +992,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static jo* FilePropertyVectorEnd(ho* self, jo* result)
+	internal unsafe static jo* FilePropertyVectorEnd(FilePropertyVector* self, jo* result)
 	{
 		FileProperty* last = *(FileProperty**)((nint)self + 16);
 		*(int*)result = 0;
@@ -1008,7 +1008,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ha* FilePropertyVectorEnd(ho* self, ha* result)
+	internal unsafe static FilePropertyVectorIterator* FilePropertyVectorEnd(FilePropertyVector* self, FilePropertyVectorIterator* result)
 	{
 		FileProperty* last = *(FileProperty**)((nint)self + 16);
 		*(int*)result = 0;
@@ -1024,13 +1024,13 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static uint FilePropertyVectorSize(ho* self)
+	internal unsafe static uint FilePropertyVectorSize(FilePropertyVector* self)
 	{
 		return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 328u;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool FilePropertyVectorBuy(ho* self, uint _Capacity)
+	internal unsafe static bool FilePropertyVectorBuy(FilePropertyVector* self, uint _Capacity)
 	{
 		*(int*)((nint)self + 12) = 0;
 		*(int*)((nint)self + 16) = 0;
@@ -1045,14 +1045,14 @@ internal partial class Module1
 		{
 			FilePropertyVectorXlen();
 		}
-		FileProperty* buffer = FilePropertyAllocate((iu*)((nint)self + 8), _Capacity);
+		FileProperty* buffer = FilePropertyAllocate((FilePropertyAllocator*)((nint)self + 8), _Capacity);
 		*(int*)((nint)self + 12) = (int)buffer;
 		*(int*)((nint)self + 16) = (int)buffer;
 		*(int*)((nint)self + 20) = (int)(_Capacity * 328 + (nint)buffer);
 		return true;
 	}
 
-	internal unsafe static void FilePropertyVectorTidy(ho* self)
+	internal unsafe static void FilePropertyVectorTidy(FilePropertyVector* self)
 	{
 		uint first = (uint)(*(int*)((nint)self + 12));
 		if (first != 0)
@@ -1077,7 +1077,7 @@ internal partial class Module1
 		*(int*)((nint)self + 20) = 0;
 	}
 
-	internal unsafe static ix* ConstructContainerAuxAlloc(ix* self, iu* _Al)
+	internal unsafe static FilePropertyContainerAuxAlloc* ConstructContainerAuxAlloc(FilePropertyContainerAuxAlloc* self, FilePropertyAllocator* _Al)
 	{
 		void* proxy = @new(4u);
 		_Aux_cont* result;
@@ -1107,13 +1107,13 @@ internal partial class Module1
 		delete(*(void**)self);
 	}
 
-	internal unsafe static iu* FilePropertyAllocatorConstruct(iu* self)
+	internal unsafe static FilePropertyAllocator* FilePropertyAllocatorConstruct(FilePropertyAllocator* self)
 	{
 		return self;
 	}
 
 	[SpecialName]
-	internal unsafe static iu* FilePropertyAllocatorConstruct(iu* self, iu* source)
+	internal unsafe static FilePropertyAllocator* FilePropertyAllocatorConstruct(FilePropertyAllocator* self, FilePropertyAllocator* source)
 	{
 		return self;
 	}
@@ -1131,24 +1131,24 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StreamPtrEqual(hu* self, IStream* pT)
+	internal unsafe static bool StreamPtrEqual(StreamPtr* self, IStream* pT)
 	{
 		return *(int*)self == (int)pT;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool MediaStoragePtrEqual(hv* self, ITemMediaStorage* pT)
+	internal unsafe static bool MediaStoragePtrEqual(MediaStoragePtrBase* self, ITemMediaStorage* pT)
 	{
 		return *(int*)self == (int)pT;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool MediaListPtrEqual(hx* self, ITemIpMediaList* pT)
+	internal unsafe static bool MediaListPtrEqual(MediaListPtrBase* self, ITemIpMediaList* pT)
 	{
 		return *(int*)self == (int)pT;
 	}
 
-	internal unsafe static uint MediaStorgeVectorMaxSize(ib* self)
+	internal unsafe static uint MediaStorgeVectorMaxSize(MediaStorgeVector* self)
 	{
 		// Fixed maximum element count for the MediaStorge list. It is the same limit enforced when
 		// capacity is reserved.
