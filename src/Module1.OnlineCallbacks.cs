@@ -827,15 +827,15 @@ internal partial class Module1
 	/// Assignment copies the listener into this object's own handle instead of sharing the source
 	/// handle. Each wrapper therefore frees only its own handle.
 	/// </summary>
-	internal unsafe static ServiceNotifyGcRoot* COnlineAlbumCallbackImpl__op_ref(ServiceNotifyGcRoot* pThis, ServiceNotifyGcRoot* r)
+	internal unsafe static ServiceNotifyGcRoot* COnlineAlbumCallbackImpl__op_ref(ServiceNotifyGcRoot* self, ServiceNotifyGcRoot* r)
 	{
 		// Both handles must already be allocated. Reading an unset slot of zero gives an invalid
 		// handle.
 		System.Runtime.InteropServices.GCHandle source = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)r);
 		IOnlineServiceNotify target = (IOnlineServiceNotify)source.Target;
-		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)pThis);
+		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
 		gchandle.Target = target;
-		return pThis;
+		return self;
 	}
 
 	/// <summary>
@@ -877,28 +877,28 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void COnlineServiceCallbackImpl__dtor(ServiceNotifySSGcRoot* pThis)
+	internal unsafe static void COnlineServiceCallbackImpl__dtor(ServiceNotifySSGcRoot* self)
 	{
 		// The handle is freed before the slot is cleared. Zeroing the slot then marks the wrapper
 		// as holding no handle.
-		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)pThis);
+		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
 		gchandle.Free();
-		*(int*)pThis = 0;
+		*(int*)self = 0;
 	}
 
 	/// <summary>
 	/// 复制IOnlineServiceNotifySS指针
 	/// </summary>
-	/// <param name="pThis"></param>
+	/// <param name="self"></param>
 	/// <param name="t"></param>
-	/// <returns>pThis</returns>
+	/// <returns>self</returns>
 	[DebuggerStepThrough]
-	internal unsafe static ServiceNotifySSGcRoot* COnlineServiceCallbackImpl__op_ref(ServiceNotifySSGcRoot* pThis, IOnlineServiceNotifySS t)
+	internal unsafe static ServiceNotifySSGcRoot* COnlineServiceCallbackImpl__op_ref(ServiceNotifySSGcRoot* self, IOnlineServiceNotifySS t)
 	{
 		// Only the target changes. The handle allocated at construction stays owned by this
 		// wrapper and is freed by its destructor.
-		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)pThis);
+		System.Runtime.InteropServices.GCHandle gchandle = (System.Runtime.InteropServices.GCHandle)new IntPtr(*(int*)self);
 		gchandle.Target = t;
-		return pThis;
+		return self;
 	}
 }
