@@ -82,8 +82,8 @@ internal partial class Module1
 	internal static int CImageComputePitch(int nWidth, int nBPP)
 	{
 		// Row stride in bytes: bits per row are rounded up to a whole 32-bit word, so every row
-		// starts on a 4-byte boundary. For example, width 10 at 24 bits per pixel gives 240 bits, (240 + 31)
-		// / 32 = 8 words, which is 32 bytes rather than 30.
+		// starts on a 4-byte boundary. For example, width 10 at 24 bits per pixel gives 240 bits,
+		// (240 + 31) / 32 = 8 words, which is 32 bytes rather than 30.
 		return ((nWidth * nBPP + 31) / 32) * 4;
 	}
 
